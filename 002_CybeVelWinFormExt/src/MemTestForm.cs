@@ -1,0 +1,8 @@
+using CybeVel.CommonExt;
+
+namespace CybeVel.WinFormExt
+{
+	public partial class MemTestForm : DevExpress.XtraEditors.XtraForm
+	{
+	}
+}
