@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel;
-using System.Configuration;
 using Microsoft.Extensions.Configuration;
 
 public class MetaContext

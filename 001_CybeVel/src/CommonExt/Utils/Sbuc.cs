@@ -90,7 +90,7 @@ namespace CybeVel.CommonExt.Utils
             ProcessStartInfo startInfo = new ProcessStartInfo()
             {
                 FileName = "msiexec.exe",
-                ArgumentList = { "/i", _downloadUrl ?? "" },
+                Arguments = "/i \"" + (_downloadUrl ?? "") + "\"",
                 RedirectStandardOutput = true,
                 RedirectStandardError = true,
                 UseShellExecute = false,
