@@ -8,6 +8,7 @@ using System.IO;
 using System.Xml.Xsl;
 using Microsoft.Data.SqlClient;
 using CybeVel.CommonExt;
+using Base = CybeVel.CommonExt.Base;
 using CybeVel.WinFormExt.Forms;
 
 namespace CybeVel.WinFormExt

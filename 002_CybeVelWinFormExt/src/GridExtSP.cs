@@ -740,7 +740,7 @@ namespace CybeVel.WinFormExt
 			{
 				lov = (MetaLOV)((RepositoryItem)((GridLookUpEdit)GridView1.ActiveEditor).Tag).Tag;
 				if (ShownLOVEvent != null)
-					ShownLOVEvent(sender, new LOVArgs(lov.LOVID, lov.ChangingColumnName, (GridLookUpEdit)GridView1.ActiveEditor));
+					ShownLOVEvent(sender, new LOVArgs(lov.LOVID, lov.ChangingColumnName, (GridLookUpEdit)GridView1.ActiveEditor, null));
 				if (lov.ChainingLOVID != Guid.Empty)
 				{
 					// The chaining value is read from the row column named "@" plus
@@ -793,7 +793,7 @@ namespace CybeVel.WinFormExt
 					// subscribers can read it from there.
 					lov.EditorValue = e.Value;
 					if (OnLOVExit != null)
-						OnLOVExit(sender, new LOVArgs(lov.LOVID, lov.ChangingColumnName, (GridLookUpEdit)GridView1.ActiveEditor));
+						OnLOVExit(sender, new LOVArgs(lov.LOVID, lov.ChangingColumnName, (GridLookUpEdit)GridView1.ActiveEditor, null));
 				}
 		}
 		public virtual void addRowParameter()

@@ -95,7 +95,7 @@ namespace CybeVel.WinFormExt
 
                             // Fills using the command carrying the chosen values, then binds the
                             // report to the result.
-                            mq.FillResultQuery(cmd);
+                            mq.FillResultQuery(CommandBehavior.Default, cmd);
                             DataSource = mq.ResultQuery;
                         }
                     }

@@ -15,6 +15,7 @@ using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraVerticalGrid;
 using Microsoft.Data.SqlClient;
 using CybeVel.CommonExt;
+using Base = CybeVel.CommonExt.Base;
 using DevExpress.XtraVerticalGrid.Rows;
 using DevExpress.XtraVerticalGrid.Events;
 using DevExpress.XtraGrid.Views.Grid;

@@ -16,7 +16,7 @@ using CybeVel.CommonExt.Base.Key;
 
 namespace CybeVel.WinFormExt
 {
-    public sealed class Util
+    public sealed partial class Util
     {
         protected static readonly Logger UtilLogger = LogManager.GetCurrentClassLogger();
         

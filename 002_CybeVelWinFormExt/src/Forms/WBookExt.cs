@@ -38,8 +38,8 @@ namespace CybeVel.WinFormExt.Forms
         public WBookExt(Guid id)
         {
             InitializeComponent();
-            SubstituteService();
             DocumentID = id;
+            SubstituteService();
             spreadsheetControl1.SelectionChanged += SpreadsheetControl1_SelectionChanged;
             spreadsheetControl1.KeyDown += SpreadsheetControl1_KeyDown;
             spreadsheetControl1.CellBeginEdit += SpreadsheetControl1_CellBeginEdit;

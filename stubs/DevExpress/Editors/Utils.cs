@@ -188,13 +188,6 @@ namespace DevExpress.Utils
         public new void Show() { base.Show(); Refresh(); }
     }
 
-    /// <summary>Tool tip texts of a control.</summary>
-    public class ToolTipController : Component
-    {
-        public ToolTipController() { }
-        public ToolTipController(IContainer container) { container?.Add(this); }
-    }
-
     /// <summary>Image options of buttons and bar items.</summary>
     public class ImageOptions
     {

@@ -154,6 +154,8 @@ namespace CybeVel.CommonExt.Base
         }
 
         public static string AutoConnectionStrings { get; set; }
+        private static Microsoft.Extensions.Configuration.IConfigurationRoot _externalConfig;
+        public static Microsoft.Extensions.Configuration.IConfigurationRoot ExternalConfig { get { return _externalConfig ?? (_externalConfig = new MetaContext().ConfigRoot); } }
         public static object GetMetaOptionFromCacheExt(object repoMetaOption)
         {
             DataRow oDataRow;
@@ -625,8 +627,8 @@ namespace CybeVel.CommonExt.Base
 
         /// <summary>
         /// When a session is connected, this builds a pooled connection string with multiple active
-        /// result sets enabled. Before connecting, the configured or bypass string is stored in
-        /// _connectionString, and the empty builder's string is what gets returned.
+        /// result sets enabled. Before connecting, it returns the app.config connection string named
+        /// by ConnectionConfigName, or the bypass string when no name is configured.
         /// </summary>
         public static string SqlConnectionString(string serverName, string database, string userName, string password, bool trusted, bool trustedCert)
         {
@@ -635,10 +637,10 @@ namespace CybeVel.CommonExt.Base
             // Byapss !
             if (IsConnected == false)
             {
-                if (!string.IsNullOrEmpty(AppManager.ConnectionConfigName))
-                    _connectionString = ByPassConnectionString;
+                if (string.IsNullOrEmpty(AppManager.ConnectionConfigName))
+                    oSqlConnection.ConnectionString = ByPassConnectionString;
                 else
-                    _connectionString = ConfigurationManager.ConnectionStrings[AppManager.ConnectionConfigName].ConnectionString;
+                    oSqlConnection.ConnectionString = ConfigurationManager.ConnectionStrings[AppManager.ConnectionConfigName].ConnectionString;
 
             }
             else
@@ -753,7 +755,7 @@ namespace CybeVel.CommonExt.Base
         /// Reads only the first row of the result. Returns null when there are no rows. The reader
         /// closes the connection when it is closed in finally.
         /// </summary>
-        private static MetaValue GetMetaValue(string selectStatement)
+        internal static MetaValue GetMetaValue(string selectStatement, params SqlParameter[] parameters)
         {
             SqlCommand sqlCmd = Connection.Command();
             SqlDataReader sqlMetaReader = null;
@@ -765,6 +767,7 @@ namespace CybeVel.CommonExt.Base
             try
             {
                 sqlCmd.CommandText = selectStatement;
+                sqlCmd.Parameters.AddRange(parameters);
                 sqlMetaReader = sqlCmd.ExecuteReader(CommandBehavior.CloseConnection);
                 if (sqlMetaReader.HasRows)
                 {

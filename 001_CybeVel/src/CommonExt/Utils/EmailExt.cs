@@ -153,8 +153,10 @@ namespace CybeVel.CommonExt.Utils
             FileInfo fileInfo = new FileInfo(filepath);
             string extension = fileInfo.Extension.ToLower();
             Microsoft.Win32.RegistryKey rk = root.OpenSubKey(@"MIME\Database\Content Type");
-            string result = "";
-            foreach (string keyName in rk.GetSubKeyNames())
+            // Nothing found (or no MIME database, as under Mono): the default type that .NET's
+            // Attachment gives an empty one.
+            string result = "application/octet-stream";
+            foreach (string keyName in rk?.GetSubKeyNames() ?? new string[0])
             {
                 Microsoft.Win32.RegistryKey key = root.OpenSubKey("MIME\\Database\\Content Type\\" + keyName);
                 if (Convert.ToString(key.GetValue("Extension")) == extension)

@@ -208,7 +208,7 @@ namespace CybeVel.CommonExt.Utils
             switch (suffix)
             {
                 case Addfilesuffix.Date:
-                    destFileName = string.Format("{0}-{1} ", filewithoutext, System.DateTime.Now.ToString("yyyyMMdd_HHmmss"));
+                    destFileName = string.Format("{0}-{1}", filewithoutext, System.DateTime.Now.ToString("yyyyMMdd_HHmmss"));
 
                     destFile = Path.Combine(targetpath, destFileName + fileExt);
                     if (copyFile(fullPath, destFile, false))

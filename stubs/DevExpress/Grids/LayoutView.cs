@@ -1,0 +1,85 @@
+// Stand-in for DevExpress XtraGrid layout (card) view (not served here): a column view with a card
+// template, written from this project's callers. It is shown like the grid view, one record a row.
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using DevExpress.Utils;
+using DevExpress.XtraEditors.Repository;
+using DevExpress.XtraGrid.Columns;
+using DevExpress.XtraGrid.Views.Base;
+using DevExpress.XtraGrid.Views.Base.ViewInfo;
+using DevExpress.XtraGrid.Views.Layout.Events;
+using DevExpress.XtraGrid.Views.Layout.ViewInfo;
+
+namespace DevExpress.XtraGrid.Views.Layout
+{
+    public enum LayoutViewMode { SingleRecord, Row, Column, MultiRow, MultiColumn, Carousel }
+
+    public class LayoutViewCardOptionsItemText
+    {
+        public int TextToControlDistance { get; set; } = 5;
+        public bool AlignControlsWithPrimaryGroup { get; set; }
+    }
+
+    /// <summary>The template card: how one record is laid out.</summary>
+    public class LayoutViewCard : Component, ISupportInitialize
+    {
+        public string Name { get; set; } = "";
+        public string Text { get; set; } = "";
+        public string CustomizationFormText { get; set; } = "";
+        public GroupElementLocation ExpandButtonLocation { get; set; }
+        public LayoutViewCardOptionsItemText OptionsItemText { get; } = new LayoutViewCardOptionsItemText();
+        public void BeginInit() { }
+        public void EndInit() { }
+    }
+
+    public class LayoutViewOptionsView
+    {
+        public LayoutViewMode ViewMode { get; set; } = LayoutViewMode.MultiRow;
+        public bool ShowCardCaption { get; set; } = true;
+        public bool ShowHeaderPanel { get; set; } = true;
+    }
+
+    public class LayoutView : ColumnView
+    {
+        public LayoutView() { }
+        public LayoutView(GridControl ownerGrid) { GridControl = ownerGrid; }
+        public Size CardMinSize { get; set; }
+        public LayoutViewCard TemplateCard { get; set; }
+        public LayoutViewOptionsView OptionsLayoutView { get; } = new LayoutViewOptionsView();
+        public event LayoutViewCustomRowCellEditEventHandler CustomRowCellEdit;
+
+        internal RepositoryItem RaiseCustomRowCellEdit(int rowHandle, GridColumn column)
+        {
+            var e = new LayoutViewCustomRowCellEditEventArgs(rowHandle, column, column.ColumnEdit);
+            CustomRowCellEdit?.Invoke(this, e);
+            return e.RepositoryItem;
+        }
+
+        public override BaseHitInfo CalcHitInfo(Point pt) { return new LayoutViewHitInfo { View = this, HitPoint = pt }; }
+
+        internal override ColumnView CreateClone()
+        {
+            var v = new LayoutView { CardMinSize = CardMinSize, TemplateCard = TemplateCard };
+            v.AssignFrom(this);
+            return v;
+        }
+    }
+}
+
+namespace DevExpress.XtraGrid.Views.Layout.ViewInfo
+{
+    public class LayoutViewHitInfo : BaseHitInfo { }
+}
+
+namespace DevExpress.XtraGrid.Views.Layout.Events
+{
+    public class LayoutViewCustomRowCellEditEventArgs : EventArgs
+    {
+        public LayoutViewCustomRowCellEditEventArgs(int rowHandle, GridColumn column, RepositoryItem repositoryItem) { RowHandle = rowHandle; Column = column; RepositoryItem = repositoryItem; }
+        public int RowHandle { get; private set; }
+        public GridColumn Column { get; private set; }
+        public RepositoryItem RepositoryItem { get; set; }
+    }
+    public delegate void LayoutViewCustomRowCellEditEventHandler(object sender, LayoutViewCustomRowCellEditEventArgs e);
+}

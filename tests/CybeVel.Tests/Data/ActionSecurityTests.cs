@@ -1,0 +1,55 @@
+using System;
+using CybeVel.CommonExt.Base;
+using Xunit;
+
+namespace CybeVel.Tests.Data
+{
+    // C15: menu actions shown, enabled, captioned and bound to a command by the security profile.
+    [Collection("Database")]
+    public class ActionSecurityTests
+    {
+        public ActionSecurityTests(DatabaseFixture db)
+        {
+            db.Connect();
+        }
+
+        private static ActionOptionList Actions()
+        {
+            return new ActionOptionList
+            {
+                new ActionOption("GridOption", "ACT_00167", "Reload Data", null, true, true),
+                new ActionOption("GridOption", "ACT_00168", "Export to Excel", null, true, true),
+                new ActionOption("SubjectMenu0", "ACT_00187", "Export Subject Security", null, true, false),
+            };
+        }
+
+        [Fact]
+        public void AppliesTheUsersProfile()
+        {
+            AppManager.DataSubjectAccess = DatabaseFixture.Profile("ssp_SecurityDataSubject", IdRepository.USER_SQL_SYSTEMBOXADMIN);
+            ActionOptionList actions = Actions();
+
+            actions.ApplySecurity();
+
+            ActionOption reload = actions.GetByName("ACT_00167");
+            Assert.True(reload.Visible && reload.Enabled);
+            Assert.Equal("Reload products", reload.OptionTitle);
+            Assert.Equal(Seed.ReloadCommand, new Guid(reload.ActionCommandID));
+            ActionOption export = actions.GetByName("ACT_00168");
+            Assert.False(export.Visible || export.Enabled);
+            Assert.Equal(Guid.Empty.ToString(), export.ActionCommandID);
+            ActionOption master = actions.GetActionOptionByTitle("Export security to CybeVelMaster");
+            Assert.Equal("ACT_00187", master.OptionName);
+            Assert.True(master.Visible);
+
+            actions.LoadAll("MQ_90001");
+
+            // An ordinary user's profile lacks the administrators' rows.
+            AppManager.DataSubjectAccess = DatabaseFixture.Profile("ssp_SecurityDataSubject", Seed.ONeil);
+            actions = Actions();
+            actions.ApplySecurity();
+            Assert.False(actions.GetByName("ACT_00187").Visible);
+            Assert.Null(actions.GetActionOptionByTitle("Export security to CybeVelMaster"));
+        }
+    }
+}

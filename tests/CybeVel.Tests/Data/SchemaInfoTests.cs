@@ -1,0 +1,33 @@
+using System.Data;
+using System.Linq;
+using CybeVel.CommonExt;
+using Xunit;
+
+namespace CybeVel.Tests.Data
+{
+    // C7: the column schema of a statement and the parameter schema of a procedure.
+    [Collection("Database")]
+    public class SchemaInfoTests
+    {
+        public SchemaInfoTests(DatabaseFixture db)
+        {
+            db.Connect();
+        }
+
+        [Fact]
+        public void ReadsTheColumnsOfAStatementAndTheParametersOfAProcedure()
+        {
+            MetaCommand mq = MetaCommand.GetMetaQueryByName("Products");
+            mq.SQLWhere = "ProductCD = 'P-001'";
+            DataTable columns = mq.GetSQLSchemaInfo();
+            Assert.Equal(new[] { "ProductID", "ProductCD", "ProductName", "UnitID_FK", "UnitPrice", "RecordVersion", "Crtd_UId", "Crtd_DT", "LUpd_UId", "LUpd_DT" },
+                columns.Rows.Cast<DataRow>().Select(r => r["ColumnName"].ToString()));
+            Assert.EndsWith("WHERE ProductCD = 'P-001' ORDER BY ProductCD", mq.SQLStatement);
+
+            DataTable parameters = MetaCommand.GetMetaQueryByName("ProductStock").GetSPSchemaInfo();
+            DataRow minQty = parameters.Rows.Cast<DataRow>().Single(r => r["ColumnName"].ToString() == "@MinQty");
+            Assert.Equal("Decimal", minQty["DataTypeName"]);
+            Assert.Equal("System.Decimal", minQty["DataType"]);
+        }
+    }
+}
