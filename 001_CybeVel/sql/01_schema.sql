@@ -87,7 +87,7 @@ GO
 
 -- Column and parameter metadata (ssp_PrepareGrid). ColumnGroupID_FK is
 -- IdRepository.METALIST_METACOLUMNGROUPE_VALUE or _PARAMETER; pDataTypeID_FK a key of
--- IdRepository.GUIDToSqlDbType.
+-- IdRepository.GUIDToSqlDbType. pGroupByOrder -1 and pSortByOrder NULL: not grouped, not sorted.
 CREATE TABLE [dbo].[MetaColumns] (
 	[ColumnID] uniqueidentifier NOT NULL DEFAULT (newid()),
 	[QueryID_FK] uniqueidentifier NOT NULL,
@@ -102,8 +102,8 @@ CREATE TABLE [dbo].[MetaColumns] (
 	[pLocked] bit NOT NULL DEFAULT (0),
 	[pBackColor] int NOT NULL DEFAULT (0),
 	[pMerge] bit NOT NULL DEFAULT (0),
-	[pGroupByOrder] int NOT NULL DEFAULT (0),
-	[pSortByOrder] int NOT NULL DEFAULT (0),
+	[pGroupByOrder] int NOT NULL DEFAULT (-1),
+	[pSortByOrder] int NULL,
 	[pSortOrderID_FK] uniqueidentifier NULL,
 	[pNumberFormatID_FK] uniqueidentifier NULL,
 	[pNumberFormat] nvarchar(50) NULL,
@@ -201,6 +201,15 @@ CREATE TABLE [dbo].[MetaValue] (
 	[Notes] nvarchar(max) NULL,
 	[SystemRecord] bit NOT NULL DEFAULT (1),
 	CONSTRAINT [PK_MetaValue] PRIMARY KEY ([MetaValueID])
+)
+GO
+
+-- Lists of values (units, ...) and their values.
+CREATE TABLE [dbo].[Lists] (
+	[ListID] uniqueidentifier NOT NULL DEFAULT (newid()),
+	[ListCD] nvarchar(50) NOT NULL,
+	[ListName] nvarchar(256) NULL,
+	CONSTRAINT [PK_Lists] PRIMARY KEY ([ListID])
 )
 GO
 

@@ -35,6 +35,9 @@ using System.Threading;
 using System.Windows.Forms;
 using static CybeVel.WinFormExt.Controls.GridExt.GridControlState;
 using ColumnSortOrder = DevExpress.Data.ColumnSortOrder;
+using PopupMenuShowingEventArgs = DevExpress.XtraGrid.Views.Grid.PopupMenuShowingEventArgs;
+using PopupMenuShowingEventHandler = DevExpress.XtraGrid.Views.Grid.PopupMenuShowingEventHandler;
+using ShowFilterPanelMode = DevExpress.XtraGrid.Views.Base.ShowFilterPanelMode;
 
 namespace CybeVel.WinFormExt
 {

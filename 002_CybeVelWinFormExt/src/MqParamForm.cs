@@ -16,6 +16,8 @@ using DevExpress.XtraVerticalGrid;
 using Microsoft.Data.SqlClient;
 using CybeVel.CommonExt;
 using Base = CybeVel.CommonExt.Base;
+using CellValueChangedEventArgs = DevExpress.XtraVerticalGrid.Events.CellValueChangedEventArgs;
+using CellValueChangedEventHandler = DevExpress.XtraVerticalGrid.Events.CellValueChangedEventHandler;
 using DevExpress.XtraVerticalGrid.Rows;
 using DevExpress.XtraVerticalGrid.Events;
 using DevExpress.XtraGrid.Views.Grid;

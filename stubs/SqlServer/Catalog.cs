@@ -198,11 +198,8 @@ sealed class Catalog
     static readonly Dictionary<string, Catalog> All = new(StringComparer.OrdinalIgnoreCase);
 
     public readonly string Name, File;
-    public readonly Dictionary<string, Procedure> Procs = new(StringComparer.OrdinalIgnoreCase);
+    readonly Dictionary<string, Procedure> Procs = new(StringComparer.OrdinalIgnoreCase);
     Catalog(string name) { Name = name; File = Path.Combine(DataDir, name + ".db"); }
-
-    public static bool Exists(string name) =>
-        name.Equals("master", StringComparison.OrdinalIgnoreCase) || All.ContainsKey(name) || System.IO.File.Exists(Path.Combine(DataDir, name + ".db"));
 
     /// <summary>Names of all catalogs: master plus each SQLite file in the data folder.</summary>
     public static List<string> Names()
@@ -282,6 +279,18 @@ sealed class Catalog
     }
 
     public Procedure FindProc(string name) { lock (All) return Procs.TryGetValue(name, out var p) ? p : null; }
+
+    /// <summary>Procedure names in object-id order (sys.objects ids 500001, 500002, ...).</summary>
+    public List<string> ProcNames() { lock (All) return Procs.Keys.OrderBy(n => n, StringComparer.OrdinalIgnoreCase).ToList(); }
+
+    public void DropProcedure(SqliteConnection con, string name)
+    {
+        using var cmd = con.CreateCommand();
+        cmd.CommandText = "DELETE FROM __standin_procs WHERE name = @n";
+        cmd.Parameters.AddWithValue("@n", name);
+        cmd.ExecuteNonQuery();
+        lock (All) Procs.Remove(name);
+    }
 
     // ---------------------------------------------------------------- CREATE TABLE
 
@@ -399,7 +408,7 @@ sealed class Catalog
             }
         }
         List<Procedure> procs;
-        lock (All) procs = Procs.Values.OrderBy(p => p.Name).ToList();
+        lock (All) procs = Procs.Values.OrderBy(p => p.Name, StringComparer.OrdinalIgnoreCase).ToList();
         var script = new StringBuilder(@"
 DROP VIEW IF EXISTS sys.tables; DROP VIEW IF EXISTS sys.views; DROP TABLE IF EXISTS sys.objects; DROP VIEW IF EXISTS sys.procedures;
 DROP TABLE IF EXISTS sys.columns; DROP TABLE IF EXISTS sys.types; DROP TABLE IF EXISTS sys.databases; DROP TABLE IF EXISTS sys.schemas;
@@ -423,6 +432,9 @@ CREATE VIEW sys.procedures AS SELECT * FROM sys.objects WHERE type = 'P';
 CREATE VIEW sys.all_objects AS SELECT * FROM sys.objects;
 CREATE VIEW sys.all_columns AS SELECT * FROM sys.columns;
 INSERT INTO sys.schemas VALUES ('dbo', 1, 1), ('sys', 4, 1), ('INFORMATION_SCHEMA', 3, 1);
+DROP TABLE IF EXISTS sys.dm_os_host_info;
+CREATE TABLE sys.dm_os_host_info(host_platform nvarchar(256), host_distribution nvarchar(256), host_release nvarchar(256), host_service_pack_level nvarchar(256), host_sku int, os_language_version int);
+INSERT INTO sys.dm_os_host_info VALUES ('Windows', 'Windows Server', '10.0', '', 7, 1033);
 ");
         var p = new List<object>();
         string P(object v) { p.Add(v); return "@p" + (p.Count - 1); }
@@ -470,7 +482,7 @@ INSERT INTO sys.schemas VALUES ('dbo', 1, 1), ('sys', 4, 1), ('INFORMATION_SCHEM
         {
             var c = Column.FromDeclared("", tn);
             var (_, len) = TypeIds(c);
-            script.Append($"INSERT INTO sys.types VALUES ('{tn}', {id}, {id}, 4, NULL, {len}, {c.Precision}, {c.Scale}, NULL, 1, 0, 0, 0, 0, 0);\n");
+            script.Append($"INSERT INTO sys.types VALUES ('{tn}', {id}, {(tn == "sysname" ? 256 : id)}, 4, NULL, {len}, {c.Precision}, {c.Scale}, NULL, 1, 0, 0, 0, 0, 0);\n");
         }
         using var fill = con.CreateCommand();
         fill.CommandText = script.ToString();

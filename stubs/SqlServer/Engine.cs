@@ -18,6 +18,7 @@ sealed partial class Session
     /// <summary>Runs one statement. Returns the row count to report (null: none).</summary>
     long? Statement(List<Tok> st, Scope sc, TokenWriter w)
     {
+        _declCache.Clear();
         var f = st[0];
         if (f.Is("SET")) return SetStatement(st, sc);
         if (f.Is("DECLARE")) { Declare(st, sc); return null; }
@@ -51,8 +52,6 @@ sealed partial class Session
         if (f.Is("EXEC") || f.Is("EXECUTE")) return ExecStatement(st, sc, w);
         if (f.Is("CREATE") || f.Is("ALTER")) { Create(st, sc); return null; }
         if (f.Is("DROP")) { Drop(st); return null; }
-        if (f.Is("IF") || f.Is("WHILE"))
-            throw new SqlError(50000, $"The SQL Server stand-in does not run {f.Text.ToUpperInvariant()} statements.");
         if (_noExec)
         {
             Explain(st, sc);
@@ -62,7 +61,7 @@ sealed partial class Session
         {
             int from = FirstItem(st);
             if (from < st.Count - 1 && st[from].Kind == TokKind.Var && st[from + 1].Is("=")) { AssignSelect(st, from, sc); return null; }
-            return Select(Translate.ToSqlite(st), sc, w, TypeHints(st, sc));
+            return Select(Translate.ToSqlite(st), sc, w, TypeHints(st, sc), st);
         }
         if (f.Is("TRUNCATE")) return Dml(new List<Tok> { new(TokKind.Word, "DELETE"), new(TokKind.Word, "FROM", " "), st[2] }, sc, w);
         if (f.Is("INSERT") || f.Is("UPDATE") || f.Is("DELETE") || f.Is("MERGE")) return Dml(st, sc, w);
@@ -83,7 +82,7 @@ sealed partial class Session
         var hints = new List<Column>();
         foreach (var item in SqlText.SplitCommas(st, first, end))
         {
-            if (item.Any(t => t.Is("*"))) return null;
+            if (item[^1].Is("*") && (item.Count == 1 || item[^2].Is("."))) return null;    // * or t.*: columns unknown here
             var e = item;
             if (e.Count > 2 && e[^2].Is("AS")) e = e.GetRange(0, e.Count - 2);
             else if (e.Count > 1 && (e[^1].IsName || e[^1].Kind == TokKind.String) && (e[^2].Is(")") || e[^2].IsName || e[^2].Kind is TokKind.Var or TokKind.Number or TokKind.String)) e = e.GetRange(0, e.Count - 1);
@@ -100,6 +99,11 @@ sealed partial class Session
                 h = new Column { Kind = SqlKind.DateTime };
             else if (whole && (e[0].Is("NEWID") || e[0].Is("NEWSEQUENTIALID"))) h = new Column { Kind = SqlKind.Guid };
             else if (e.Count == 1 && e[0].Kind == TokKind.Var && sc.Types.TryGetValue(e[0].Text, out var vt)) h = vt;
+            else if (e.Count is 1 or 2 && e[^1].Kind == TokKind.Number && (e.Count == 1 || e[0].Is("-")))
+                h = e[^1].Text.Contains('.') ? new Column { Kind = SqlKind.Decimal, Precision = 18, Scale = (byte)(e[^1].Text.Length - e[^1].Text.IndexOf('.') - 1) }
+                    : new Column { Kind = long.TryParse(e[^1].Text, out var n) && n <= int.MaxValue ? SqlKind.Int : SqlKind.BigInt };
+            else if (e.Count == 1 && e[0].Kind == TokKind.String)
+                h = new Column { Kind = e[0].Text[0] == '\'' ? SqlKind.VarChar : SqlKind.NVarChar, MaxLen = Math.Max(1, e[0].StringValue.Length) };
             hints.Add(h);
         }
         return hints;
@@ -236,7 +240,6 @@ sealed partial class Session
     void Explain(List<Tok> st, Scope sc)
     {
         using var cmd = Command("EXPLAIN " + Translate.ToSqlite(st), sc);
-        foreach (var (k, _) in sc.Vars) { }
         try { using var r = cmd.ExecuteReader(); }
         catch (InvalidOperationException e) when (e.Message.Contains("Must add values")) { throw MissingVar(e); }
     }
@@ -257,7 +260,7 @@ sealed partial class Session
                 if (t[e].Is("(")) d++; else if (t[e].Is(")")) d--;
                 else if (d == 0 && (t[e].Is("VALUES") || t[e].Is("SELECT") || t[e].Is("DEFAULT") || t[e].Is("FROM") || t[e].Is("WHERE"))) break;
             }
-            var items = t.GetRange(o + 1, e - o - 1).Where((x, i) => true).ToList();
+            var items = t.GetRange(o + 1, e - o - 1);
             var ret = new List<Tok>();
             for (int i = 0; i < items.Count; i++)
             {
@@ -284,7 +287,7 @@ sealed partial class Session
     }
 
     /// <summary>Runs a query and writes its result set (COLMETADATA typed from declared column types, then ROWs).</summary>
-    long? Select(string sql, Scope sc, TokenWriter w, List<Column> hints = null)
+    long? Select(string sql, Scope sc, TokenWriter w, List<Column> hints = null, List<Tok> tsql = null, int hidden = 0)
     {
         using var cmd = Command(sql, sc);
         SqliteDataReader r;
@@ -306,7 +309,9 @@ sealed partial class Session
                 var s = schema.Rows[i];
                 var name = r.GetName(i);
                 if (name.StartsWith("@") || name.Contains('(') || name.Contains(' ')) name = "";
-                var decl = s["DataTypeName"] as string;
+                var baseTable = s["BaseTableName"] as string;
+                var baseColumn = s["BaseColumnName"] as string;
+                var decl = string.IsNullOrEmpty(baseTable) || string.IsNullOrEmpty(baseColumn) ? null : DeclaredType(s["BaseCatalogName"] as string ?? "main", baseTable, baseColumn);
                 var c = Column.FromDeclared(name, decl);
                 if (c == null && hints != null && i < hints.Count && hints[i] != null)
                 {
@@ -320,11 +325,17 @@ sealed partial class Session
                     c.BaseColumn = s["BaseColumnName"] as string;
                     if (string.IsNullOrEmpty(c.BaseTable) || c.BaseTable.StartsWith("__")) c.BaseTable = null;
                     c.Key = c.BaseTable != null && s["IsKey"] is true;
-                    c.Nullable = !(s["AllowDBNull"] is false) || c.BaseTable == null;
+                    c.Nullable = !(s["AllowDBNull"] is false) || c.BaseTable == null || rows.Any(x => x[i] == null);
                     c.Identity = s["IsAutoIncrement"] is true;
                     c.Updatable = c.BaseTable != null && c.Kind != SqlKind.Timestamp && !c.Identity;
                 }
                 cols.Add(c);
+            }
+            for (int i = cols.Count - hidden; i < cols.Count; i++) { cols[i].Hidden = true; cols[i].Key = true; }
+            if (_browse && tsql != null && hidden == 0 && WithHiddenKeys(tsql, cols) is (List<Tok> more, int added))
+            {
+                r.Close();
+                return Select(Translate.ToSqlite(more), sc, w, hints, tsql, added);
             }
             w.ColMetadata(cols);
             if (_browse) w.BrowseInfo(cols);
@@ -341,6 +352,65 @@ sealed partial class Session
             _rowCount = rows.Count;
             return rows.Count;
         }
+    }
+
+    /// <summary>Browse mode: the query with its base tables' missing primary key columns added at the end
+    /// (sent as hidden columns), for single table references in FROM; null when nothing is missing.</summary>
+    (List<Tok>, int)? WithHiddenKeys(List<Tok> st, List<Column> cols)
+    {
+        var t = Translate.StripPrefixes(st);
+        int from = -1, d = 0;
+        for (int i = 0; i < t.Count; i++)
+        {
+            if (t[i].Is("(")) d++; else if (t[i].Is(")")) d--;
+            else if (d == 0 && t[i].Is("FROM")) { from = i; break; }
+        }
+        if (from < 0) return null;
+        var extra = new List<Tok>();
+        foreach (var table in cols.Where(c => c.BaseTable != null).Select(c => c.BaseTable).Distinct(StringComparer.OrdinalIgnoreCase))
+        {
+            // the table's reference in FROM and its alias
+            int at = -1;
+            for (int i = from + 1; i < t.Count; i++)
+                if (t[i].IsName && t[i].Name.Equals(table, StringComparison.OrdinalIgnoreCase) && !t[i - 1].Is(".") && !(i + 1 < t.Count && t[i + 1].Is("."))) { at = i; break; }
+            if (at < 0) continue;
+            int a = at + 1;
+            if (a < t.Count && t[a].Is("AS")) a++;
+            string alias = a < t.Count && t[a].IsName && !IsClauseWord(t[a]) ? t[a].Text : "[" + table + "]";
+            using var c = Con.CreateCommand();
+            c.CommandText = "SELECT name FROM pragma_table_info(@t) WHERE pk > 0 ORDER BY pk";
+            c.Parameters.AddWithValue("@t", table);
+            using var r = c.ExecuteReader();
+            while (r.Read())
+            {
+                var key = r.GetString(0);
+                if (cols.Any(x => key.Equals(x.BaseColumn, StringComparison.OrdinalIgnoreCase) && table.Equals(x.BaseTable, StringComparison.OrdinalIgnoreCase))) continue;
+                extra.AddRange(SqlText.Lex($", {alias}.[{key}]"));
+            }
+        }
+        if (extra.Count == 0) return null;
+        var res = new List<Tok>(t);
+        res.InsertRange(from, extra);
+        return (res, extra.Count(x => x.Is(",")));
+    }
+
+    static bool IsClauseWord(Tok t) => t.Kind == TokKind.Word && (t.Is("WHERE") || t.Is("JOIN") || t.Is("INNER") || t.Is("LEFT") || t.Is("RIGHT")
+        || t.Is("FULL") || t.Is("CROSS") || t.Is("OUTER") || t.Is("ON") || t.Is("ORDER") || t.Is("GROUP") || t.Is("HAVING") || t.Is("UNION") || t.Is("WITH") || t.Is("FOR"));
+
+    readonly Dictionary<string, string> _declCache = new(StringComparer.OrdinalIgnoreCase);
+
+    /// <summary>The declared T-SQL type of a table column (as kept in SQLite's schema), e.g. "nvarchar(50)".</summary>
+    string DeclaredType(string schema, string table, string column)
+    {
+        var key = schema + "." + table + "\u0001" + column;
+        if (_declCache.TryGetValue(key, out var t)) return t;
+        using var c = Con.CreateCommand();
+        c.CommandText = $"SELECT name, type FROM pragma_table_info(@t, @s)";
+        c.Parameters.AddWithValue("@t", table);
+        c.Parameters.AddWithValue("@s", schema);
+        using var r = c.ExecuteReader();
+        while (r.Read()) _declCache[schema + "." + table + "\u0001" + r.GetString(0)] = r.GetString(1);
+        return _declCache.TryGetValue(key, out t) ? t : null;
     }
 
     // ---------------------------------------------------------------- EXEC
@@ -373,7 +443,7 @@ sealed partial class Session
         }
         if (name.Equals("sp_executesql", StringComparison.OrdinalIgnoreCase))
         {
-            var inner = new Scope { InProc = true };
+            var inner = new Scope();
             var defs = args.Count > 1 ? args[1].value as string : null;
             var declared = string.IsNullOrWhiteSpace(defs) ? new List<ProcParam>() : Procedure.Parse("CREATE PROCEDURE x " + defs + " AS RETURN").Params;
             foreach (var d in declared) inner.Vars[d.Name] = null;
@@ -465,13 +535,7 @@ sealed partial class Session
             case "TABLE": case "VIEW":
                 Exec($"DROP {what} {(ifExists ? "IF EXISTS " : "")}[{name}]"); break;
             case "PROCEDURE": case "PROC":
-                lock (Cat.Procs) Cat.Procs.Remove(name);
-                using (var c = Con.CreateCommand())
-                {
-                    c.CommandText = "DELETE FROM __standin_procs WHERE name = @n";
-                    c.Parameters.AddWithValue("@n", name);
-                    c.ExecuteNonQuery();
-                }
+                Cat.DropProcedure(Con, name);
                 break;
             default: Log($"ignored: {SqlText.Join(st)}"); break;
         }
@@ -486,7 +550,7 @@ sealed partial class Session
         c.CommandText = "SELECT rowid + 100000 FROM main.sqlite_master WHERE name = @n COLLATE NOCASE AND type IN ('table','view')";
         c.Parameters.AddWithValue("@n", n);
         if (c.ExecuteScalar() is long id) return id;
-        var procs = Cat.Procs.Keys.OrderBy(x => x, StringComparer.OrdinalIgnoreCase).ToList();
+        var procs = Cat.ProcNames();
         int i = procs.FindIndex(p => p.Equals(n, StringComparison.OrdinalIgnoreCase));
         return i < 0 ? null : 500001 + i;
     }
@@ -495,7 +559,7 @@ sealed partial class Session
     {
         if (id > 500000)
         {
-            var procs = Cat.Procs.Keys.OrderBy(x => x, StringComparer.OrdinalIgnoreCase).ToList();
+            var procs = Cat.ProcNames();
             return id - 500001 < procs.Count ? procs[(int)(id - 500001)] : null;
         }
         using var c = Con.CreateCommand();

@@ -80,6 +80,10 @@ static class Functions
         con.CreateFunction("OBJECT_ID", (string n) => s?.ObjectId(n), false);
         con.CreateFunction("OBJECT_ID", (string n, string type) => s?.ObjectId(n), false);
         con.CreateFunction("OBJECT_NAME", (long id) => s?.ObjectName(id), false);
+        con.CreateFunction("CONNECTIONPROPERTY", (string p) => p?.ToLowerInvariant() switch
+        {
+            "net_transport" => "TCP", "protocol_type" => "TSQL", "auth_scheme" => "SQL", "local_net_address" or "client_net_address" => "127.0.0.1", _ => null,
+        }, false);
         con.CreateFunction("SERVERPROPERTY", (string p) => ServerProperty(p), false);
         con.CreateFunction("DATABASEPROPERTYEX", (string db, string p) => p.Equals("Collation", StringComparison.OrdinalIgnoreCase) ? "SQL_Latin1_General_CP1_CI_AS"
             : p.Equals("Status", StringComparison.OrdinalIgnoreCase) ? "ONLINE" : p.Equals("Updateability", StringComparison.OrdinalIgnoreCase) ? "READ_WRITE" : (object)0L, false);

@@ -20,7 +20,6 @@ sealed class Scope
 {
     public readonly Dictionary<string, object> Vars = new(StringComparer.OrdinalIgnoreCase);
     public readonly Dictionary<string, Column> Types = new(StringComparer.OrdinalIgnoreCase);
-    public bool InProc;
     public int? Return;
 }
 
@@ -41,6 +40,7 @@ sealed partial class Session
     long _rowCount;
     bool _noCount, _fmtOnly, _browse, _noExec, _inTran;
     readonly Dictionary<int, string> _prepared = new();
+    int _lastHandle;
 
     public Session(Tds tds) { _tds = tds; }
 
@@ -57,12 +57,14 @@ sealed partial class Session
             if (pre == null) return;
             if (pre.Value.type == TdsType.PreLogin) { _tds.PreLogin(pre.Value.data, Certificate); pre = _tds.ReadMessage(); }
             if (pre == null || pre.Value.type != TdsType.Login7) return;
+            _tds.EndLoginTls();
             if (!DoLogin(pre.Value.data)) return;
             while (true)
             {
                 var m = _tds.ReadMessage();
                 if (m == null) break;
                 var w = new TokenWriter();
+                if (_tds.ResetConnection) Reset(w);
                 switch (m.Value.type)
                 {
                     case TdsType.SqlBatch: Batch(m.Value.data, w); break;
@@ -71,6 +73,7 @@ sealed partial class Session
                     case TdsType.Attention: w.Done(0xFD, TokenWriter.DoneAttn, 0, 0); break;
                     default: Error(w, 0, 16, $"The stand-in does not take TDS message type {m.Value.type}."); w.Done(0xFD, TokenWriter.DoneError, 0, 0); break;
                 }
+                if (Environment.GetEnvironmentVariable("SQLSTANDIN_TRACE") == "2") Log("reply " + Convert.ToHexString(w.ToArray()));
                 _tds.WriteMessage(TdsType.Reply, w.ToArray());
             }
         }
@@ -79,6 +82,16 @@ sealed partial class Session
             Log($"connection {_spid} closed: {e.Message}");
         }
         finally { _con?.Dispose(); }
+    }
+
+    string _loginDatabase;
+
+    /// <summary>A pooled connection handed out again: session options and database go back to the login's.</summary>
+    void Reset(TokenWriter w)
+    {
+        _noCount = _fmtOnly = _browse = _noExec = false;
+        if (_inTran) { try { Exec("ROLLBACK"); } catch (SqliteException) { } _inTran = false; }
+        if (!Database.Equals(_loginDatabase, StringComparison.OrdinalIgnoreCase)) UseDatabase(_loginDatabase, w, Database);
     }
 
     bool DoLogin(byte[] d)
@@ -107,6 +120,7 @@ sealed partial class Session
             return false;
         }
         if (string.IsNullOrEmpty(db)) db = "master";
+        _loginDatabase = db;
         try { UseDatabase(db, w, "master"); }
         catch (Exception e)
         {
@@ -117,7 +131,7 @@ sealed partial class Session
             Log($"login: catalog {db} failed: {e}");
             return false;
         }
-        w.EnvChange(7 - 5, "us_english", "");                       // language
+        w.EnvChange(2, "us_english", "");                           // language
         w.EnvChangeBytes(7, TokenWriter.Collation, Array.Empty<byte>());
         w.LoginAck();
         if (packetSize >= 512 && packetSize <= 32767)
@@ -163,30 +177,78 @@ sealed partial class Session
         w.Done(0xFD, 0, 0, 0);
     }
 
-    /// <summary>Runs statements, writing results; stops at RETURN or the first error. Returns false on error.</summary>
+    /// <summary>Runs statements, writing results; stops at RETURN or the first error. Returns false on error.
+    /// IF/ELSE, WHILE and BEGIN...END blocks are followed here; every other statement runs on its own.</summary>
     bool RunStatements(List<List<Tok>> stmts, Scope scope, TokenWriter w, byte doneToken, out bool failed)
     {
         failed = false;
-        foreach (var st in stmts)
+        int i = 0;
+        while (i < stmts.Count && !failed && !scope.Return.HasValue) RunOne(stmts, ref i, scope, w, doneToken, ref failed, false);
+        return !failed;
+    }
+
+    static bool Alone(List<Tok> st, string word) => st.Count == 1 && st[0].Is(word);
+
+    void RunOne(List<List<Tok>> s, ref int i, Scope sc, TokenWriter w, byte done, ref bool failed, bool skip)
+    {
+        var st = s[i];
+        skip |= failed || sc.Return.HasValue;
+        if (Alone(st, "BEGIN"))
         {
-            long before = w.Length;
-            try
-            {
-                long? count = Statement(st, scope, w);
-                w.Done(doneToken, TokenWriter.DoneMore | (count.HasValue && !_noCount ? TokenWriter.DoneCount : 0), 0xC1, count ?? 0);
-            }
-            catch (Exception e)
-            {
-                var (num, msg) = Describe(e);
-                Log($"cannot run: {SqlText.Join(st)}\n           -> {num}: {msg}");
-                Error(w, num, 16, msg);
-                w.Done(doneToken, TokenWriter.DoneMore | TokenWriter.DoneError, 0xC1, 0);
-                failed = true;
-                return false;
-            }
-            if (scope.Return.HasValue) break;
+            i++;
+            while (i < s.Count && !Alone(s[i], "END")) RunOne(s, ref i, sc, w, done, ref failed, skip);
+            i++;
+            return;
         }
-        return true;
+        if (st[0].Is("IF") || st[0].Is("WHILE"))
+        {
+            int start = i, rounds = 0;
+            while (true)
+            {
+                i = start + 1;
+                bool cond = !skip && Condition(st, sc, w, done, ref failed);
+                if (i < s.Count) RunOne(s, ref i, sc, w, done, ref failed, skip || !cond);
+                if (st[0].Is("IF"))
+                {
+                    if (i < s.Count && Alone(s[i], "ELSE")) { i++; if (i < s.Count) RunOne(s, ref i, sc, w, done, ref failed, skip || cond || failed); }
+                    return;
+                }
+                if (!cond || failed || sc.Return.HasValue || ++rounds > 100000) return;
+            }
+        }
+        i++;
+        if (skip || Alone(st, "ELSE")) return;
+        Simple(st, sc, w, done, ref failed);
+    }
+
+    bool Condition(List<Tok> st, Scope sc, TokenWriter w, byte done, ref bool failed)
+    {
+        var expr = new List<Tok> { new(TokKind.Word, "CASE"), new(TokKind.Word, "WHEN", " ") };
+        expr.AddRange(st.Skip(1));
+        expr.AddRange(SqlText.Lex(" THEN 1 ELSE 0 END"));
+        try { return Convert.ToInt64(Eval(expr, sc) ?? 0L) != 0; }
+        catch (Exception e) { Fail(st, e, w, done); failed = true; return false; }
+    }
+
+    void Simple(List<Tok> st, Scope scope, TokenWriter w, byte doneToken, ref bool failed)
+    {
+        try
+        {
+            long? count = Statement(st, scope, w);
+            // the client adds up counts of INSERT/UPDATE/DELETE only (RecordsAffected), so name the command
+            int curCmd = st[0].Is("INSERT") ? 0xC3 : st[0].Is("DELETE") || st[0].Is("TRUNCATE") ? 0xC4 : st[0].Is("UPDATE") ? 0xC5
+                : st[0].Is("EXEC") || st[0].Is("EXECUTE") ? 0xE0 : st[0].Is("SELECT") || st[0].Is("WITH") ? 0xC1 : 0xB9;
+            w.Done(doneToken, TokenWriter.DoneMore | (count.HasValue && !_noCount ? TokenWriter.DoneCount : 0), curCmd, count ?? 0);
+        }
+        catch (Exception e) { Fail(st, e, w, doneToken); failed = true; }
+    }
+
+    void Fail(List<Tok> st, Exception e, TokenWriter w, byte doneToken)
+    {
+        var (num, msg) = Describe(e);
+        Log($"cannot run: {SqlText.Join(st)}\n           -> {num}: {msg}");
+        Error(w, num, 16, msg);
+        w.Done(doneToken, TokenWriter.DoneMore | TokenWriter.DoneError, 0xC1, 0);
     }
 
     static (int, string) Describe(Exception e)
@@ -278,10 +340,8 @@ sealed partial class Session
             if (!r.Eof) r.Pos++;   // batch separator
             if (Environment.GetEnvironmentVariable("SQLSTANDIN_TRACE") == "1")
                 Log($"rpc {name}(" + string.Join(", ", ps.Select(p => $"{p.Name}={p.Value}")) + ")");
-            bool more = !r.Eof;
-            RpcCall(name, ps, w);
-            if (!more) break;
-            // the DONEPROC of every but the last call carries MORE
+            // the DONEPROC of every call but the last carries MORE
+            RpcCall(name, ps, w, r.Eof ? 0 : TokenWriter.DoneMore);
         }
     }
 
@@ -309,10 +369,10 @@ sealed partial class Session
         return c;
     }
 
-    void RpcCall(string name, List<RpcParam> ps, TokenWriter w)
+    void RpcCall(string name, List<RpcParam> ps, TokenWriter w, int more)
     {
         var bare = Translate.StripPrefixes(SqlText.Lex(name)).Select(t => t.Name).Last();
-        var scope = new Scope { InProc = true };
+        var scope = new Scope();
         int status = 0;
         bool failed;
         var outputs = new List<(int ord, RpcParam p, string var)>();
@@ -331,10 +391,10 @@ sealed partial class Session
                     int handle = 0;
                     if (k == 1)
                     {
-                        handle = _prepared.Count + 1;
+                        handle = ++_lastHandle;
                         _prepared[handle] = defs + "\n\u0001" + stmt;
                         w.ReturnValue(0, ps[0].Name, new Column { Kind = SqlKind.Int }, (long)handle);
-                        if (bare.Equals("sp_prepare", StringComparison.OrdinalIgnoreCase)) { w.Done(0xFE, 0, 0xE0, 0); return; }
+                        if (bare.Equals("sp_prepare", StringComparison.OrdinalIgnoreCase)) { w.Done(0xFE, more, 0xE0, 0); return; }
                     }
                     BindDefinitions(scope, defs, ps.Skip(k == 0 ? 2 : 3).ToList(), outputs);
                     if (Trace) Log("sql: " + stmt);
@@ -368,7 +428,7 @@ sealed partial class Session
                         var key = string.IsNullOrEmpty(p.Name) && ord < proc.Params.Count ? proc.Params[ord].Name : p.Name;
                         WriteReturnValue(w, ord, p, outs.TryGetValue(key, out var v) ? v : null);
                     }
-                    w.Done(0xFE, failed ? TokenWriter.DoneError : 0, 0xE0, 0);
+                    w.Done(0xFE, more | (failed ? TokenWriter.DoneError : 0), 0xE0, 0);
                     return;
                 }
             }
@@ -378,12 +438,12 @@ sealed partial class Session
             var (num, msg) = Describe(e);
             Log($"cannot run rpc {name}: {num}: {msg}");
             Error(w, num, 16, msg, bare);
-            w.Done(0xFE, TokenWriter.DoneError, 0xE0, 0);
+            w.Done(0xFE, more | TokenWriter.DoneError, 0xE0, 0);
             return;
         }
         w.ReturnStatus(status);
         foreach (var (ord, p, var) in outputs) WriteReturnValue(w, ord, p, scope.Vars.TryGetValue(var, out var v) ? v : null);
-        w.Done(0xFE, 0, 0xE0, 0);
+        w.Done(0xFE, more, 0xE0, 0);
     }
 
     static bool Trace => Environment.GetEnvironmentVariable("SQLSTANDIN_TRACE") == "1";
@@ -464,7 +524,7 @@ sealed partial class Session
     int CallProcedure(Procedure proc, List<(string name, object value, bool output, bool isDefault)> args, TokenWriter w,
                       out Dictionary<string, object> outs, out bool failed)
     {
-        var scope = new Scope { InProc = true };
+        var scope = new Scope();
         for (int i = 0; i < proc.Params.Count; i++)
         {
             var p = proc.Params[i];

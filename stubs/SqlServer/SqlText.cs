@@ -119,7 +119,7 @@ static class SqlText
     static readonly HashSet<string> Starters = new(StringComparer.OrdinalIgnoreCase)
     {
         "SELECT", "INSERT", "UPDATE", "DELETE", "SET", "DECLARE", "EXEC", "EXECUTE", "RETURN", "USE", "PRINT",
-        "CREATE", "DROP", "ALTER", "BEGIN", "COMMIT", "ROLLBACK", "IF", "WHILE", "TRUNCATE", "WITH", "END", "GRANT", "RAISERROR", "THROW",
+        "CREATE", "DROP", "ALTER", "BEGIN", "COMMIT", "ROLLBACK", "IF", "WHILE", "TRUNCATE", "WITH", "END", "GRANT", "RAISERROR", "THROW", "ELSE",
     };
 
     /// <summary>Splits a batch into statements: at ';' and where a statement keyword starts a new one.</summary>
@@ -165,7 +165,8 @@ static class SqlText
         var first = cur[0];
         if (prev != null && (prev.Is("UNION") || prev.Is("ALL") || prev.Is("EXCEPT") || prev.Is("INTERSECT") || prev.Is("(")))
             return true;
-        if (first.Is("CREATE") || first.Is("ALTER")) return true;                 // a whole CREATE ... is one statement
+        if (first.Is("CREATE") || first.Is("ALTER")) return true;
+        if (t.Is("IF") && first.Is("DROP")) return true;                           // DROP TABLE IF EXISTS                 // a whole CREATE ... is one statement
         if (t.Is("SELECT") && (first.Is("INSERT") || first.Is("WITH")) && !cur.Any(x => x.Is("SELECT") || x.Is("VALUES"))) return true;
         if (t.Is("SELECT") && first.Is("INSERT") && cur.Any(x => x.Is("OUTPUT"))) return !cur.Any(x => x.Is("VALUES"));
         if ((t.Is("EXEC") || t.Is("EXECUTE")) && first.Is("INSERT")) return true;

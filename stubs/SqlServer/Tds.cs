@@ -66,6 +66,9 @@ sealed class Tds
     Stream _stream;
     readonly Stream _raw;
     public int PacketSize = 4096;
+    public bool LoginOnlyTls;
+    /// <summary>After LOGIN7 in login-only encryption the connection goes on without TLS.</summary>
+    public void EndLoginTls() { if (LoginOnlyTls) _stream = _raw; }
     public bool ResetConnection;
 
     public Tds(Stream raw) { _raw = raw; _stream = raw; }
@@ -134,10 +137,11 @@ sealed class Tds
             if (request[i] == 1) clientEncrypt = request[off];
         }
         bool tls = clientEncrypt != 2;
+        LoginOnlyTls = clientEncrypt == 0;      // Encrypt=false: only LOGIN7 travels over TLS
         var opts = new List<(byte token, byte[] value)>
         {
             (0, new byte[] { 15, 0, 0x07, 0xD0, 0, 0 }),   // version 15.0.2000
-            (1, new byte[] { (byte)(tls ? 1 : 2) }),      // encryption on / not supported
+            (1, new byte[] { (byte)(tls ? (LoginOnlyTls ? 0 : 1) : 2) }),   // encryption off (login only) / on / not supported
             (2, new byte[] { 0 }),                        // instance ok
             (3, new byte[0]),                             // thread id
             (4, new byte[] { 0 }),                        // MARS off: the client then uses one session per connection
@@ -361,8 +365,21 @@ sealed class TokenWriter
         }
     }
 
+    /// <summary>NOT NULL columns of these types travel as the fixed-length TDS types (no length byte).</summary>
+    static bool Fixed(Column c) => !c.Nullable && c.Kind is SqlKind.TinyInt or SqlKind.SmallInt or SqlKind.Int or SqlKind.BigInt
+        or SqlKind.Bit or SqlKind.Float or SqlKind.Real or SqlKind.Money or SqlKind.DateTime;
+
     public void TypeInfo(Column c)
     {
+        if (Fixed(c))
+        {
+            U8(c.Kind switch
+            {
+                SqlKind.TinyInt => 0x30, SqlKind.SmallInt => 0x34, SqlKind.Int => 0x38, SqlKind.BigInt => 0x7F, SqlKind.Bit => 0x32,
+                SqlKind.Float => 0x3E, SqlKind.Real => 0x3B, SqlKind.Money => 0x3C, _ => 0x3D,
+            });
+            return;
+        }
         switch (c.Kind)
         {
             case SqlKind.TinyInt: U8(0x26); U8(1); break;
@@ -399,6 +416,15 @@ sealed class TokenWriter
             if (IsPlp(c)) I64(-1);
             else if (c.Kind is SqlKind.NVarChar or SqlKind.VarChar or SqlKind.VarBinary or SqlKind.Timestamp) U16(0xFFFF);
             else U8(0);
+            return;
+        }
+        if (Fixed(c))
+        {
+            // same bytes as below without the leading length byte
+            var t = new TokenWriter();
+            t.Value(new Column { Kind = c.Kind, Nullable = true }, v);
+            var b = t.ToArray();
+            Ms.Write(b, 1, b.Length - 1);
             return;
         }
         switch (c.Kind)

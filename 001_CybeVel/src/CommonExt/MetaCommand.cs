@@ -663,7 +663,7 @@ namespace CybeVel.CommonExt
 
 		/// <summary>
 		/// Runs the statement as text and returns the affected row count. The connection is closed
-		/// and disposed afterwards.
+		/// afterwards.
 		/// </summary>
 		public int ExecuteQuery()
 		{
@@ -681,7 +681,6 @@ namespace CybeVel.CommonExt
 			finally
 			{
 				sqlCmdExecute.Connection.Close();
-				sqlCmdExecute.Connection.Dispose();
 				sqlCmdExecute.Dispose();
 				sqlCmdExecute = null;
 			}
@@ -1282,7 +1281,7 @@ namespace CybeVel.CommonExt
 		private string SQLRefetchRow(Guid id)
 		{
 			StringBuilder sb = new StringBuilder();
-			if (this.CommandTypeID != IdRepository.METALIST_METACOMMANDTYPE_SELECT){
+			if (this.CommandTypeID == IdRepository.METALIST_METACOMMANDTYPE_SELECT){
 				 sb.Append("SELECT ");
 			}
 			sb.Append(this.SQLSelect);
@@ -1352,7 +1351,6 @@ namespace CybeVel.CommonExt
 					sqlCmd.Dispose();
 					sqlCmd = null;
 				}
-				mq.Dispose();
 				dataTable.Dispose();
 			}
 		}

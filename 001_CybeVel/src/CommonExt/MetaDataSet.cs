@@ -145,11 +145,10 @@ namespace CybeVel.CommonExt
                 mainDataTable.FillBusinessApplicationData();
                 mqa = new MetaQueryAccess(mainDataTable.MetaCommand.MetaQuerieCD);
 
+                Tables.Add(mainDataTable);
                 mainDataTable.DefaultView.AllowNew = mqa.AllowCreate;
                 mainDataTable.DefaultView.AllowEdit = mqa.AllowUpdate;
                 mainDataTable.DefaultView.AllowDelete = mqa.AllowDelete;
-
-                Tables.Add(mainDataTable);
 
                 string parentFilterExists;
                 foreach (DataRow row in mainDataTable.MetaCommand.GetChildDisplayQuery().Rows)
@@ -186,11 +185,11 @@ namespace CybeVel.CommonExt
 
                             clildDataTable.FillBusinessApplicationData();
 
+                            Tables.Add(clildDataTable);
                             clildDataTable.DefaultView.AllowNew = mqa.AllowCreate;
                             clildDataTable.DefaultView.AllowEdit = mqa.AllowUpdate;
                             clildDataTable.DefaultView.AllowDelete = mqa.AllowDelete;
 
-                            Tables.Add(clildDataTable);
                             dr = new DataRelation(row["Relation"].ToString(), Tables[row["ParentQueryName"].ToString()].Columns[row["PKColumn_Name"].ToString()], clildDataTable.Columns[fk], true);
                             Relations.Add(dr);
                         }

@@ -99,9 +99,6 @@ namespace CybeVel.CommonExt
         public MetaDataTable()
         {
             this.Command = Connection.Command();
-
-            this.Adapter.RowUpdated += new SqlRowUpdatedEventHandler(RowUpdated);
-            this.Adapter.RowUpdating += new SqlRowUpdatingEventHandler(RowUpdating);
         }
 
         public MetaDataTable(SqlDataAdapter adapter)

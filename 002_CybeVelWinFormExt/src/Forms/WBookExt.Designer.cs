@@ -6,12 +6,13 @@ namespace CybeVel.WinFormExt.Forms
 
         private void InitializeComponent()
         {
+            this.components = new System.ComponentModel.Container();
             this.ribbonControl1 = new DevExpress.XtraBars.Ribbon.RibbonControl();
-            this.barButtonFileNew = new DevExpress.XtraBars.BarButtonItem();
-            this.barButtonFileOpen = new DevExpress.XtraBars.BarButtonItem();
-            this.barButtonFileSave = new DevExpress.XtraBars.BarButtonItem();
-            this.barButtonFileSaveAs = new DevExpress.XtraBars.BarButtonItem();
-            this.barButtonDocumentProperties = new DevExpress.XtraBars.BarButtonItem();
+            this.spreadsheetBarController1 = new DevExpress.XtraSpreadsheet.UI.SpreadsheetBarController(this.components);
+            this.barButtonFileNew = new DevExpress.XtraSpreadsheet.UI.SpreadsheetCommandBarButtonItem();
+            this.barButtonFileOpen = new DevExpress.XtraSpreadsheet.UI.SpreadsheetCommandBarButtonItem();
+            this.barButtonFileSave = new DevExpress.XtraSpreadsheet.UI.SpreadsheetCommandBarButtonItem();
+            this.barButtonFileSaveAs = new DevExpress.XtraSpreadsheet.UI.SpreadsheetCommandBarButtonItem();
             this.barButtonISaveDB = new DevExpress.XtraBars.BarButtonItem();
             this.ribbonPageFile = new DevExpress.XtraBars.Ribbon.RibbonPage();
             this.ribbonPageGroupCommon = new DevExpress.XtraBars.Ribbon.RibbonPageGroup();
@@ -37,7 +38,6 @@ namespace CybeVel.WinFormExt.Forms
             this.ribbonControl1.Items.Add(this.barButtonFileOpen);
             this.ribbonControl1.Items.Add(this.barButtonFileSave);
             this.ribbonControl1.Items.Add(this.barButtonFileSaveAs);
-            this.ribbonControl1.Items.Add(this.barButtonDocumentProperties);
             this.ribbonControl1.Items.Add(this.barButtonISaveDB);
             this.ribbonControl1.Location = new System.Drawing.Point(0, 0);
             this.ribbonControl1.Name = "ribbonControl1";
@@ -55,27 +55,26 @@ namespace CybeVel.WinFormExt.Forms
             // barButtonFileNew
             //
             this.barButtonFileNew.Caption = "New";
+            this.barButtonFileNew.CommandName = "FileNew";
             this.barButtonFileNew.Name = "barButtonFileNew";
             //
             // barButtonFileOpen
             //
             this.barButtonFileOpen.Caption = "Open";
+            this.barButtonFileOpen.CommandName = "FileOpen";
             this.barButtonFileOpen.Name = "barButtonFileOpen";
             //
             // barButtonFileSave
             //
             this.barButtonFileSave.Caption = "Save";
+            this.barButtonFileSave.CommandName = "FileSave";
             this.barButtonFileSave.Name = "barButtonFileSave";
             //
             // barButtonFileSaveAs
             //
             this.barButtonFileSaveAs.Caption = "Save As";
+            this.barButtonFileSaveAs.CommandName = "FileSaveAs";
             this.barButtonFileSaveAs.Name = "barButtonFileSaveAs";
-            //
-            // barButtonDocumentProperties
-            //
-            this.barButtonDocumentProperties.Caption = "Document Properties";
-            this.barButtonDocumentProperties.Name = "barButtonDocumentProperties";
             //
             // barButtonISaveDB
             //
@@ -100,7 +99,6 @@ namespace CybeVel.WinFormExt.Forms
             //
             // ribbonPageGroupInfo
             //
-            this.ribbonPageGroupInfo.ItemLinks.Add(this.barButtonDocumentProperties);
             this.ribbonPageGroupInfo.Name = "ribbonPageGroupInfo";
             this.ribbonPageGroupInfo.Text = "Info";
             //
@@ -157,6 +155,14 @@ namespace CybeVel.WinFormExt.Forms
             this.ribbonPageGroupEntryForm.Name = "ribbonPageGroupEntryForm";
             this.ribbonPageGroupEntryForm.Text = "Entry Form";
             //
+            // spreadsheetBarController1
+            //
+            this.spreadsheetBarController1.BarItems.Add(this.barButtonFileNew);
+            this.spreadsheetBarController1.BarItems.Add(this.barButtonFileOpen);
+            this.spreadsheetBarController1.BarItems.Add(this.barButtonFileSave);
+            this.spreadsheetBarController1.BarItems.Add(this.barButtonFileSaveAs);
+            this.spreadsheetBarController1.Control = this.spreadsheetControl1;
+            //
             // splitContainerControl1
             //
             this.splitContainerControl1.Dock = System.Windows.Forms.DockStyle.Fill;
@@ -198,11 +204,11 @@ namespace CybeVel.WinFormExt.Forms
         #endregion
 
         private DevExpress.XtraBars.Ribbon.RibbonControl ribbonControl1;
-        private DevExpress.XtraBars.BarButtonItem barButtonFileNew;
-        private DevExpress.XtraBars.BarButtonItem barButtonFileOpen;
-        private DevExpress.XtraBars.BarButtonItem barButtonFileSave;
-        private DevExpress.XtraBars.BarButtonItem barButtonFileSaveAs;
-        private DevExpress.XtraBars.BarButtonItem barButtonDocumentProperties;
+        private DevExpress.XtraSpreadsheet.UI.SpreadsheetBarController spreadsheetBarController1;
+        private DevExpress.XtraSpreadsheet.UI.SpreadsheetCommandBarButtonItem barButtonFileNew;
+        private DevExpress.XtraSpreadsheet.UI.SpreadsheetCommandBarButtonItem barButtonFileOpen;
+        private DevExpress.XtraSpreadsheet.UI.SpreadsheetCommandBarButtonItem barButtonFileSave;
+        private DevExpress.XtraSpreadsheet.UI.SpreadsheetCommandBarButtonItem barButtonFileSaveAs;
         private DevExpress.XtraBars.BarButtonItem barButtonISaveDB;
         private DevExpress.XtraBars.Ribbon.RibbonPage ribbonPageFile;
         private DevExpress.XtraBars.Ribbon.RibbonPageGroup ribbonPageGroupCommon;

@@ -790,7 +790,7 @@ namespace CybeVel.WinFormExt.LoginForms
         private void cmbAuth_SelectedValueChanged(object sender, EventArgs e)
         {
 
-            switch (cmbAuth.SelectedText)
+            switch (cmbAuth.Text)
             {
                 case "SQL":
                     txtUsername.Enabled = true;

@@ -103,6 +103,8 @@ namespace DevExpress.XtraBars
             t.DisplayStyle = inMenu || t.Image == null || ps == BarItemPaintStyle.CaptionGlyph ? ToolStripItemDisplayStyle.ImageAndText
                 : ps == BarItemPaintStyle.Caption ? ToolStripItemDisplayStyle.Text : ToolStripItemDisplayStyle.Image;
             if (Alignment == BarItemLinkAlignment.Right) t.Alignment = ToolStripItemAlignment.Right;
+            t.Available = IsShown;
+            Changed += (s, e) => { t.Text = Caption; t.Enabled = Enabled; t.Available = IsShown; };
         }
     }
 
@@ -183,7 +185,6 @@ namespace DevExpress.XtraBars
             var l = new ToolStripLabel();
             ApplyLook(l, paintStyle, inMenu);
             if (Size.Width > 0) { l.AutoSize = false; l.Width = Size.Width; }
-            Changed += (s, e) => { l.Text = Caption; l.Enabled = Enabled; };
             return l;
         }
     }
@@ -522,7 +523,6 @@ namespace DevExpress.XtraBars
         }
         static void AddItem(ToolStripItemCollection target, BarItem item, bool beginGroup, BarItemPaintStyle paintStyle, bool inMenu)
         {
-            if (!item.IsShown) return;
             if (beginGroup && target.Count > 0) target.Add(new ToolStripSeparator());
             ToolStripItem t = item.CreateToolStripItem(paintStyle, inMenu);
             if (t is BarEditItem.ToolStripEditWithCaption c) { target.Add(c); target.Add(c.Host); }

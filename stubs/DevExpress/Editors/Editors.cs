@@ -49,7 +49,9 @@ namespace DevExpress.XtraEditors
             SetStyle(ControlStyles.Selectable, true);
         }
 
-        public virtual string EditorTypeName { get { return GetType().Name; } }
+        /// <summary>Name under which the editor's repository item is registered: the name of the
+        /// nearest built-in editor class (a project subclass keeps its base's name unless it overrides).</summary>
+        public virtual string EditorTypeName { get { return EditorRegistrationInfo.BuiltInType(GetType()).Name; } }
 
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
         public RepositoryItem Properties { get { return properties; } }
@@ -91,7 +93,8 @@ namespace DevExpress.XtraEditors
         /// <summary>Shows the current value in the control.</summary>
         protected virtual void UpdateDisplay() { Invalidate(); }
         /// <summary>Called when a setting of Properties changed.</summary>
-        protected internal virtual void OnPropertiesChanged() { Enabled = Enabled; UpdateDisplay(); }
+        protected internal virtual void OnPropertiesChanged() { UpdateDisplay(); }
+        protected override void OnCreateControl() { base.OnCreateControl(); OnPropertiesChanged(); }
 
         public virtual void Reset() { EditValue = null; }
         public virtual bool DoValidate() { return true; }
@@ -373,6 +376,7 @@ namespace DevExpress.XtraEditors
             PopupBaseForm f = popupForm;
             if (f == null || !f.Visible) return;
             f.Hide();
+            closedAt = Environment.TickCount;
             var e = new CloseUpEventArgs(accept) { Value = f.ResultValue };
             CloseUp?.Invoke(this, e);
             Properties?.RaiseCloseUp(this, e);
@@ -382,14 +386,18 @@ namespace DevExpress.XtraEditors
         }
         protected virtual void OnPopupClosed() { }
 
-        protected override void OnClickButton(EditorButtonObjectInfoArgs buttonInfo)
+        int closedAt = Environment.TickCount - 10000;
+        /// <summary>Pressing the drop-down button opens the popup, or closes it when open (a
+        /// ButtonPressed handler that opens it itself is left alone).</summary>
+        protected override void OnPressButton(EditorButtonObjectInfoArgs buttonInfo)
         {
-            base.OnClickButton(buttonInfo);
+            bool wasOpen = IsPopupOpen;
+            bool justClosed = unchecked(Environment.TickCount - closedAt) < 300;
+            base.OnPressButton(buttonInfo);
             ButtonPredefines k = buttonInfo.Button.Kind;
-            if (k == ButtonPredefines.Combo || k == ButtonPredefines.DropDown || k == ButtonPredefines.Down)
-            {
-                if (IsPopupOpen) ClosePopup(false); else ShowPopup();
-            }
+            if (k != ButtonPredefines.Combo && k != ButtonPredefines.DropDown && k != ButtonPredefines.Down) return;
+            if (wasOpen) ClosePopup(false);
+            else if (!IsPopupOpen && !justClosed) ShowPopup();
         }
         protected override void OnKeyDown(KeyEventArgs e)
         {

@@ -278,21 +278,36 @@ namespace DevExpress.XtraEditors.Registrator
 
         static readonly string EditorNs = typeof(BaseEdit).Namespace, RepositoryNs = typeof(RepositoryItem).Namespace;
 
-        /// <summary>Repository item for an editor name: the registered one, else the built-in
-        /// RepositoryItem{name}.</summary>
+        /// <summary>The nearest class of this stand-in in a type's ancestry.</summary>
+        internal static Type BuiltInType(Type t)
+        {
+            while (t.Assembly != typeof(BaseEdit).Assembly && t.BaseType != null) t = t.BaseType;
+            return t;
+        }
+
+        /// <summary>Repository item for an editor name: the registered one, else the built-in one
+        /// (RepositoryItem + the name without its Edit/Control ending, as for ComboBoxEdit).</summary>
         public RepositoryItem CreateRepositoryItem(string editorTypeName)
         {
             EditorClassInfo info = Editors[editorTypeName];
-            Type t = info != null ? info.PropertiesType : typeof(RepositoryItem).Assembly.GetType(RepositoryNs + ".RepositoryItem" + editorTypeName);
+            Type t = info?.PropertiesType;
+            if (t == null && !string.IsNullOrEmpty(editorTypeName))
+            {
+                var asm = typeof(RepositoryItem).Assembly;
+                t = asm.GetType(RepositoryNs + ".RepositoryItem" + editorTypeName);
+                foreach (string end in new[] { "Edit", "Control" })
+                    if (t == null && editorTypeName.EndsWith(end)) t = asm.GetType(RepositoryNs + ".RepositoryItem" + editorTypeName.Substring(0, editorTypeName.Length - end.Length));
+            }
             return t == null ? null : (RepositoryItem)Activator.CreateInstance(t);
         }
 
-        /// <summary>Editor control for an editor name: the registered one, else the built-in one.</summary>
+        /// <summary>Editor control for an editor name: the registered one, else the built-in one
+        /// (null when there is no such BaseEdit).</summary>
         public BaseEdit CreateEditor(string editorTypeName)
         {
             EditorClassInfo info = Editors[editorTypeName];
             Type t = info != null ? info.EditorType : typeof(BaseEdit).Assembly.GetType(EditorNs + "." + editorTypeName);
-            return t == null ? null : (BaseEdit)Activator.CreateInstance(t);
+            return t == null || !typeof(BaseEdit).IsAssignableFrom(t) ? null : (BaseEdit)Activator.CreateInstance(t);
         }
     }
 }

@@ -17,9 +17,12 @@ using DevExpress.XtraGrid.Views.Grid;
 
 namespace DevExpress.XtraEditors.Repository
 {
+    public enum GridLookUpSearchMode { AutoFilter, AutoComplete, AutoSearch }
+
     public class RepositoryItemGridLookUpEditBase : RepositoryItemLookUpEditBase
     {
         GridView view;
+        public new GridLookUpSearchMode SearchMode { get; set; }
         public RepositoryItemGridLookUpEditBase() { view = new GridView(); }
         /// <summary>The grid view shown in the drop-down.</summary>
         public GridView View { get { return view; } }
@@ -33,7 +36,7 @@ namespace DevExpress.XtraEditors.Repository
         public override void Assign(RepositoryItem item)
         {
             base.Assign(item);
-            if (item is RepositoryItemGridLookUpEditBase g) view = g.view;
+            if (item is RepositoryItemGridLookUpEditBase g) { view = g.view; SearchMode = g.SearchMode; }
         }
     }
 

@@ -41,11 +41,13 @@ namespace DevExpress.XtraEditors.Repository
         public bool AutoHeight { get; set; } = true;
         public string AccessibleName { get; set; }
         public string AccessibleDescription { get; set; }
-        public bool ReadOnly { get; set; }
+        bool readOnly; string nullText = "";
+        public bool ReadOnly { get { return readOnly; } set { readOnly = value; OnPropertiesChanged(); } }
         public bool Enabled { get; set; } = true;
-        public string NullText { get; set; } = "";
+        public string NullText { get { return nullText; } set { nullText = value; OnPropertiesChanged(); } }
         public DefaultBoolean AllowHtmlDraw { get; set; } = DefaultBoolean.Default;
         public bool AllowFocused { get; set; } = true;
+        public bool AllowMouseWheel { get; set; } = true;
         public BorderStyles BorderStyle { get; set; }
         public EditValueChangedFiringMode EditValueChangedFiringMode { get; set; }
         public int EditValueChangedDelay { get; set; }
@@ -64,7 +66,7 @@ namespace DevExpress.XtraEditors.Repository
         /// <summary>Name under which the editor/item pair is registered; TextEdit, ButtonEdit, ...</summary>
         public virtual string EditorTypeName
         {
-            get { string n = GetType().Name; return n.StartsWith("RepositoryItem") ? n.Substring("RepositoryItem".Length) : n; }
+            get { string n = EditorRegistrationInfo.BuiltInType(GetType()).Name; return n.StartsWith("RepositoryItem") ? n.Substring("RepositoryItem".Length) : n; }
         }
 
         public event EventHandler EditValueChanged { add { Events.AddHandler(editValueChanged, value); } remove { Events.RemoveHandler(editValueChanged, value); } }
@@ -154,9 +156,10 @@ namespace DevExpress.XtraEditors.Repository
     public class RepositoryItemTextEdit : RepositoryItem
     {
         public RepositoryItemTextEdit() { Mask = new MaskProperties(); }
-        public char PasswordChar { get; set; }
+        char passwordChar; int maxLength;
+        public char PasswordChar { get { return passwordChar; } set { passwordChar = value; OnPropertiesChanged(); } }
         public bool UseSystemPasswordChar { get; set; }
-        public int MaxLength { get; set; }
+        public int MaxLength { get { return maxLength; } set { maxLength = value; OnPropertiesChanged(); } }
         public CharacterCasing CharacterCasing { get; set; }
         public string NullValuePrompt { get; set; } = "";
         public bool NullValuePromptShowForEmptyValue { get; set; }
@@ -234,10 +237,12 @@ namespace DevExpress.XtraEditors.Repository
     public class RepositoryItemComboBox : RepositoryItemPopupBase
     {
         public RepositoryItemComboBox() { Items = new ComboBoxItemCollection(); }
-        public ComboBoxItemCollection Items { get; private set; }
+        public ComboBoxItemCollection Items { get; protected set; }
+        public override string EditorTypeName { get { return "ComboBoxEdit"; } }
         public int DropDownRows { get; set; } = 7;
         public bool Sorted { get; set; }
         public bool ImmediatePopup { get; set; }
+        public bool AutoComplete { get; set; } = true;
         public override void Assign(RepositoryItem item)
         {
             base.Assign(item);
@@ -247,8 +252,9 @@ namespace DevExpress.XtraEditors.Repository
 
     public class RepositoryItemImageComboBox : RepositoryItemComboBox
     {
-        public RepositoryItemImageComboBox() { Items = new ImageComboBoxItemCollection(); }
-        public new ImageComboBoxItemCollection Items { get; private set; }
+        public RepositoryItemImageComboBox() { base.Items = new ImageComboBoxItemCollection(); }
+        public new ImageComboBoxItemCollection Items { get { return (ImageComboBoxItemCollection)base.Items; } }
+        public override string EditorTypeName { get { return "ImageComboBoxEdit"; } }
         public object SmallImages { get; set; }
         public object LargeImages { get; set; }
         public HorzAlignment GlyphAlignment { get; set; }
@@ -260,7 +266,7 @@ namespace DevExpress.XtraEditors.Repository
         public override void Assign(RepositoryItem item)
         {
             base.Assign(item);
-            if (item is RepositoryItemImageComboBox c && !ReferenceEquals(c, this)) { Items.Clear(); foreach (ImageComboBoxItem i in c.Items) Items.Add(i); SmallImages = c.SmallImages; LargeImages = c.LargeImages; }
+            if (item is RepositoryItemImageComboBox c) { SmallImages = c.SmallImages; LargeImages = c.LargeImages; }
         }
     }
 
@@ -336,6 +342,7 @@ namespace DevExpress.XtraEditors.Repository
 
     public class RepositoryItemProgressBar : RepositoryItem
     {
+        public override string EditorTypeName { get { return "ProgressBarControl"; } }
         public int Minimum { get; set; }
         public int Maximum { get; set; } = 100;
         public int Step { get; set; } = 10;
@@ -347,12 +354,14 @@ namespace DevExpress.XtraEditors.Repository
     {
         public int Minimum { get; set; }
         public int Maximum { get; set; } = 10;
+        public override string EditorTypeName { get { return "TrackBarControl"; } }
         public int SmallChange { get; set; } = 1;
         public int LargeChange { get; set; } = 5;
     }
 
     public class RepositoryItemZoomTrackBar : RepositoryItemTrackBar
     {
+        public override string EditorTypeName { get { return "ZoomTrackBarControl"; } }
         public VertAlignment Alignment { get; set; }
         public int Middle { get; set; }
         public bool ScrollThumbStyle { get; set; }

@@ -148,9 +148,9 @@ namespace DevExpress.Utils
         internal readonly List<string> Keys = new List<string>();
         public int Count { get { return list.Count; } }
         public Image this[int index] { get { return list[index]; } }
-        public Image this[string name] { get { int i = IndexOf(name); return i < 0 ? null : list[i]; } }
-        public bool Contains(string name) { return Keys.Contains(name); }
-        public int IndexOf(string name) { return Keys.IndexOf(name); }
+        public Image this[string name] { get { int i = Keys.IndexOf(name); return i < 0 ? null : list[i]; } }
+        public bool Contains(Image image) { return image != null && list.Contains(image); }
+        public int IndexOf(Image image) { return image == null ? -1 : list.IndexOf(image); }
         public int Add(Image image, string name) { list.Add(image); Keys.Add(name); return list.Count - 1; }
         public int Add(Image image) { return Add(image, null); }
         public IEnumerator GetEnumerator() { return list.GetEnumerator(); }

@@ -57,11 +57,7 @@ namespace DevExpress.XtraGrid.Columns
         public bool AllowEdit { get; set; } = true;
         public bool ReadOnly { get; set; }
         public DefaultBoolean AllowMerge { get; set; } = DefaultBoolean.Default;
-        public bool AllowFocus { get; set; } = true;
         public bool ShowInCustomizationForm { get; set; } = true;
-        public DefaultBoolean AllowSort { get; set; } = DefaultBoolean.Default;
-        public DefaultBoolean AllowGroup { get; set; } = DefaultBoolean.Default;
-        public bool FixedWidth { get; set; }
     }
 
     /// <summary>One column of a view: the field it shows and how.</summary>
@@ -88,7 +84,6 @@ namespace DevExpress.XtraGrid.Columns
         public string ToolTip { get; set; } = "";
         public object Tag { get; set; }
         public int Width { get; set; } = 75;
-        public int MinWidth { get; set; } = 20;
         public OptionsColumn OptionsColumn { get; private set; }
         public AppearanceObject AppearanceCell { get; private set; }
         public AppearanceObject AppearanceHeader { get; private set; }
@@ -100,7 +95,6 @@ namespace DevExpress.XtraGrid.Columns
         public int SortIndex { get; set; } = -1;
         public ColumnSortOrder SortOrder { get; set; } = ColumnSortOrder.None;
         public ColumnSortMode SortMode { get; set; } = ColumnSortMode.Default;
-        public string UnboundExpression { get; set; } = "";
 
         /// <summary>Position among the visible columns; -1 hides the column.</summary>
         public int VisibleIndex
@@ -162,7 +156,6 @@ namespace DevExpress.XtraGrid.Columns
             get { return list.FirstOrDefault(c => c.FieldName == fieldName) ?? list.FirstOrDefault(c => c.Name == fieldName); }
         }
         public GridColumn ColumnByFieldName(string fieldName) { return list.FirstOrDefault(c => c.FieldName == fieldName); }
-        public GridColumn ColumnByName(string name) { return list.FirstOrDefault(c => c.Name == name); }
 
         public GridColumn AddField(string fieldName)
         {

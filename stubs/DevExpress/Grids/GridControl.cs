@@ -154,23 +154,18 @@ namespace DevExpress.XtraGrid
 
         public GridLevelNode LevelTree { get; private set; }
         public ViewRepositoryCollection ViewCollection { get; private set; }
-        public ViewRepositoryCollection Views { get { return ViewCollection; } }
         public RepositoryItemCollection RepositoryItems { get; private set; }
         public UserLookAndFeel LookAndFeel { get; private set; }
         public GridControlNavigator EmbeddedNavigator { get; private set; }
         public bool UseEmbeddedNavigator { get { return EmbeddedNavigator.Panel.Visible; } set { EmbeddedNavigator.Panel.Visible = value; } }
-        public bool ShowOnlyPredefinedDetails { get; set; }
-        public object MenuManager { get; set; }
         /// <summary>The printing engine is not part of the stand-in, so printing is reported as unavailable.</summary>
         public bool IsPrintingAvailable { get { return false; } }
         public BaseView DefaultView { get { return mainView; } }
         internal BaseView ZoomedView { get { return zoomedView; } }
 
         public event ViewOperationEventHandler ViewRegistered;
-        public event ViewOperationEventHandler ViewRemoved;
         public event ViewFocusEventHandler FocusedViewChanged;
         public event KeyEventHandler ProcessGridKey;
-        public event EventHandler DataSourceChanged;
 
         #region data and views
         public object DataSource
@@ -181,7 +176,6 @@ namespace DevExpress.XtraGrid
                 dataSource = value;
                 if (mainView == null && value != null) MainView = new GridView(this);
                 else BindMainView();
-                DataSourceChanged?.Invoke(this, EventArgs.Empty);
             }
         }
         public string DataMember { get { return dataMember; } set { dataMember = value ?? ""; BindMainView(); } }
@@ -268,7 +262,6 @@ namespace DevExpress.XtraGrid
                 shownDetail = null;
             }
             if (focusedView == detail) SetFocusedView(detail.ParentView ?? mainView);
-            ViewRemoved?.Invoke(this, new ViewOperationEventArgs(detail));
         }
 
         /// <summary>Shows a detail view alone (null: back to the master view).</summary>
@@ -331,4 +324,10 @@ namespace DevExpress.XtraGrid
             base.Dispose(disposing);
         }
     }
+}
+
+namespace DevExpress.XtraGrid.Localization
+{
+    /// <summary>Marker: the project imports this namespace and calls nothing from it.</summary>
+    public static class GridLocalizationNamespace { }
 }

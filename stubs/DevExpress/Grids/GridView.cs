@@ -40,7 +40,6 @@ namespace DevExpress.XtraGrid.Views.Grid
         public RowStyleEventArgs(int rowHandle, AppearanceObject appearance) { RowHandle = rowHandle; Appearance = appearance; }
         public int RowHandle { get; private set; }
         public AppearanceObject Appearance { get; private set; }
-        public bool HighPriority { get; set; }
     }
     public delegate void RowStyleEventHandler(object sender, RowStyleEventArgs e);
 
@@ -83,7 +82,6 @@ namespace DevExpress.XtraGrid.Views.Grid
         public Rectangle Bounds { get { return Info.Bounds; } }
         public AppearanceObject Appearance { get; private set; }
         public bool Handled { get; set; }
-        public void DefaultDraw() { }
     }
     public delegate void ColumnHeaderCustomDrawEventHandler(object sender, ColumnHeaderCustomDrawEventArgs e);
 
@@ -139,31 +137,24 @@ namespace DevExpress.XtraGrid.Views.Grid
         public ColumnViewOptionsEditForm OptionsEditForm { get; } = new ColumnViewOptionsEditForm();
         public DrawFocusRectStyle FocusRectStyle { get; set; } = DrawFocusRectStyle.CellFocus;
         public int DetailHeight { get; set; } = 350;
-        public int RowHeight { get; set; } = -1;
-        public int GroupCount { get { return Columns.Count(c => c.GroupIndex >= 0); } }
-        public GridGroupSummaryItemCollection GroupSummary { get; } = new GridGroupSummaryItemCollection();
 
         #region events
         public event RowStyleEventHandler RowStyle;
         public event RowCellStyleEventHandler RowCellStyle;
         public event RowClickEventHandler RowClick;
-        public event RowCellClickEventHandler RowCellClick;
         public event CustomRowCellEditEventHandler CustomRowCellEdit;
         public event CustomRowCellEditEventHandler CustomRowCellEditForEditing;
         public event ColumnHeaderCustomDrawEventHandler CustomDrawColumnHeader;
         public event RowObjectCustomDrawEventHandler CustomDrawFooter;
         public event ShowingPopupEditFormEventHandler ShowingPopupEditForm;
         public event CustomMasterRowEventHandler MasterRowExpanded;
-        public event CustomMasterRowEventHandler MasterRowCollapsed;
         public event MasterRowCanExpandEventHandler MasterRowExpanding;
-        public event MasterRowCanExpandEventHandler MasterRowCollapsing;
         public event PopupMenuShowingEventHandler PopupMenuShowing;
 
         internal void RaiseRowStyle(RowStyleEventArgs e) { RowStyle?.Invoke(this, e); }
         internal void RaiseRowCellStyle(RowCellStyleEventArgs e) { RowCellStyle?.Invoke(this, e); }
         internal bool HasStyleHandlers { get { return RowStyle != null || RowCellStyle != null; } }
         internal void RaiseRowClick(RowClickEventArgs e) { RowClick?.Invoke(this, e); }
-        internal void RaiseRowCellClick(RowCellClickEventArgs e) { RowCellClick?.Invoke(this, e); }
         internal RepositoryItem RaiseCustomRowCellEdit(int rowHandle, GridColumn column, bool forEditing)
         {
             var e = new CustomRowCellEditEventArgs(rowHandle, column, column.ColumnEdit);
@@ -185,6 +176,13 @@ namespace DevExpress.XtraGrid.Views.Grid
         }
         public new GridHitInfo CalcHitInfo(int x, int y) { return (GridHitInfo)CalcHitInfo(new Point(x, y)); }
 
+        /// <summary>A new data source closes the open details first.</summary>
+        internal override void SetDataSource(object source)
+        {
+            if (details.Count > 0 && !ReferenceEquals(NormalizeSource(source, null), DataSource)) CollapseAllDetails();
+            base.SetDataSource(source);
+        }
+
         #region master-detail
         DataRowView RowView(int rowHandle) { return GetRow(rowHandle) as DataRowView; }
 
@@ -197,20 +195,13 @@ namespace DevExpress.XtraGrid.Views.Grid
         }
         public int GetRelationCount(int rowHandle) { var drv = RowView(rowHandle); return drv == null ? 0 : drv.Row.Table.ChildRelations.Count; }
         public string GetRelationName(int rowHandle, int relationIndex) { return GetRelation(rowHandle, relationIndex)?.RelationName ?? ""; }
-        public string GetRelationDisplayName(int rowHandle, int relationIndex) { return GetRelationName(rowHandle, relationIndex); }
-        public int GetRelationIndex(int rowHandle, string levelName)
-        {
-            var drv = RowView(rowHandle);
-            return drv == null ? -1 : drv.Row.Table.ChildRelations.IndexOf(levelName);
-        }
 
-        Tuple<object, int> Key(int rowHandle, int relationIndex) { return Tuple.Create(GetRow(rowHandle), relationIndex); }
+        /// <summary>The bound record of a row (the DataRow for table rows), which survives re-sorting.</summary>
+        object KeyObj(int rowHandle) { var r = GetRow(rowHandle); return (r as DataRowView)?.Row ?? r; }
+        Tuple<object, int> Key(int rowHandle, int relationIndex) { return Tuple.Create(KeyObj(rowHandle), relationIndex); }
         public BaseView GetDetailView(int rowHandle, int relationIndex) { details.TryGetValue(Key(rowHandle, relationIndex), out var v); return v; }
-        public BaseView GetVisibleDetailView(int rowHandle) { return details.Where(d => ReferenceEquals(d.Key.Item1, GetRow(rowHandle))).Select(d => d.Value).FirstOrDefault(); }
-        public bool GetMasterRowExpanded(int rowHandle) { return details.Keys.Any(k => k.Item1 != null && ReferenceEquals(k.Item1, GetRow(rowHandle))); }
+        public bool GetMasterRowExpanded(int rowHandle) { return details.Keys.Any(k => k.Item1 != null && ReferenceEquals(k.Item1, KeyObj(rowHandle))); }
         public bool GetMasterRowExpandedEx(int rowHandle, int relationIndex) { return details.ContainsKey(Key(rowHandle, relationIndex)); }
-        public void SetMasterRowExpanded(int rowHandle, bool expand) { if (expand) ExpandMasterRow(rowHandle); else CollapseMasterRow(rowHandle); }
-        public void SetMasterRowExpandedEx(int rowHandle, int relationIndex, bool expand) { if (expand) ExpandMasterRow(rowHandle, relationIndex); else CollapseMasterRow(rowHandle, relationIndex); }
         public void ExpandMasterRow(int rowHandle) { ExpandMasterRow(rowHandle, 0); }
 
         /// <summary>Opens the detail of a master row: a copy of the level template bound to the child rows.</summary>
@@ -239,21 +230,16 @@ namespace DevExpress.XtraGrid.Views.Grid
             MasterRowExpanded?.Invoke(this, new CustomMasterRowEventArgs(rowHandle, relationIndex));
         }
 
-        public void CollapseMasterRow(int rowHandle) { foreach (var k in details.Keys.Where(k => ReferenceEquals(k.Item1, GetRow(rowHandle))).ToList()) Collapse(k); }
+        public void CollapseMasterRow(int rowHandle) { foreach (var k in details.Keys.Where(k => ReferenceEquals(k.Item1, KeyObj(rowHandle))).ToList()) Collapse(k); }
         public void CollapseMasterRow(int rowHandle, int relationIndex) { var k = Key(rowHandle, relationIndex); if (details.ContainsKey(k)) Collapse(k); }
         public void CollapseAllDetails() { foreach (var k in details.Keys.ToList()) Collapse(k); }
 
         void Collapse(Tuple<object, int> key)
         {
             var detail = details[key];
-            int rowHandle = Rows.IndexOf(key.Item1);
-            var can = new MasterRowCanExpandEventArgs(rowHandle, key.Item2, true);
-            MasterRowCollapsing?.Invoke(this, can);
-            if (!can.Allow) return;
             detail.CollapseAllDetails();
             details.Remove(key);
             GridControl?.OnDetailViewRemoved(detail);
-            MasterRowCollapsed?.Invoke(this, new CustomMasterRowEventArgs(rowHandle, key.Item2));
             detail.Dispose();
         }
 
@@ -274,8 +260,6 @@ namespace DevExpress.XtraGrid.Views.Grid
         #region summaries and groups
         /// <summary>The group summary of a group row (groups are not built by the stand-in: the entry is empty).</summary>
         public DictionaryEntry GetRowSummaryItem(int rowHandle, GridColumn column) { return new DictionaryEntry(); }
-        public void ExpandAllGroups() { }
-        public void CollapseAllGroups() { }
         #endregion
 
         /// <summary>Edits the focused row in a dialog of label/text box pairs for the visible columns.</summary>
@@ -294,7 +278,6 @@ namespace DevExpress.XtraGrid.Views.Grid
                 display?.Refresh();
             }
         }
-        public void HideEditForm() { }
 
         internal class GridEditForm : Form
         {
@@ -325,25 +308,6 @@ namespace DevExpress.XtraGrid.Views.Grid
             }
         }
     }
-
-    public class RowCellClickEventArgs : MouseEventArgs
-    {
-        public RowCellClickEventArgs(MouseEventArgs e, int rowHandle, GridColumn column) : base(e.Button, e.Clicks, e.X, e.Y, e.Delta) { RowHandle = rowHandle; Column = column; }
-        public int RowHandle { get; private set; }
-        public GridColumn Column { get; private set; }
-        public bool Handled { get; set; }
-    }
-    public delegate void RowCellClickEventHandler(object sender, RowCellClickEventArgs e);
-
-    public class GridGroupSummaryItemCollection : List<GridSummaryItem>
-    {
-        public GridSummaryItem Add(DevExpress.Data.SummaryItemType summaryType, string fieldName, GridColumn showInColumn, string displayFormat)
-        {
-            var item = new GridSummaryItem(summaryType, fieldName, displayFormat);
-            Add(item);
-            return item;
-        }
-    }
 }
 
 namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
@@ -368,12 +332,6 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
     {
         public GridHitTest HitTest { get; set; } = GridHitTest.None;
         public GridFooterCellInfoArgs FooterCell { get; set; }
-        public bool InRowCell { get { return HitTest == GridHitTest.RowCell; } }
-        public bool InColumn { get { return HitTest == GridHitTest.Column; } }
-        public bool InColumnPanel { get { return HitTest == GridHitTest.Column || HitTest == GridHitTest.ColumnPanel; } }
-        public bool InFooter { get { return HitTest == GridHitTest.Footer || HitTest == GridHitTest.FooterCell; } }
-        public bool InGroupRow { get { return false; } }
-        public bool IsValid { get { return HitTest != GridHitTest.None; } }
     }
 }
 

@@ -1,6 +1,8 @@
 // Stand-in for DevExpress XtraGrid (not served here): how a column view is shown. A DataGridView over
-// the view's rows with the view's visible columns, plus a footer with the column summaries. User
-// actions on it raise the view's and the GridControl's events, as the project's handlers expect.
+// the view's rows with the view's visible columns, a footer with the column summaries and a
+// "new row" bar. Cells are edited with an editor made from the column's repository item, placed over
+// the cell in the GridControl (as the project's handlers expect: editor.Parent is the GridControl,
+// editor.Tag the repository item). User actions raise the view's and the GridControl's events.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -9,12 +11,14 @@ using System.Linq;
 using System.Windows.Forms;
 using DevExpress.Utils;
 using DevExpress.Utils.Drawing;
+using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Drawing;
 using DevExpress.XtraGrid.Menu;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
+using DevExpress.XtraGrid.Views.Layout;
 
 namespace DevExpress.XtraGrid.Views.Base
 {
@@ -23,8 +27,12 @@ namespace DevExpress.XtraGrid.Views.Base
         readonly ColumnView view;
         readonly DataGridView grid;
         readonly Panel footer;
-        bool binding;
+        readonly LinkLabel newRowBar;
+        bool binding, closing, wasCurrent;
         int pendingUpdate = GridControl.InvalidRowHandle;
+        BaseEdit inplace;
+        int inplaceRow, inplaceCol;
+        object inplaceOld;
 
         public GridViewDisplay(ColumnView view)
         {
@@ -33,24 +41,21 @@ namespace DevExpress.XtraGrid.Views.Base
             {
                 Dock = DockStyle.Fill, AutoGenerateColumns = false, AllowUserToDeleteRows = false,
                 SelectionMode = DataGridViewSelectionMode.RowHeaderSelect, BackgroundColor = SystemColors.Window,
-                EditMode = DataGridViewEditMode.EditOnKeystrokeOrF2
+                EditMode = DataGridViewEditMode.EditProgrammatically, ReadOnly = true, AllowUserToAddRows = false
             };
             footer = new Panel { Dock = DockStyle.Bottom, Height = 22, Visible = false, BackColor = SystemColors.Control };
+            newRowBar = new LinkLabel { Dock = DockStyle.Top, Height = 20, Visible = false, Text = "Click here to add a new row", TextAlign = ContentAlignment.MiddleLeft };
+            newRowBar.Click += (s, e) => AddRowAndEdit();
             Controls.Add(grid);
             Controls.Add(footer);
+            Controls.Add(newRowBar);
             Wire();
         }
 
         GridView GridView { get { return view as GridView; } }
         GridControl Owner { get { return view.GridControl; } }
         internal CurrencyManager CurrencyManager { get { return grid.DataSource == null || grid.BindingContext == null ? null : grid.BindingContext[grid.DataSource] as CurrencyManager; } }
-        public bool IsCurrentCellInEditMode { get { return grid.IsCurrentCellInEditMode; } }
-        public new void EndEdit() { grid.EndEdit(); }
-        public void CancelEdit() { grid.CancelEdit(); grid.EndEdit(); }
-        public void BeginEdit(bool selectAll) { grid.BeginEdit(selectAll); }
         public new void Focus() { grid.Focus(); }
-        public void ClearSelection() { grid.ClearSelection(); }
-        public void SelectAll() { grid.SelectAll(); }
 
         static GridColumn Col(DataGridViewColumn c) { return c?.Tag as GridColumn; }
         GridColumn ColAt(int index) { return index >= 0 && index < grid.Columns.Count ? Col(grid.Columns[index]) : null; }
@@ -59,6 +64,7 @@ namespace DevExpress.XtraGrid.Views.Base
         /// <summary>Binds the grid to the view's rows and applies the view's options and columns.</summary>
         public void Bind()
         {
+            CloseEditor(false);
             binding = true;
             view.suppressEvents = true;
             try
@@ -71,13 +77,27 @@ namespace DevExpress.XtraGrid.Views.Base
             finally { view.suppressEvents = false; binding = false; }
         }
 
+        string appliedOptions;
+
+        /// <summary>The option values the display follows; options are plain properties, so a change is
+        /// picked up when the grid next paints.</summary>
+        string OptionsSignature()
+        {
+            var b = view.OptionsBehavior; var o = view.OptionsView;
+            return string.Join("|", b.Editable, b.ReadOnly, b.AllowAddRows, o.NewItemRowPosition, view.OptionsSelection.MultiSelect, o.ShowIndicator,
+                o.ShowColumnHeaders, o.ColumnAutoWidth, o.RowAutoHeight, view.OptionsCustomization.AllowRowSizing, view.HorzScrollVisibility, o.ShowFooter,
+                view.Columns.Count(c => c.SummaryItem.SummaryType != DevExpress.Data.SummaryItemType.None), view.EditRules?.AllowNew);
+        }
+
         void ApplyOptions()
         {
+            appliedOptions = OptionsSignature();
             var b = view.OptionsBehavior;
             bool editable = b.Editable && !b.ReadOnly;
-            bool allowNew = b.AllowAddRows != DefaultBoolean.False && (view.OptionsView.NewItemRowPosition != NewItemRowPosition.None || b.AllowAddRows == DefaultBoolean.True);
-            grid.ReadOnly = !editable;
-            grid.AllowUserToAddRows = editable && allowNew && view.Rows is System.ComponentModel.IBindingList bl && bl.AllowNew;
+            var position = view.OptionsView.NewItemRowPosition;
+            newRowBar.Visible = editable && b.AllowAddRows != DefaultBoolean.False && position != NewItemRowPosition.None
+                && view.EditRules is System.ComponentModel.IBindingList bl && bl.AllowNew;
+            newRowBar.Dock = position == NewItemRowPosition.Bottom ? DockStyle.Bottom : DockStyle.Top;
             grid.MultiSelect = view.OptionsSelection.MultiSelect;
             grid.RowHeadersVisible = view.OptionsView.ShowIndicator;
             grid.ColumnHeadersVisible = view.OptionsView.ShowColumnHeaders;
@@ -85,6 +105,8 @@ namespace DevExpress.XtraGrid.Views.Base
             grid.AutoSizeRowsMode = view.OptionsView.RowAutoHeight ? DataGridViewAutoSizeRowsMode.DisplayedCells : DataGridViewAutoSizeRowsMode.None;
             grid.AllowUserToResizeRows = view.OptionsCustomization.AllowRowSizing;
             grid.ScrollBars = view.HorzScrollVisibility == ScrollVisibility.Never ? ScrollBars.Vertical : ScrollBars.Both;
+            var rowFont = view.Appearance.Row.Font;
+            if (!ReferenceEquals(rowFont, Control.DefaultFont)) grid.DefaultCellStyle.Font = rowFont;
             footer.Visible = view.OptionsView.ShowFooter && view.Columns.Any(c => c.SummaryItem.SummaryType != DevExpress.Data.SummaryItemType.None);
         }
 
@@ -133,6 +155,12 @@ namespace DevExpress.XtraGrid.Views.Base
             try { if (grid.Rows[rowHandle].Cells[ci].Visible) grid.CurrentCell = grid.Rows[rowHandle].Cells[ci]; }
             catch (InvalidOperationException) { }
             finally { binding = old; }
+        }
+
+        public int TopRow
+        {
+            get { return grid.FirstDisplayedScrollingRowIndex; }
+            set { if (value >= 0 && value < grid.Rows.Count) { try { grid.FirstDisplayedScrollingRowIndex = value; } catch (InvalidOperationException) { } } }
         }
 
         public void InvalidateRow(int rowHandle) { if (rowHandle >= 0 && rowHandle < grid.Rows.Count) grid.InvalidateRow(rowHandle); footer.Invalidate(); }
@@ -202,6 +230,169 @@ namespace DevExpress.XtraGrid.Views.Base
             return null;
         }
 
+        #region in-place editors
+        bool CanEdit(int rowIndex, int colIndex)
+        {
+            var b = view.OptionsBehavior;
+            if (!b.Editable || b.ReadOnly || rowIndex < 0 || colIndex < 0 || rowIndex >= grid.Rows.Count) return false;
+            var c = ColAt(colIndex);
+            if (c == null || c.ReadOnly) return false;
+            var table = view.SourceTable;
+            if (table != null && table.Columns.Contains(c.FieldName) && table.Columns[c.FieldName].ReadOnly) return false;
+            bool isNew = view.GetRow(rowIndex) is DataRowView drv && drv.IsNew;
+            if (!isNew && view.EditRules is System.ComponentModel.IBindingList bl && !bl.AllowEdit) return false;
+            view.SyncEditRules();
+            return true;
+        }
+
+        /// <summary>Opens the editor of the focused cell (typed: a first character to put in it).</summary>
+        public void ShowEditor(string typed)
+        {
+            if (inplace != null || grid.CurrentCell == null) return;
+            int r = grid.CurrentCell.RowIndex, ci = grid.CurrentCell.ColumnIndex;
+            if (!CanEdit(r, ci)) return;
+            var c = ColAt(ci);
+            int h = Handle(r);
+            RepositoryItem item = GridView != null ? GridView.RaiseCustomRowCellEdit(h, c, true)
+                : view is LayoutView lv ? lv.RaiseCustomRowCellEdit(h, c) : c.ColumnEdit;
+            BaseEdit edit = item?.CreateEditor() ?? new TextEdit();
+            Control host = (Control)Owner ?? this;
+            var rect = grid.GetCellDisplayRectangle(ci, r, false);
+            var p = host.PointToClient(grid.PointToScreen(rect.Location));
+            inplaceOld = view.GetRowCellValue(h, c);
+            edit.EditValue = inplaceOld;
+            edit.Bounds = new Rectangle(p.X, p.Y, Math.Max(rect.Width, 40), Math.Max(rect.Height, edit.Height));
+            inplace = edit; inplaceRow = r; inplaceCol = ci;
+            view.ActiveEditor = edit;
+            host.Controls.Add(edit);
+            edit.BringToFront();
+            edit.Focus();
+            if (typed != null && edit is TextEdit te && (edit.GetType() == typeof(TextEdit) || edit is MemoEdit)) { te.Text = typed; te.SelectionStart = typed.Length; }
+            else if (edit is TextEdit te2) te2.SelectAll();
+            edit.KeyDown += (s, e) =>
+            {
+                if ((e.Control || e.Alt || (e.KeyCode >= Keys.F1 && e.KeyCode <= Keys.F24)) && Owner != null && Owner.RaiseProcessGridKey(e)) { e.SuppressKeyPress = true; return; }
+                if (e.KeyCode == Keys.Enter && !(edit is MemoEdit)) { e.Handled = true; if (CloseEditor(true)) grid.Focus(); }
+                else if (e.KeyCode == Keys.Escape) { e.Handled = true; CloseEditor(false); grid.Focus(); }
+                else if (e.KeyCode == Keys.Tab) { e.Handled = true; if (CloseEditor(true)) { grid.Focus(); MoveColumn(e.Shift ? -1 : 1); } }
+            };
+            edit.Leave += (s, e) => CloseEditor(true);
+            view.RaiseShownEditor();
+        }
+
+        void MoveColumn(int delta)
+        {
+            if (grid.CurrentCell == null) return;
+            int ci = grid.CurrentCell.ColumnIndex + delta;
+            if (ci >= 0 && ci < grid.Columns.Count) { try { grid.CurrentCell = grid.Rows[grid.CurrentCell.RowIndex].Cells[ci]; } catch (InvalidOperationException) { } }
+        }
+
+        /// <summary>Closes the open editor; when post is set its value (after ValidatingEditor) goes into the row.
+        /// False when the value was rejected and the editor stays open.</summary>
+        public bool CloseEditor(bool post)
+        {
+            if (inplace == null || closing) return true;
+            closing = true;
+            var edit = inplace;
+            try
+            {
+                if (post)
+                {
+                    object value = edit.EditValue;
+                    if (!Equals(value, inplaceOld) && !(IsEmpty(value) && IsEmpty(inplaceOld)))
+                    {
+                        if (!view.RaiseValidatingEditor(ref value, out string error) || !WriteCell(inplaceRow, inplaceCol, value, out error))
+                        {
+                            if (inplaceRow < grid.Rows.Count) grid.Rows[inplaceRow].ErrorText = string.IsNullOrEmpty(error) ? "Invalid value" : error;
+                            BeginInvoke(new Action(() => { if (inplace == edit) edit.Focus(); }));
+                            return false;
+                        }
+                        if (inplaceRow < grid.Rows.Count) grid.Rows[inplaceRow].ErrorText = "";
+                    }
+                }
+                inplace = null;
+                view.ActiveEditor = null;
+                edit.Parent?.Controls.Remove(edit);
+                BeginInvoke(new Action(edit.Dispose));
+                view.RaiseHiddenEditor();
+                return true;
+            }
+            finally { closing = false; }
+        }
+
+        static bool IsEmpty(object v) { return v == null || v == DBNull.Value || (v is string s && s.Length == 0); }
+
+        /// <summary>Writes a value (converted to the field's type) into a row and raises CellValueChanged.</summary>
+        bool WriteCell(int rowIndex, int colIndex, object value, out string error)
+        {
+            error = null;
+            var c = ColAt(colIndex);
+            if (c == null) return false;
+            var table = view.SourceTable;
+            Type type = table != null && table.Columns.Contains(c.FieldName) ? table.Columns[c.FieldName].DataType : null;
+            if (type != null)
+            {
+                try { value = ConvertTo(value, type); }
+                catch (Exception ex) when (ex is FormatException || ex is InvalidCastException || ex is OverflowException) { error = ex.Message; return false; }
+            }
+            try { view.SetRowCellValue(Handle(rowIndex), c, value); }
+            catch (Exception ex) when (ex is ArgumentException || ex is DataException) { error = ex.Message; return false; }
+            footer.Invalidate();
+            return true;
+        }
+
+        static object ConvertTo(object value, Type type)
+        {
+            if (IsEmpty(value)) return type == typeof(string) && value is string ? value : DBNull.Value;
+            if (type.IsInstanceOfType(value)) return value;
+            if (type == typeof(Guid)) return value is Guid ? value : new Guid(value.ToString());
+            return Convert.ChangeType(value, type, System.Globalization.CultureInfo.CurrentCulture);
+        }
+
+        void ToggleCheck(int rowIndex, int colIndex)
+        {
+            if (!CanEdit(rowIndex, colIndex)) return;
+            var c = ColAt(colIndex);
+            object v = view.GetRowCellValue(Handle(rowIndex), c);
+            WriteCell(rowIndex, colIndex, !(v is bool b && b), out _);
+        }
+
+        /// <summary>The "new row" bar: adds a row (InitNewRow) and opens the first editable cell.</summary>
+        void AddRowAndEdit()
+        {
+            if (!CloseEditor(true)) return;
+            view.AddNewRow();
+            int h = view.FocusedRowHandle;
+            if (h < 0 || h >= grid.Rows.Count) return;
+            for (int ci = 0; ci < grid.Columns.Count; ci++)
+                if (CanEdit(h, ci) && !(grid.Columns[ci] is DataGridViewCheckBoxColumn))
+                {
+                    try { grid.CurrentCell = grid.Rows[h].Cells[ci]; } catch (InvalidOperationException) { return; }
+                    ShowEditor(null);
+                    return;
+                }
+        }
+        #endregion
+
+        /// <summary>A click on a cell raises RowClick (Clicks 2 for a double click); unless a handler set
+        /// Handled, a click on the focused cell opens its editor (a check box cell toggles).</summary>
+        void OnCellClick(DataGridViewCellMouseEventArgs e)
+        {
+            if (e.RowIndex < 0) return;
+            var r = e.ColumnIndex >= 0 ? grid.GetCellDisplayRectangle(e.ColumnIndex, e.RowIndex, false) : grid.GetRowDisplayRectangle(e.RowIndex, false);
+            var oe = ToOwner(new MouseEventArgs(e.Button, e.Clicks, e.X + r.X, e.Y + r.Y, e.Delta));
+            if (GridView != null)
+            {
+                var rc = new RowClickEventArgs(oe, Handle(e.RowIndex)) { HitInfo = HitTest(oe.Location) };
+                GridView.RaiseRowClick(rc);
+                if (rc.Handled || IsDisposed || view.display != this) return;
+            }
+            if (e.Button != MouseButtons.Left || e.ColumnIndex < 0 || e.Clicks > 1) return;
+            if (grid.Columns[e.ColumnIndex] is DataGridViewCheckBoxColumn) { ToggleCheck(e.RowIndex, e.ColumnIndex); return; }
+            var mode = view.OptionsBehavior.EditorShowMode;
+            if (wasCurrent || mode == EditorShowMode.MouseDown || mode == EditorShowMode.MouseUp || mode == EditorShowMode.Click) ShowEditor(null);
+        }
+
         void Wire()
         {
             grid.CurrentCellChanged += (s, e) =>
@@ -210,39 +401,11 @@ namespace DevExpress.XtraGrid.Views.Base
                 view.SetFocusedRow(Handle(grid.CurrentCell.RowIndex), false);
                 view.SetFocusedColumnFromDisplay(ColAt(grid.CurrentCell.ColumnIndex));
             };
-            grid.CellValueChanged += (s, e) =>
-            {
-                if (binding || e.RowIndex < 0) return;
-                var c = ColAt(e.ColumnIndex);
-                if (c != null) view.RaiseCellValueChanged(Handle(e.RowIndex), c, grid.Rows[e.RowIndex].Cells[e.ColumnIndex].Value);
-                footer.Invalidate();
-            };
-            grid.CurrentCellDirtyStateChanged += (s, e) =>
-            {
-                if (binding || grid.CurrentCell == null || !grid.IsCurrentCellDirty) return;
-                var c = ColAt(grid.CurrentCell.ColumnIndex);
-                if (c != null) view.RaiseCellValueChanging(Handle(grid.CurrentCell.RowIndex), c, grid.CurrentCell.EditedFormattedValue);
-            };
-            grid.CellBeginEdit += (s, e) =>
-            {
-                if (!view.RaiseShowingEditor()) { e.Cancel = true; return; }
-                var c = ColAt(e.ColumnIndex);
-                if (c != null && GridView != null) GridView.RaiseCustomRowCellEdit(Handle(e.RowIndex), c, true);
-            };
-            grid.EditingControlShowing += (s, e) => view.RaiseShownEditor();
-            grid.CellEndEdit += (s, e) => view.RaiseHiddenEditor();
-            grid.CellValidating += (s, e) =>
-            {
-                if (binding || !grid.IsCurrentCellInEditMode || !grid.IsCurrentCellDirty) return;
-                object value = e.FormattedValue;
-                if (!view.RaiseValidatingEditor(ref value, out string error)) { e.Cancel = true; grid.Rows[e.RowIndex].ErrorText = error ?? "Invalid value"; }
-                else grid.Rows[e.RowIndex].ErrorText = "";
-            };
             grid.RowValidating += (s, e) =>
             {
                 if (binding || e.RowIndex >= view.RowCount) return;
                 var drv = view.GetRow(e.RowIndex) as DataRowView;
-                bool dirty = grid.IsCurrentRowDirty || (drv != null && (drv.IsEdit || drv.IsNew) && RowChanged(drv));
+                bool dirty = grid.IsCurrentRowDirty || (drv != null && (drv.IsEdit || drv.IsNew) && ColumnView.RowChanged(drv));
                 if (!dirty) return;
                 if (!view.ValidateRowCore(e.RowIndex)) { e.Cancel = true; return; }
                 pendingUpdate = e.RowIndex;
@@ -255,7 +418,6 @@ namespace DevExpress.XtraGrid.Views.Base
                 object row = view.GetRow(h);
                 BeginInvokeSafe(() => view.RaiseRowUpdated(h, row));
             };
-            grid.DefaultValuesNeeded += (s, e) => view.RaiseInitNewRow(e.Row.Index);
             grid.CellFormatting += OnCellFormatting;
             grid.CellPainting += OnCellPainting;
             grid.DataError += (s, e) =>
@@ -265,19 +427,14 @@ namespace DevExpress.XtraGrid.Views.Base
             };
             grid.CellMouseDown += (s, e) =>
             {
+                wasCurrent = grid.CurrentCell != null && grid.CurrentCell.RowIndex == e.RowIndex && grid.CurrentCell.ColumnIndex == e.ColumnIndex;
                 if (e.Button == MouseButtons.Right && e.RowIndex >= 0 && e.ColumnIndex >= 0)
                 {
                     try { grid.CurrentCell = grid.Rows[e.RowIndex].Cells[e.ColumnIndex]; } catch (InvalidOperationException) { }
                 }
             };
-            grid.CellMouseClick += (s, e) =>
-            {
-                if (e.RowIndex < 0 || GridView == null) return;
-                var oe = ToOwner(new MouseEventArgs(e.Button, e.Clicks, e.X + grid.GetCellDisplayRectangle(e.ColumnIndex, e.RowIndex, false).X, e.Y + grid.GetCellDisplayRectangle(e.ColumnIndex, e.RowIndex, false).Y, e.Delta));
-                var rc = new RowClickEventArgs(oe, Handle(e.RowIndex)) { HitInfo = HitTest(oe.Location) };
-                GridView.RaiseRowClick(rc);
-                if (e.ColumnIndex >= 0) GridView.RaiseRowCellClick(new RowCellClickEventArgs(oe, Handle(e.RowIndex), ColAt(e.ColumnIndex)));
-            };
+            grid.CellMouseClick += (s, e) => OnCellClick(e);
+            grid.CellMouseDoubleClick += (s, e) => OnCellClick(e);
             grid.RowHeaderMouseDoubleClick += (s, e) =>
             {
                 var gv = GridView;
@@ -300,11 +457,24 @@ namespace DevExpress.XtraGrid.Views.Base
                 if (Owner != null && Owner.RaiseProcessGridKey(e)) { e.SuppressKeyPress = true; return; }
                 view.RaiseKeyDown(e);
                 Owner?.ForwardKeyDown(e);
+                if (e.Handled) return;
+                if (e.KeyCode == Keys.F2 || (e.KeyCode == Keys.Enter && grid.CurrentCell != null)) { e.Handled = true; ShowEditor(null); }
+                else if (e.KeyCode == Keys.Space && grid.CurrentCell != null && grid.Columns[grid.CurrentCell.ColumnIndex] is DataGridViewCheckBoxColumn) { e.Handled = true; ToggleCheck(grid.CurrentCell.RowIndex, grid.CurrentCell.ColumnIndex); }
             };
             grid.KeyUp += (s, e) => { view.RaiseKeyUp(e); Owner?.ForwardKeyUp(e); };
-            grid.KeyPress += (s, e) => { view.RaiseKeyPress(e); Owner?.ForwardKeyPress(e); };
+            grid.KeyPress += (s, e) =>
+            {
+                view.RaiseKeyPress(e);
+                Owner?.ForwardKeyPress(e);
+                if (!e.Handled && !char.IsControl(e.KeyChar) && grid.CurrentCell != null && !(grid.Columns[grid.CurrentCell.ColumnIndex] is DataGridViewCheckBoxColumn))
+                {
+                    e.Handled = true;
+                    ShowEditor(e.KeyChar.ToString());
+                }
+            };
+            grid.Scroll += (s, e) => CloseEditor(true);
+            grid.ColumnWidthChanged += (s, e) => CloseEditor(true);
             grid.Enter += (s, e) => { Owner?.SetFocusedView(view); view.RaiseGotFocus(); };
-            grid.Leave += (s, e) => view.RaiseLostFocus();
             grid.AllowDrop = true;
             grid.DragDrop += (s, e) => Owner?.ForwardDragDrop(e);
             grid.DragOver += (s, e) => Owner?.ForwardDragOver(e);
@@ -316,21 +486,12 @@ namespace DevExpress.XtraGrid.Views.Base
                 foreach (DataGridViewColumn dc in grid.Columns) if (Col(dc) != null) Col(dc).VisibleIndexNoRebuild(dc.DisplayIndex);
             };
             grid.Scroll += (s, e) => footer.Invalidate();
+            grid.Paint += (s, e) => { if (!binding && appliedOptions != OptionsSignature()) BeginInvokeSafe(() => { if (!binding) ApplyOptions(); }); };
             footer.Paint += OnFooterPaint;
             footer.MouseUp += (s, e) => { if (e.Button == MouseButtons.Right) ShowViewMenu(ToOwnerFromFooter(e.Location)); };
         }
 
         Point ToOwnerFromFooter(Point p) { var owner = (Control)Owner ?? this; return owner.PointToClient(footer.PointToScreen(p)); }
-
-        static bool RowChanged(DataRowView drv)
-        {
-            if (drv.IsNew) return true;
-            var row = drv.Row;
-            if (!row.HasVersion(DataRowVersion.Proposed)) return false;
-            foreach (DataColumn c in row.Table.Columns)
-                if (!Equals(row[c, DataRowVersion.Proposed], row.HasVersion(DataRowVersion.Current) ? row[c, DataRowVersion.Current] : null)) return true;
-            return false;
-        }
 
         void BeginInvokeSafe(Action a) { if (IsHandleCreated) BeginInvoke(a); else a(); }
 
@@ -362,13 +523,7 @@ namespace DevExpress.XtraGrid.Views.Base
             object value = e.Value;
             if (!(grid.Columns[e.ColumnIndex] is DataGridViewCheckBoxColumn))
             {
-                string text;
-                RepositoryItem edit = c.ColumnEdit;
-                if (edit is RepositoryItemLookUpEditBase) text = edit.GetDisplayText(value);
-                else if (c.DisplayFormat.FormatType != FormatType.None && !string.IsNullOrEmpty(c.DisplayFormat.FormatString)) text = c.DisplayFormat.GetDisplayText(value);
-                else if (edit != null && edit.DisplayFormat.FormatType != FormatType.None && !string.IsNullOrEmpty(edit.DisplayFormat.FormatString)) text = edit.DisplayFormat.GetDisplayText(value);
-                else text = value == null || value == DBNull.Value ? "" : Convert.ToString(value);
-                text = view.RaiseCustomColumnDisplayText(h, c, value, text);
+                string text = view.RaiseCustomColumnDisplayText(h, c, value, ColumnView.CellText(c, value));
                 e.Value = text;
                 e.FormattingApplied = true;
             }
@@ -391,12 +546,14 @@ namespace DevExpress.XtraGrid.Views.Base
             if (gv == null || e.RowIndex != -1 || e.ColumnIndex < 0) return;
             var c = ColAt(e.ColumnIndex);
             if (c == null) return;
-            var cache = new GraphicsCache(e.Graphics);
-            var app = new AppearanceObject();
-            app.Assign(c.AppearanceHeader);
-            app.Font = e.CellStyle.Font ?? grid.Font;
-            var args = new ColumnHeaderCustomDrawEventArgs(cache, c, new GridColumnInfoArgs(cache, e.CellBounds, c), app);
-            if (gv.RaiseCustomDrawColumnHeader(args)) e.Handled = true;
+            using (var cache = new GraphicsCache(e.Graphics))
+            {
+                var app = new AppearanceObject();
+                app.Assign(c.AppearanceHeader);
+                app.Font = e.CellStyle.Font ?? grid.Font;
+                var args = new ColumnHeaderCustomDrawEventArgs(cache, c, new GridColumnInfoArgs(cache, e.CellBounds, c), app);
+                if (gv.RaiseCustomDrawColumnHeader(args)) e.Handled = true;
+            }
         }
 
         void OnFooterPaint(object sender, PaintEventArgs e)

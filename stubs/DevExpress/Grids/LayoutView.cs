@@ -13,12 +13,9 @@ using DevExpress.XtraGrid.Views.Layout.ViewInfo;
 
 namespace DevExpress.XtraGrid.Views.Layout
 {
-    public enum LayoutViewMode { SingleRecord, Row, Column, MultiRow, MultiColumn, Carousel }
-
     public class LayoutViewCardOptionsItemText
     {
         public int TextToControlDistance { get; set; } = 5;
-        public bool AlignControlsWithPrimaryGroup { get; set; }
     }
 
     /// <summary>The template card: how one record is laid out.</summary>
@@ -33,20 +30,12 @@ namespace DevExpress.XtraGrid.Views.Layout
         public void EndInit() { }
     }
 
-    public class LayoutViewOptionsView
-    {
-        public LayoutViewMode ViewMode { get; set; } = LayoutViewMode.MultiRow;
-        public bool ShowCardCaption { get; set; } = true;
-        public bool ShowHeaderPanel { get; set; } = true;
-    }
-
     public class LayoutView : ColumnView
     {
         public LayoutView() { }
         public LayoutView(GridControl ownerGrid) { GridControl = ownerGrid; }
         public Size CardMinSize { get; set; }
         public LayoutViewCard TemplateCard { get; set; }
-        public LayoutViewOptionsView OptionsLayoutView { get; } = new LayoutViewOptionsView();
         public event LayoutViewCustomRowCellEditEventHandler CustomRowCellEdit;
 
         internal RepositoryItem RaiseCustomRowCellEdit(int rowHandle, GridColumn column)

@@ -37,8 +37,6 @@ namespace DevExpress.XtraTreeList
         public bool EnableFiltering { get; set; }
         public bool AllowIncrementalSearch { get; set; }
         public bool ExpandNodesOnIncrementalSearch { get; set; }
-        public bool ReadOnly { get; set; }
-        public bool PopulateServiceColumns { get; set; }
     }
     public class TreeListOptionsView
     {
@@ -53,10 +51,6 @@ namespace DevExpress.XtraTreeList
         public bool ShowAutoFilterRow { get; set; }
         public ShowFilterPanelMode ShowFilterPanelMode { get; set; }
         public bool ShowPreview { get; set; }
-        public bool ShowButtons { get; set; } = true;
-        public bool ShowHorzLines { get; set; } = true;
-        public bool ShowVertLines { get; set; } = true;
-        public bool ShowRoot { get; set; } = true;
     }
     public class TreeListOptionsPrint
     {
@@ -80,8 +74,6 @@ namespace DevExpress.XtraTreeList
     {
         public bool MultiSelect { get; set; }
         public bool InvertSelection { get; set; }
-        public bool EnableAppearanceFocusedCell { get; set; } = true;
-        public bool EnableAppearanceFocusedRow { get; set; } = true;
     }
     public class TreeListAppearanceCollection
     {
@@ -118,7 +110,6 @@ namespace DevExpress.XtraTreeList
         public NodeEventArgs(TreeListNode node) { Node = node; }
         public TreeListNode Node { get; private set; }
     }
-    public delegate void NodeEventHandler(object sender, NodeEventArgs e);
 
     public class FilterNodeEventArgs : NodeEventArgs
     {
@@ -161,13 +152,6 @@ namespace DevExpress.XtraTreeList
     }
     public delegate void PopupMenuShowingEventHandler(object sender, PopupMenuShowingEventArgs e);
 
-    public class CellValueChangedEventArgs : NodeEventArgs
-    {
-        public CellValueChangedEventArgs(TreeListNode node, TreeListColumn column, object value) : base(node) { Column = column; Value = value; }
-        public TreeListColumn Column { get; private set; }
-        public object Value { get; private set; }
-    }
-    public delegate void CellValueChangedEventHandler(object sender, CellValueChangedEventArgs e);
     #endregion
 
     /// <summary>What lies under a point of the tree list.</summary>
@@ -188,10 +172,10 @@ namespace DevExpress.XtraTreeList
         internal TreeListMultiSelection(TreeList owner) { this.owner = owner; }
         public int Count { get { return list.Count; } }
         public TreeListNode this[int index] { get { return list[index]; } }
-        public void Add(TreeListNode node) { if (node != null && !list.Contains(node)) { list.Add(node); owner.OnSelectionChanged(); } }
-        public void Remove(TreeListNode node) { if (list.Remove(node)) owner.OnSelectionChanged(); }
+        public void Add(TreeListNode node) { if (node != null && !list.Contains(node)) list.Add(node); }
+        public void Remove(TreeListNode node) { list.Remove(node); }
         public bool Contains(TreeListNode node) { return list.Contains(node); }
-        public void Clear() { list.Clear(); owner.OnSelectionChanged(); }
+        public void Clear() { list.Clear(); }
         /// <summary>Replaces the selection with the given nodes (the focused node follows the first).</summary>
         public void Set(IEnumerable<TreeListNode> nodes)
         {
@@ -199,7 +183,6 @@ namespace DevExpress.XtraTreeList
             list.Clear();
             list.AddRange(copy.Where(n => n != null).Distinct());
             if (list.Count > 0) owner.FocusedNode = list[0];
-            owner.OnSelectionChanged();
         }
         public void Set(TreeListNode node) { Set(new[] { node }); }
         public IEnumerator<TreeListNode> GetEnumerator() { return list.GetEnumerator(); }
@@ -253,17 +236,12 @@ namespace DevExpress.XtraTreeList
         public TreeListOptionsSelection OptionsSelection { get; } = new TreeListOptionsSelection();
         public TreeListAppearanceCollection Appearance { get; } = new TreeListAppearanceCollection();
         public string ImageIndexFieldName { get; set; } = "ImageIndex";
-        public string PreviewFieldName { get; set; } = "";
         public int PreviewLineCount { get; set; } = 1;
         public ShowButtonModeEnum ShowButtonMode { get; set; } = ShowButtonModeEnum.Default;
         public object StateImageList { get; set; }
-        public object SelectImageList { get; set; }
-        public object RootValue { get; set; }
         /// <summary>The tree list edits nothing in place (its nodes are shown as tree items), so this is null.</summary>
         public BaseEdit ActiveEditor { get { return null; } }
-        public TreeListColumn FocusedColumn { get; set; }
         public VisibleColumnsList VisibleColumns { get { return new VisibleColumnsList(Columns.Where(c => c.Visible).OrderBy(c => c.VisibleIndex)); } }
-        public int AllNodesCount { get { return all.Count; } }
 
         public string KeyFieldName { get { return keyFieldName; } set { keyFieldName = value ?? ""; BuildNodes(); } }
         public string ParentFieldName { get { return parentFieldName; } set { parentFieldName = value ?? ""; BuildNodes(); } }
@@ -289,12 +267,6 @@ namespace DevExpress.XtraTreeList
         public event EventHandler HiddenEditor;
         public event GetStateImageEventHandler GetStateImage;
         public event GetSelectImageEventHandler GetSelectImage;
-        public event NodeEventHandler AfterExpand;
-        public event NodeEventHandler AfterCollapse;
-        public event NodeEventHandler AfterFocusNode;
-        public event CellValueChangedEventHandler CellValueChanged;
-        public event EventHandler SelectionChanged;
-        internal void OnSelectionChanged() { SelectionChanged?.Invoke(this, EventArgs.Empty); }
         #endregion
 
         #region building
@@ -419,6 +391,14 @@ namespace DevExpress.XtraTreeList
             return string.Join("  |  ", cols.Select(c => n.GetDisplayText(c)));
         }
 
+        /// <summary>Node texts follow the visible columns.</summary>
+        internal void OnColumnsChanged()
+        {
+            if (updateLock > 0 || syncing) return;
+            syncing = true;
+            try { foreach (var kv in shown) kv.Value.Text = NodeText(kv.Key); } finally { syncing = false; }
+        }
+
         internal void SyncExpanded(TreeListNode n)
         {
             if (syncing || !shown.TryGetValue(n, out var tn)) return;
@@ -426,7 +406,6 @@ namespace DevExpress.XtraTreeList
             try { if (n.expanded) tn.Expand(); else tn.Collapse(); } finally { syncing = false; }
         }
         internal void RefreshNodeText(TreeListNode n) { if (shown.TryGetValue(n, out var tn)) tn.Text = NodeText(n); }
-        internal void RaiseCellValueChanged(TreeListNode n, TreeListColumn c, object v) { CellValueChanged?.Invoke(this, new CellValueChangedEventArgs(n, c, v)); }
         #endregion
 
         #region filter
@@ -490,7 +469,6 @@ namespace DevExpress.XtraTreeList
                     try { tree.SelectedNode = tn; } finally { syncing = false; }
                 }
                 FocusedNodeChanged?.Invoke(this, new FocusedNodeChangedEventArgs(old, value));
-                if (value != null) AfterFocusNode?.Invoke(this, new NodeEventArgs(value));
             }
         }
 
@@ -499,10 +477,7 @@ namespace DevExpress.XtraTreeList
             string k = KeyText(keyID);
             return k == null ? null : all.FirstOrDefault(n => KeyText(n.GetValue(keyFieldName)) == k);
         }
-        public TreeListNode FindNodeByID(int id) { return all.FirstOrDefault(n => n.Id == id); }
-        public TreeListNode FindNodeByFieldValue(string fieldName, object value) { return all.FirstOrDefault(n => Equals(n.GetValue(fieldName), value)); }
         public object GetDataRecordByNode(TreeListNode node) { return node?.Record; }
-        public DataRow GetDataRow(int nodeId) { return (FindNodeByID(nodeId)?.Record as DataRowView)?.Row; }
 
         /// <summary>Index of the node among the nodes shown (expanded path), or -1.</summary>
         public int GetVisibleIndexByNode(TreeListNode node)
@@ -543,12 +518,9 @@ namespace DevExpress.XtraTreeList
         public void RefreshDataSource() { BuildNodes(); }
         public void BeginUpdate() { updateLock++; }
         public void EndUpdate() { if (updateLock > 0 && --updateLock == 0) RefreshTree(); }
-        public void LayoutChanged() { RefreshTree(); }
         public void BeginInit() { }
         public void EndInit() { }
         public void BestFitColumns() { foreach (var c in Columns) c.BestFit(); }
-        public void CloseEditor() { }
-        public bool PostEditor() { return true; }
         #endregion
 
         #region hit test, input
@@ -575,8 +547,8 @@ namespace DevExpress.XtraTreeList
         void WireTree()
         {
             tree.AfterSelect += (s, e) => { if (!syncing) FocusedNode = e.Node?.Tag as TreeListNode; };
-            tree.AfterExpand += (s, e) => { if (e.Node.Tag is TreeListNode n) { n.expanded = true; if (!syncing) AfterExpand?.Invoke(this, new NodeEventArgs(n)); } };
-            tree.AfterCollapse += (s, e) => { if (e.Node.Tag is TreeListNode n) { n.expanded = false; if (!syncing) AfterCollapse?.Invoke(this, new NodeEventArgs(n)); } };
+            tree.AfterExpand += (s, e) => { if (e.Node.Tag is TreeListNode n) n.expanded = true; };
+            tree.AfterCollapse += (s, e) => { if (e.Node.Tag is TreeListNode n) n.expanded = false; };
             tree.NodeMouseClick += (s, e) =>
             {
                 if (e.Button == MouseButtons.Right && e.Node != null) tree.SelectedNode = e.Node;
@@ -675,7 +647,6 @@ namespace DevExpress.XtraTreeList.Nodes
         public TreeListNodes Nodes { get; private set; }
         public TreeListNode ParentNode { get; internal set; }
         public object Tag { get; set; }
-        public bool Checked { get; set; }
         public bool Selected
         {
             get { return TreeList.Selection.Contains(this); }
@@ -692,7 +663,6 @@ namespace DevExpress.XtraTreeList.Nodes
             get { return expanded; }
             set { if (expanded == value) return; expanded = value; TreeList.SyncExpanded(this); }
         }
-        public void ExpandAll() { Expanded = true; foreach (var c in Nodes) c.ExpandAll(); }
 
         public object this[object column] { get { return GetValue(column); } set { SetValue(column, value); } }
 
@@ -704,7 +674,6 @@ namespace DevExpress.XtraTreeList.Nodes
             if (Record is System.Data.DataRowView drv && drv.Row.Table.Columns.Contains(field)) drv[field] = value ?? DBNull.Value;
             else { var p = TypeDescriptor.GetProperties(Record)[field]; if (p == null || p.IsReadOnly) return; p.SetValue(Record, value); }
             TreeList.RefreshNodeText(this);
-            TreeList.RaiseCellValueChanged(this, TreeList.Columns[field], value);
         }
         public string GetDisplayText(object column)
         {
@@ -751,9 +720,7 @@ namespace DevExpress.XtraTreeList.Columns
     public class TreeListOptionsColumn
     {
         public bool AllowEdit { get; set; } = true;
-        public bool ReadOnly { get; set; }
         public bool ShowInCustomizationForm { get; set; } = true;
-        public bool AllowSort { get; set; } = true;
     }
     public class TreeListColumnFilterInfo
     {
@@ -780,7 +747,7 @@ namespace DevExpress.XtraTreeList.Columns
         public AppearanceObject AppearanceCell { get; } = new AppearanceObject();
         public object Tag { get; set; }
         public int AbsoluteIndex { get { return TreeList == null ? -1 : TreeList.Columns.IndexOf(this); } }
-        public int VisibleIndex { get { return visibleIndex; } set { visibleIndex = value < 0 ? -1 : value; } }
+        public int VisibleIndex { get { return visibleIndex; } set { visibleIndex = value < 0 ? -1 : value; TreeList?.OnColumnsChanged(); } }
         public bool Visible
         {
             get { return visibleIndex >= 0; }
@@ -788,6 +755,7 @@ namespace DevExpress.XtraTreeList.Columns
             {
                 if (value == Visible) return;
                 visibleIndex = !value ? -1 : TreeList == null ? 0 : TreeList.Columns.Where(c => c.Visible).Select(c => c.VisibleIndex + 1).DefaultIfEmpty(0).Max();
+                TreeList?.OnColumnsChanged();
             }
         }
         public void BestFit() { Width = Math.Max(Width, TextRenderer.MeasureText(Caption ?? "", Control.DefaultFont).Width + 20); }
@@ -807,15 +775,15 @@ namespace DevExpress.XtraTreeList.Columns
         public TreeListColumn AddField(string fieldName)
         {
             var c = new TreeListColumn { FieldName = fieldName, Name = "col" + fieldName };
+            c.VisibleIndex = list.Where(x => x.Visible).Select(x => x.VisibleIndex + 1).DefaultIfEmpty(0).Max();
             Add(c);
-            c.Visible = true;
             return c;
         }
         public TreeListColumn Add() { var c = new TreeListColumn(); Add(c); return c; }
-        public void Add(TreeListColumn column) { column.TreeList = owner; list.Add(column); }
-        public void AddRange(TreeListColumn[] columns) { foreach (var c in columns) Add(c); }
-        public void Remove(TreeListColumn column) { list.Remove(column); }
-        public void Clear() { list.Clear(); }
+        public void Add(TreeListColumn column) { column.TreeList = owner; list.Add(column); owner.OnColumnsChanged(); }
+        public void AddRange(TreeListColumn[] columns) { foreach (var c in columns) { c.TreeList = owner; list.Add(c); } owner.OnColumnsChanged(); }
+        public void Remove(TreeListColumn column) { list.Remove(column); owner.OnColumnsChanged(); }
+        public void Clear() { list.Clear(); owner.OnColumnsChanged(); }
         public int IndexOf(TreeListColumn column) { return list.IndexOf(column); }
         public IEnumerator<TreeListColumn> GetEnumerator() { return list.GetEnumerator(); }
         IEnumerator IEnumerable.GetEnumerator() { return list.GetEnumerator(); }

@@ -41,11 +41,8 @@ namespace DevExpress.XtraGrid.Views.Base
         public GridEditingMode EditingMode { get; set; } = GridEditingMode.Default;
         public DefaultBoolean AllowPixelScrolling { get; set; } = DefaultBoolean.Default;
         public bool SummariesIgnoreNullValues { get; set; }
-        public bool AutoFocusNewRecord { get; set; }
         public bool AllowRuntimeCustomization { get; set; } = true;
-        public bool CopyToClipboardWithFieldValues { get; set; }
         public bool AutoPopulateColumns { get; set; } = true;
-        public bool FocusLeaveOnTab { get; set; }
     }
     public class ColumnViewOptionsView
     {
@@ -60,10 +57,6 @@ namespace DevExpress.XtraGrid.Views.Base
         public bool RowAutoHeight { get; set; }
         public bool ShowIndicator { get; set; } = true;
         public bool ShowColumnHeaders { get; set; } = true;
-        public bool ShowViewCaption { get; set; }
-        public bool ShowCardCaption { get; set; } = true;
-        public bool EnableAppearanceEvenRow { get; set; }
-        public bool EnableAppearanceOddRow { get; set; }
     }
     public class ColumnViewOptionsSelection
     {
@@ -100,42 +93,26 @@ namespace DevExpress.XtraGrid.Views.Base
         public bool EnableDetailToolTip { get; set; }
         public bool AllowExpandEmptyDetails { get; set; }
         public bool AllowOnlyOneMasterRowExpanded { get; set; }
-        public bool EnableMasterViewMode { get; set; } = true;
-        public bool ShowDetailTabs { get; set; } = true;
     }
     public class ColumnViewOptionsMenu
     {
-        public bool EnableColumnMenu { get; set; } = true;
-        public bool EnableFooterMenu { get; set; } = true;
-        public bool EnableGroupPanelMenu { get; set; } = true;
         public bool ShowGroupSummaryEditorItem { get; set; }
     }
     public class ColumnViewOptionsCustomization
     {
         public bool AllowRowSizing { get; set; }
-        public bool AllowColumnMoving { get; set; } = true;
-        public bool AllowColumnResizing { get; set; } = true;
-        public bool AllowSort { get; set; } = true;
-        public bool AllowFilter { get; set; } = true;
-        public bool AllowGroup { get; set; } = true;
     }
     public class ColumnViewOptionsNavigation
     {
         public bool AutoFocusNewRow { get; set; }
-        public bool AutoMoveRowFocus { get; set; } = true;
-        public bool UseTabKey { get; set; } = true;
-        public bool EnterMoveNextColumn { get; set; }
     }
     public class ColumnViewOptionsEditForm
     {
         public DefaultBoolean ShowOnDoubleClick { get; set; } = DefaultBoolean.Default;
         public DefaultBoolean ShowOnEnterKey { get; set; } = DefaultBoolean.Default;
-        public DefaultBoolean ShowOnF2Key { get; set; } = DefaultBoolean.Default;
-        public int EditFormColumnCount { get; set; } = 3;
     }
     public class ColumnViewOptionsFind
     {
-        public bool AlwaysVisible { get; set; }
         public FindMode FindMode { get; set; } = FindMode.Default;
     }
     public enum FindMode { Default, Always, FindClick }
@@ -144,10 +121,11 @@ namespace DevExpress.XtraGrid.Views.Base
         public AppearanceObject Row { get; } = new AppearanceObject();
         public AppearanceObject HeaderPanel { get; } = new AppearanceObject();
         public AppearanceObject FooterPanel { get; } = new AppearanceObject();
-        public AppearanceObject GroupRow { get; } = new AppearanceObject();
     }
-    public class ViewAppearances
+    public class ViewAppearances : IEnumerable<AppearanceObject>
     {
+        public IEnumerator<AppearanceObject> GetEnumerator() { return new[] { Row, HeaderPanel, FocusedRow, FocusedCell, SelectedRow, EvenRow, OddRow, FooterPanel, ViewCaption }.AsEnumerable().GetEnumerator(); }
+        IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
         public AppearanceObject Row { get; } = new AppearanceObject();
         public AppearanceObject HeaderPanel { get; } = new AppearanceObject();
         public AppearanceObject FocusedRow { get; } = new AppearanceObject();
@@ -168,14 +146,6 @@ namespace DevExpress.XtraGrid.Views.Base
         public int FocusedRowHandle { get; private set; }
     }
     public delegate void FocusedRowChangedEventHandler(object sender, FocusedRowChangedEventArgs e);
-
-    public class FocusedColumnChangedEventArgs : EventArgs
-    {
-        public FocusedColumnChangedEventArgs(GridColumn prevFocusedColumn, GridColumn focusedColumn) { PrevFocusedColumn = prevFocusedColumn; FocusedColumn = focusedColumn; }
-        public GridColumn PrevFocusedColumn { get; private set; }
-        public GridColumn FocusedColumn { get; private set; }
-    }
-    public delegate void FocusedColumnChangedEventHandler(object sender, FocusedColumnChangedEventArgs e);
 
     public class CellValueChangedEventArgs : EventArgs
     {
@@ -265,8 +235,7 @@ namespace DevExpress.XtraGrid.Views.Base
         public int SourceRowHandle { get; internal set; } = GridControl.InvalidRowHandle;
         public bool IsDetailView { get { return ParentView != null; } }
         public bool IsZoomedView { get { return gridControl != null && gridControl.ZoomedView == this; } }
-        public bool IsFocusedView { get { return gridControl != null && gridControl.FocusedView == this; } }
-        public bool IsLoading { get; private set; }
+        internal bool IsLoading { get; private set; }
         public DevExpress.LookAndFeel.UserLookAndFeel LookAndFeel { get; } = new DevExpress.LookAndFeel.UserLookAndFeel(null);
         public ViewPrintAppearances AppearancePrint { get; } = new ViewPrintAppearances();
         public ViewAppearances Appearance { get; } = new ViewAppearances();
@@ -280,9 +249,6 @@ namespace DevExpress.XtraGrid.Views.Base
         public event KeyEventHandler KeyUp;
         public event KeyPressEventHandler KeyPress;
         public event EventHandler GotFocus;
-        public event EventHandler LostFocus;
-        public event EventHandler DataSourceChanged;
-        public event EventHandler Layout;
 
         internal void RaiseMouseDown(MouseEventArgs e) { MouseDown?.Invoke(this, e); }
         internal void RaiseMouseUp(MouseEventArgs e) { MouseUp?.Invoke(this, e); }
@@ -293,9 +259,6 @@ namespace DevExpress.XtraGrid.Views.Base
         internal void RaiseKeyUp(KeyEventArgs e) { KeyUp?.Invoke(this, e); }
         internal void RaiseKeyPress(KeyPressEventArgs e) { KeyPress?.Invoke(this, e); }
         internal void RaiseGotFocus() { GotFocus?.Invoke(this, EventArgs.Empty); }
-        internal void RaiseLostFocus() { LostFocus?.Invoke(this, EventArgs.Empty); }
-        protected void RaiseDataSourceChanged() { DataSourceChanged?.Invoke(this, EventArgs.Empty); }
-        protected void RaiseLayout() { Layout?.Invoke(this, EventArgs.Empty); }
 
         public void BeginInit() { IsLoading = true; }
         public void EndInit() { IsLoading = false; LayoutChanged(); }
@@ -336,7 +299,6 @@ namespace DevExpress.XtraGrid.Views.Base
         /// <summary>The printing engine is not part of the stand-in: preview and print do nothing.</summary>
         public virtual void ShowPrintPreview() { }
         public virtual void Print() { }
-        public virtual void ShowRibbonPrintPreview() { }
         #endregion
 
         protected override void Dispose(bool disposing)
@@ -385,33 +347,25 @@ namespace DevExpress.XtraGrid.Views.Base
         public ScrollVisibility HorzScrollVisibility { get; set; } = ScrollVisibility.Auto;
         public ScrollVisibility VertScrollVisibility { get; set; } = ScrollVisibility.Auto;
         public object Images { get; set; }
-        /// <summary>The editor open in a cell. The stand-in edits cells with plain text boxes, so this is null.</summary>
-        public BaseEdit ActiveEditor { get { return null; } }
-        public bool IsEditing { get { return display != null && display.IsCurrentCellInEditMode; } }
+        /// <summary>The editor open over a cell (made from the column's repository item), or null.</summary>
+        public BaseEdit ActiveEditor { get; internal set; }
 
         #region events
         public event CellValueChangedEventHandler CellValueChanged;
-        public event CellValueChangedEventHandler CellValueChanging;
         public event InitNewRowEventHandler InitNewRow;
         public event EventHandler ShownEditor;
         public event EventHandler HiddenEditor;
-        public event CancelEventHandler ShowingEditor;
         public event InvalidRowExceptionEventHandler InvalidRowException;
         public event ValidateRowEventHandler ValidateRow;
         public event BaseContainerValidateEditorEventHandler ValidatingEditor;
         public event CustomColumnDisplayTextEventHandler CustomColumnDisplayText;
         public event FocusedRowChangedEventHandler FocusedRowChanged;
-        public event FocusedColumnChangedEventHandler FocusedColumnChanged;
         public event RowObjectEventHandler RowUpdated;
-        public event EventHandler ColumnFilterChanged;
-        public event EventHandler SelectionChanged;
 
         protected internal void RaiseCellValueChanged(int rowHandle, GridColumn column, object value) { if (!suppressEvents) CellValueChanged?.Invoke(this, new CellValueChangedEventArgs(rowHandle, column, value)); }
-        protected internal void RaiseCellValueChanging(int rowHandle, GridColumn column, object value) { if (!suppressEvents) CellValueChanging?.Invoke(this, new CellValueChangedEventArgs(rowHandle, column, value)); }
         protected internal void RaiseInitNewRow(int rowHandle) { InitNewRow?.Invoke(this, new InitNewRowEventArgs(rowHandle)); }
         protected internal void RaiseShownEditor() { ShownEditor?.Invoke(this, EventArgs.Empty); }
         protected internal void RaiseHiddenEditor() { HiddenEditor?.Invoke(this, EventArgs.Empty); }
-        protected internal bool RaiseShowingEditor() { var e = new CancelEventArgs(); ShowingEditor?.Invoke(this, e); return !e.Cancel; }
         protected internal bool RaiseValidatingEditor(ref object value, out string errorText)
         {
             var e = new BaseContainerValidateEditorEventArgs(value);
@@ -428,7 +382,6 @@ namespace DevExpress.XtraGrid.Views.Base
         }
         protected internal void RaiseFocusedRowChanged(int prev, int now) { if (!suppressEvents) FocusedRowChanged?.Invoke(this, new FocusedRowChangedEventArgs(prev, now)); }
         protected internal void RaiseRowUpdated(int rowHandle, object row) { RowUpdated?.Invoke(this, new RowObjectEventArgs(rowHandle, row)); }
-        protected internal void RaiseSelectionChanged() { if (!suppressEvents) SelectionChanged?.Invoke(this, EventArgs.Empty); }
 
         /// <summary>Runs ValidateRow for a row and, when it fails, InvalidRowException. True when the row may be posted.</summary>
         protected internal bool ValidateRowCore(int rowHandle)
@@ -482,12 +435,14 @@ namespace DevExpress.XtraGrid.Views.Base
             source = NormalizeSource(source, null);
             if (ReferenceEquals(source, dataSource)) { RefreshData(); return; }
             dataSource = source;
+            baseFilter = baseSort = null;
             if (Columns.Count == 0 && OptionsBehavior.AutoPopulateColumns && source != null) PopulateColumnsCore(source);
             selected.Clear();
             RebuildRows();
+            int prev = focusedRowHandle;
             focusedRowHandle = RowCount > 0 ? 0 : GridControl.InvalidRowHandle;
             display?.Bind();
-            RaiseDataSourceChanged();
+            if (prev != focusedRowHandle) RaiseFocusedRowChanged(prev, focusedRowHandle);
         }
 
         /// <summary>The table behind the bound list, when it is one.</summary>
@@ -501,8 +456,15 @@ namespace DevExpress.XtraGrid.Views.Base
             }
         }
 
-        /// <summary>The rows in view order; a separate DataView is used when the view filters or sorts.</summary>
+        /// <summary>The rows in view order. A view of its own (a detail's child rows) is filtered and sorted in
+        /// place; a shared one (a table's DefaultView) through a separate DataView, so other users of the
+        /// table keep all rows.</summary>
         internal IList Rows { get { return rows; } }
+
+        /// <summary>The list whose AllowNew/AllowEdit/AllowRemove rule editing: the one the code bound.</summary>
+        internal IBindingList EditRules { get { return dataSource as IBindingList ?? rows as IBindingList; } }
+
+        string baseFilter, baseSort;
 
         internal void RebuildRows()
         {
@@ -511,17 +473,31 @@ namespace DevExpress.XtraGrid.Views.Base
             {
                 string sort = SortExpression(dv.Table);
                 string filter = activeFilterString ?? "";
-                if (sort.Length > 0 || filter.Length > 0)
+                if (dv.GetType() != typeof(DataView))
                 {
-                    string rowFilter = dv.RowFilter ?? "";
-                    if (filter.Length > 0) rowFilter = rowFilter.Length > 0 ? "(" + rowFilter + ") AND (" + filter + ")" : filter;
-                    var view = new DataView(dv.Table) { AllowNew = dv.AllowNew, AllowEdit = dv.AllowEdit, AllowDelete = dv.AllowDelete, RowStateFilter = dv.RowStateFilter };
-                    try { view.RowFilter = rowFilter; } catch (Exception) { view.RowFilter = dv.RowFilter; }
+                    if (baseFilter == null) { baseFilter = dv.RowFilter ?? ""; baseSort = dv.Sort ?? ""; }
+                    try { dv.RowFilter = Combine(baseFilter, filter); } catch (Exception) { dv.RowFilter = baseFilter; }
+                    try { dv.Sort = sort.Length > 0 ? sort : baseSort; } catch (Exception) { }
+                }
+                else if (sort.Length > 0 || filter.Length > 0)
+                {
+                    var view = new DataView(dv.Table) { RowStateFilter = dv.RowStateFilter };
+                    try { view.RowFilter = Combine(dv.RowFilter ?? "", filter); } catch (Exception) { view.RowFilter = dv.RowFilter; }
                     try { view.Sort = sort.Length > 0 ? sort : dv.Sort; } catch (Exception) { }
                     list = view;
                 }
             }
             rows = list;
+            SyncEditRules();
+        }
+
+        static string Combine(string a, string b) { return a.Length == 0 ? b : b.Length == 0 ? a : "(" + a + ") AND (" + b + ")"; }
+
+        /// <summary>Copies the bound DataView's Allow* flags onto the separate sorted/filtered view.</summary>
+        internal void SyncEditRules()
+        {
+            if (dataSource is DataView src && rows is DataView own && !ReferenceEquals(src, own))
+            { own.AllowNew = src.AllowNew; own.AllowEdit = src.AllowEdit; own.AllowDelete = src.AllowDelete; }
         }
 
         string SortExpression(DataTable table)
@@ -546,8 +522,6 @@ namespace DevExpress.XtraGrid.Views.Base
             if (keep >= 0 && keep != focusedRowHandle) SetFocusedRow(keep, false);
         }
         public override void LayoutChanged() { if (updateLock == 0) { RebuildRows(); display?.Bind(); } }
-        public void RefreshRow(int rowHandle) { display?.InvalidateRow(rowHandle); }
-        public void RefreshRowCell(int rowHandle, GridColumn column) { display?.InvalidateRow(rowHandle); }
         public void Invalidate() { display?.Invalidate(); }
 
         /// <summary>Creates a column for every field of the bound list (or of the given source).</summary>
@@ -573,12 +547,17 @@ namespace DevExpress.XtraGrid.Views.Base
             return Enumerable.Empty<string>();
         }
 
+        /// <summary>The first row shown at the top of the display.</summary>
+        public int TopRowIndex
+        {
+            get { return display == null ? 0 : Math.Max(0, display.TopRow); }
+            set { if (display != null) display.TopRow = value; }
+        }
+
         public int RowCount { get { return rows.Count; } }
         public int DataRowCount { get { return rows.Count; } }
         internal IEnumerable<int> AllRowHandles() { return Enumerable.Range(0, rows.Count); }
         public bool IsValidRowHandle(int rowHandle) { return rowHandle >= 0 && rowHandle < rows.Count; }
-        public bool IsNewItemRow(int rowHandle) { return rowHandle == GridControl.NewItemRowHandle || (GetRow(rowHandle) is DataRowView d && d.IsNew); }
-        public bool IsDataRow(int rowHandle) { return IsValidRowHandle(rowHandle); }
         public virtual bool IsGroupRow(int rowHandle) { return false; }
         public int GetDataSourceRowIndex(int rowHandle)
         {
@@ -586,25 +565,19 @@ namespace DevExpress.XtraGrid.Views.Base
             if (row != null && row.Table != null) return row.Table.Rows.IndexOf(row);
             return rowHandle;
         }
-        public int GetRowHandle(int dataSourceIndex)
-        {
-            var table = SourceTable;
-            if (table != null && dataSourceIndex >= 0 && dataSourceIndex < table.Rows.Count)
-            {
-                var target = table.Rows[dataSourceIndex];
-                for (int i = 0; i < rows.Count; i++) if (rows[i] is DataRowView d && d.Row == target) return i;
-                return GridControl.InvalidRowHandle;
-            }
-            return dataSourceIndex;
-        }
-        public int LocateByValue(string fieldName, object value)
-        {
-            for (int i = 0; i < rows.Count; i++) if (Equals(GetRowCellValue(i, fieldName), value)) return i;
-            return GridControl.InvalidRowHandle;
-        }
 
         public object GetRow(int rowHandle) { return IsValidRowHandle(rowHandle) ? rows[rowHandle] : null; }
-        public object GetFocusedRow() { return GetRow(FocusedRowHandle); }
+        /// <summary>True when a row view holds an unposted change (a new row, or a proposed value that differs).</summary>
+        internal static bool RowChanged(DataRowView drv)
+        {
+            if (drv.IsNew) return true;
+            var row = drv.Row;
+            if (!row.HasVersion(DataRowVersion.Proposed)) return false;
+            foreach (DataColumn c in row.Table.Columns)
+                if (!Equals(row[c, DataRowVersion.Proposed], row.HasVersion(DataRowVersion.Current) ? row[c, DataRowVersion.Current] : null)) return true;
+            return false;
+        }
+
         public DataRow GetDataRow(int rowHandle) { return (GetRow(rowHandle) as DataRowView)?.Row; }
         public DataRow GetFocusedDataRow() { return GetDataRow(FocusedRowHandle); }
 
@@ -617,17 +590,23 @@ namespace DevExpress.XtraGrid.Views.Base
             var p = TypeDescriptor.GetProperties(row)[fieldName];
             return p?.GetValue(row);
         }
-        public object GetFocusedRowCellValue(GridColumn column) { return GetRowCellValue(FocusedRowHandle, column); }
-        public object GetFocusedRowCellValue(string fieldName) { return GetRowCellValue(FocusedRowHandle, fieldName); }
 
         public string GetRowCellDisplayText(int rowHandle, GridColumn column)
         {
             if (column == null) return "";
             object value = GetRowCellValue(rowHandle, column);
-            return RaiseCustomColumnDisplayText(rowHandle, column, value, column.DisplayFormat.GetDisplayText(value));
+            return RaiseCustomColumnDisplayText(rowHandle, column, value, CellText(column, value));
         }
-        public string GetRowCellDisplayText(int rowHandle, string fieldName) { return GetRowCellDisplayText(rowHandle, Columns[fieldName]); }
-        public string GetFocusedDisplayText() { return GetRowCellDisplayText(FocusedRowHandle, FocusedColumn); }
+
+        /// <summary>A value as a cell shows it: through a lookup's display member, else the column's or editor's format.</summary>
+        internal static string CellText(GridColumn c, object value)
+        {
+            RepositoryItem edit = c.ColumnEdit;
+            if (edit is RepositoryItemLookUpEditBase) return edit.GetDisplayText(value);
+            if (c.DisplayFormat.FormatType != FormatType.None && !string.IsNullOrEmpty(c.DisplayFormat.FormatString)) return c.DisplayFormat.GetDisplayText(value);
+            if (edit != null && edit.DisplayFormat.FormatType != FormatType.None && !string.IsNullOrEmpty(edit.DisplayFormat.FormatString)) return edit.DisplayFormat.GetDisplayText(value);
+            return value == null || value == DBNull.Value ? "" : Convert.ToString(value);
+        }
 
         /// <summary>Writes a cell of the bound row and raises CellValueChanged.</summary>
         public void SetRowCellValue(int rowHandle, GridColumn column, object value)
@@ -640,13 +619,13 @@ namespace DevExpress.XtraGrid.Views.Base
             var column = Columns.ColumnByFieldName(fieldName);
             if (SetCellCore(rowHandle, fieldName, value) && column != null) RaiseCellValueChanged(rowHandle, column, value);
         }
-        public void SetFocusedRowCellValue(GridColumn column, object value) { SetRowCellValue(FocusedRowHandle, column, value); }
         public void SetFocusedRowCellValue(string fieldName, object value) { SetRowCellValue(FocusedRowHandle, fieldName, value); }
 
         bool SetCellCore(int rowHandle, string fieldName, object value)
         {
             object row = GetRow(rowHandle);
             if (row == null || string.IsNullOrEmpty(fieldName)) return false;
+            SyncEditRules();
             if (row is DataRowView drv)
             {
                 if (!drv.Row.Table.Columns.Contains(fieldName)) return false;
@@ -680,6 +659,14 @@ namespace DevExpress.XtraGrid.Views.Base
             }
             int prev = focusedRowHandle;
             if (prev == value) return;
+            // Leaving a row with pending edits posts it first (ValidateRow, RowUpdated); a rejected row keeps the focus.
+            if (moveDisplay && GetRow(prev) is DataRowView pending && (pending.IsEdit || pending.IsNew) && RowChanged(pending))
+            {
+                if (!ValidateRowCore(prev)) return;
+                var cm = display?.CurrencyManager;
+                if (cm != null && cm.Position == prev) cm.EndCurrentEdit(); else pending.EndEdit();
+                RaiseRowUpdated(prev, pending);
+            }
             focusedRowHandle = value;
             if (moveDisplay) display?.MoveTo(value);
             RaiseFocusedRowChanged(prev, value);
@@ -694,15 +681,13 @@ namespace DevExpress.XtraGrid.Views.Base
                 if (prev == value) return;
                 focusedColumn = value;
                 display?.MoveTo(focusedRowHandle);
-                if (!suppressEvents) FocusedColumnChanged?.Invoke(this, new FocusedColumnChangedEventArgs(prev, value));
-            }
+                }
         }
         internal void SetFocusedColumnFromDisplay(GridColumn column)
         {
             if (column == null || column == focusedColumn) return;
             var prev = focusedColumn;
             focusedColumn = column;
-            FocusedColumnChanged?.Invoke(this, new FocusedColumnChangedEventArgs(prev, column));
         }
 
         /// <summary>The visible columns in display order.</summary>
@@ -714,12 +699,7 @@ namespace DevExpress.XtraGrid.Views.Base
             if (selected.Count > 0) return selected.OrderBy(i => i).ToArray();
             return IsValidRowHandle(focusedRowHandle) ? new[] { focusedRowHandle } : new int[0];
         }
-        public int SelectedRowsCount { get { return GetSelectedRows().Length; } }
-        public void SelectRow(int rowHandle) { if (!IsValidRowHandle(rowHandle)) return; selected.Add(rowHandle); display?.SelectRow(rowHandle, true); RaiseSelectionChanged(); }
-        public void UnselectRow(int rowHandle) { selected.Remove(rowHandle); display?.SelectRow(rowHandle, false); RaiseSelectionChanged(); }
-        public bool IsRowSelected(int rowHandle) { return GetSelectedRows().Contains(rowHandle); }
-        public void ClearSelection() { selected.Clear(); display?.ClearSelection(); RaiseSelectionChanged(); }
-        public void SelectAll() { foreach (var h in AllRowHandles()) selected.Add(h); display?.SelectAll(); RaiseSelectionChanged(); }
+        public void SelectRow(int rowHandle) { if (!IsValidRowHandle(rowHandle)) return; selected.Add(rowHandle); display?.SelectRow(rowHandle, true); }
         public void MoveFirst() { FocusedRowHandle = 0; }
         public void MoveLast() { FocusedRowHandle = RowCount - 1; }
         public void MoveNext() { FocusedRowHandle = focusedRowHandle + 1; }
@@ -728,9 +708,10 @@ namespace DevExpress.XtraGrid.Views.Base
         #endregion
 
         #region editing
-        public override void CloseEditor() { if (display != null && display.IsCurrentCellInEditMode) display.EndEdit(); }
-        public void HideEditor() { display?.CancelEdit(); }
-        public void ShowEditor() { display?.BeginEdit(true); }
+        public override void CloseEditor() { display?.CloseEditor(true); }
+        public override bool PostEditor() { return display == null || display.CloseEditor(true); }
+        public void HideEditor() { display?.CloseEditor(false); }
+        public void ShowEditor() { display?.ShowEditor(null); }
         public void CancelUpdateCurrentRow() { CancelRowEdit(focusedRowHandle); }
 
         /// <summary>Posts the focused row's pending edit (after ValidateRow) and raises RowUpdated.</summary>
@@ -756,7 +737,8 @@ namespace DevExpress.XtraGrid.Views.Base
         /// <summary>Adds a row to the bound list, focuses it and raises InitNewRow.</summary>
         public virtual void AddNewRow()
         {
-            if (!(rows is IBindingList bl) || !bl.AllowNew) return;
+            if (!(EditRules is IBindingList bl) || !bl.AllowNew) return;
+            SyncEditRules();
             if (!UpdateCurrentRow()) return;
             int handle;
             var cm = display?.CurrencyManager;
@@ -770,7 +752,8 @@ namespace DevExpress.XtraGrid.Views.Base
         public void DeleteRow(int rowHandle)
         {
             if (!IsValidRowHandle(rowHandle)) return;
-            if (rows is IBindingList bl && !bl.AllowRemove) return;
+            if (EditRules is IBindingList bl && !bl.AllowRemove) return;
+            SyncEditRules();
             if (rows[rowHandle] is DataRowView drv) drv.Delete(); else rows.RemoveAt(rowHandle);
             selected.Clear();
             AfterRowsRemoved();
@@ -779,7 +762,8 @@ namespace DevExpress.XtraGrid.Views.Base
         /// <summary>Deletes the selected rows (the focused row when none is selected).</summary>
         public void DeleteSelectedRows()
         {
-            if (rows is IBindingList bl && !bl.AllowRemove) return;
+            if (EditRules is IBindingList bl && !bl.AllowRemove) return;
+            SyncEditRules();
             var handles = GetSelectedRows();
             if (handles.Length == 0 && IsValidRowHandle(focusedRowHandle)) handles = new[] { focusedRowHandle };
             var items = handles.Where(IsValidRowHandle).Select(h => rows[h]).ToList();
@@ -809,11 +793,9 @@ namespace DevExpress.XtraGrid.Views.Base
                 if (value == activeFilterString) return;
                 activeFilterString = value;
                 RefreshData();
-                ColumnFilterChanged?.Invoke(this, EventArgs.Empty);
             }
         }
         public bool ActiveFilterEnabled { get; set; } = true;
-        public void ClearColumnsFilter() { ActiveFilterString = ""; }
         #endregion
 
         #region best fit, summaries, export
@@ -856,13 +838,9 @@ namespace DevExpress.XtraGrid.Views.Base
 
         public void ExportToCsv(string filePath) { GridExport.WriteCsv(filePath, ExportTable(), ","); }
         public void ExportToCsv(string filePath, DevExpress.XtraPrinting.CsvExportOptions options) { GridExport.WriteCsv(filePath, ExportTable(), string.IsNullOrEmpty(options?.Separator) ? "," : options.Separator); }
-        public void ExportToText(string filePath) { GridExport.WriteCsv(filePath, ExportTable(), "\t"); }
         /// <summary>Writes the grid as a SpreadsheetML workbook (the spreadsheet engine is not rebuilt).</summary>
         public void ExportToXlsx(string filePath) { GridExport.WriteSpreadsheetXml(filePath, ExportTable(), string.IsNullOrEmpty(ViewCaption) ? "Sheet1" : ViewCaption); }
-        public void ExportToXlsx(string filePath, object options) { ExportToXlsx(filePath); }
         public void ExportToXls(string filePath) { ExportToXlsx(filePath); }
-        public void ExportToXls(string filePath, object options) { ExportToXlsx(filePath); }
-        public void ExportToHtml(string filePath) { GridExport.WriteHtml(filePath, ExportTable()); }
         #endregion
 
         #region layout
@@ -877,7 +855,8 @@ namespace DevExpress.XtraGrid.Views.Base
             return new XDocument(root);
         }
 
-        /// <summary>Applies a saved column layout; columns named in it that the view lacks are added.</summary>
+        /// <summary>Applies a saved column layout: the view gets the saved columns (added when missing,
+        /// dropped when not saved) with their order, width, sorting and grouping.</summary>
         protected override void ApplyLayoutXml(XDocument doc)
         {
             var root = doc.Root;
@@ -885,6 +864,8 @@ namespace DevExpress.XtraGrid.Views.Base
             BeginUpdate();
             try
             {
+                var saved = new HashSet<string>(root.Elements("Column").Select(x => (string)x.Attribute("FieldName") ?? ""));
+                if (saved.Count > 0) foreach (var c in Columns.Where(c => !saved.Contains(c.FieldName)).ToList()) Columns.Remove(c);
                 foreach (var x in root.Elements("Column"))
                 {
                     string field = (string)x.Attribute("FieldName") ?? "";

@@ -78,6 +78,7 @@ namespace CybeVel.Tests.Data
         public static readonly Guid ONeil = new Guid("E5A3F08C-37A7-5B8E-B3B1-5D121E75D169");
         public static readonly Guid Flour = new Guid("1676BF5D-3558-5898-A4D7-406EF3966BE6");
         public static readonly Guid Milk = new Guid("6324503B-FD1E-5147-ACC9-20D5A68CF66A");
+        public static readonly Guid Society2 = new Guid("D09E5973-956D-5B08-90CB-44B35853409B");
         public static readonly Guid Kilogram = new Guid("BF106F40-F68B-5244-8F61-55C6848D36A4");
         public static readonly Guid ProductsQuery = new Guid("24F6163F-43F9-5060-9FD2-57B7D2944487");
         public static readonly Guid ProductsControl = new Guid("77116B96-BB35-5897-BA40-642C9A3BA421");

@@ -28,6 +28,8 @@ namespace CybeVel.Tests.Data
                 Assert.Equal(Seed.JDoe, AppManager.GetUserID("jdoe"));
                 Assert.Equal(Seed.JDoeKey, AppManager.UserSerialKey);
                 Assert.Equal(Seed.JDoe, AppManager.ApplicationOption.UserId);
+                // jdoe's own session society overrides the application's.
+                Assert.Equal(Seed.Society2, AppOption.SessionSociety);
                 Assert.Equal(Seed.ONeil, AppManager.GetUserID("o'neil"));
                 Assert.Throws<ArgumentException>(() => AppManager.GetUserID("nobody"));
 

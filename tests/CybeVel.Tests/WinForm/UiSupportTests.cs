@@ -7,7 +7,7 @@ using CybeVel.WinFormExt;
 using CybeVel.WinFormExt.CodeEdits;
 using CybeVel.WinFormExt.Controls.GridExt;
 using CybeVel.WinFormExt.Forms;
-using DevExpress.Spreadsheet;
+using CybeVel.Tests.Data;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraRichEdit;
@@ -21,20 +21,29 @@ namespace CybeVel.Tests.WinForm
     // Issue 6, UI support: grid state, SQL highlighting, rich text dialog, spreadsheet save command.
     public class UiSupportTests
     {
-        private static DataTable Table(params int[] ids)
+        private static Guid Key(int id) => new Guid(id, 0, 0, new byte[8]);
+
+        // Items (ItemID key, Seq) with three Parts each (PartID = Seq * 10 + 1..3), related as "ItemParts".
+        private static DataSet Data(params int[] ids)
         {
-            var table = new DataTable("Items");
-            table.Columns.Add("ItemID", typeof(Guid));
-            table.Columns.Add("Seq", typeof(int));
+            var data = new DataSet();
+            DataTable items = data.Tables.Add("Items");
+            items.Columns.Add("ItemID", typeof(Guid));
+            items.Columns.Add("Seq", typeof(int));
+            DataTable parts = data.Tables.Add("Parts");
+            parts.Columns.Add("PartID", typeof(int));
+            parts.Columns.Add("ItemID", typeof(Guid));
             foreach (int id in ids)
             {
-                table.Rows.Add(new Guid(id, 0, 0, new byte[8]), id);
+                items.Rows.Add(Key(id), id);
+                for (int part = 1; part <= 3; part++) parts.Rows.Add(id * 10 + part, Key(id));
             }
-            return table;
+            data.Relations.Add("ItemParts", items.Columns["ItemID"], parts.Columns["ItemID"]);
+            return data;
         }
 
         [Fact]
-        public void GridStateFindsTheFocusedRowAgainByKeyAfterARefill()
+        public void GridStateFindsFocusAndExpandedRowsAgainByKeyAfterARefill()
         {
             using (var form = new Form())
             {
@@ -42,22 +51,33 @@ namespace CybeVel.Tests.WinForm
                 var view = new GridView(grid);
                 grid.MainView = view;
                 form.Controls.Add(grid);
-                grid.DataSource = Table(1, 2, 3, 4, 5);
+                grid.DataMember = "Items";
+                grid.DataSource = Data(1, 2, 3, 4, 5);
                 form.Show();
 
+                view.ExpandMasterRow(1); // Seq 2
+                ((GridView)view.GetDetailView(1, 0)).FocusedRowHandle = 2; // PartID 23
                 view.FocusedRowHandle = 3; // Seq 4
-                var state = new GridControlState(new List<GridControlState.ViewDescriptor> { new GridControlState.ViewDescriptor("", "ItemID") });
+                var state = new GridControlState(new List<GridControlState.ViewDescriptor>
+                {
+                    new GridControlState.ViewDescriptor("", "ItemID"),
+                    new GridControlState.ViewDescriptor("ItemParts", "PartID")
+                });
                 state.SaveViewInfo(view);
 
-                // Refilled with other rows in front: the row with Seq 4 is now at handle 4.
-                grid.DataSource = Table(7, 8, 2, 3, 4, 5);
+                // Refilled with other rows in front: Seq 2 is now at handle 2 and Seq 4 at handle 4.
+                grid.DataSource = Data(7, 8, 2, 3, 4, 5);
                 view.FocusedRowHandle = 0;
                 state.LoadViewInfo(view);
 
                 Assert.Equal(4, (int)view.GetDataRow(view.FocusedRowHandle)["Seq"]);
+                Assert.True(view.GetMasterRowExpanded(2));
+                Assert.False(view.GetMasterRowExpanded(1));
+                Assert.Equal(23, (int)((GridView)view.GetDetailView(2, 0)).GetFocusedDataRow()["PartID"]);
 
-                // A key that is gone leaves focus at the saved position.
-                grid.DataSource = Table(1, 2, 3, 5);
+                // A focused key that is gone leaves focus at the saved position.
+                grid.DataSource = Data(1, 2, 3, 5);
+                view.FocusedRowHandle = 0;
                 state.LoadViewInfo(view);
                 Assert.Equal(3, view.FocusedRowHandle);
             }
@@ -87,20 +107,6 @@ namespace CybeVel.Tests.WinForm
         }
 
         [Fact]
-        public void RichTextDialogHandsBackItsTextOnOk()
-        {
-            using (var form = new RichTextEditExtForm())
-            {
-                form.RTFText = @"{\rtf1\ansi Hello rich text\par}";
-                form.Shown += (s, e) => form.Controls.OfType<Control>().SelectMany(c => c.Controls.OfType<Button>())
-                    .First(b => b.DialogResult == DialogResult.OK).PerformClick();
-
-                Assert.Equal(DialogResult.OK, form.ShowDialog());
-                Assert.Contains("Hello rich text", form.RTFText);
-            }
-        }
-
-        [Fact]
         public void CustomServiceTurnsTheSaveCommandIntoASaveToDataBaseEvent()
         {
             using (var sheet = new SpreadsheetControl())
@@ -116,8 +122,32 @@ namespace CybeVel.Tests.WinForm
 
                 Assert.Equal(docId, saved.TemplateID);
                 var reloaded = new SpreadsheetControl();
-                reloaded.Document.LoadDocument(saved.WorkBook, DocumentFormat.OpenXml);
+                reloaded.Document.LoadDocument(saved.WorkBook, DevExpress.Spreadsheet.DocumentFormat.OpenXml);
                 Assert.Equal("kept", reloaded.Document.Worksheets[0].Cells["A1"].Value.TextValue);
+            }
+        }
+    }
+
+    // The rich text control reads the session culture when it loads, so this one signs in first.
+    [Collection("Database")]
+    public class RichTextDialogTests
+    {
+        public RichTextDialogTests(DatabaseFixture db)
+        {
+            db.Connect();
+        }
+
+        [Fact]
+        public void RichTextDialogHandsBackItsTextOnOk()
+        {
+            using (var form = new RichTextEditExtForm())
+            {
+                form.RTFText = @"{\rtf1\ansi Hello rich text\par}";
+                form.Shown += (s, e) => form.Controls.OfType<Control>().SelectMany(c => c.Controls.OfType<Button>())
+                    .First(b => b.DialogResult == DialogResult.OK).PerformClick();
+
+                Assert.Equal(DialogResult.OK, form.ShowDialog());
+                Assert.Contains("Hello rich text", form.RTFText);
             }
         }
     }

@@ -477,7 +477,7 @@ namespace CybeVel.CommonExt.Base
                     _unLockKey = AppOption.UnLockKey;
                     if (_unLockKey == Guid.Empty)
                     {
-                        _unLockKey = new Guid(AppManager.GetMetaOptionFromCacheExt(IdRepository.META_METAAPPLICATIONOPTIONS_UNLOCKKEYCLASS).ToString());
+                        _unLockKey = new Guid(AppManager.GetMetaOptionFromCacheExt(IdRepository.META_METAAPPLICATIONOPTIONS_UNLOCKKEY).ToString());
                     }
                 }
                 return _unLockKey;
