@@ -1,3 +1,4 @@
+using CybeVel.CommonExt.Scripting;
 using System;
 using System.Data;
 using System.Windows.Forms;

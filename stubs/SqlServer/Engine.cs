@@ -70,7 +70,7 @@ sealed partial class Session
     }
 
     /// <summary>Types of select-list expressions SQLite can't type: CAST/CONVERT targets, GETDATE(), NEWID(), typed variables.</summary>
-    static List<Column> TypeHints(List<Tok> st, Scope sc)
+    List<Column> TypeHints(List<Tok> st, Scope sc)
     {
         if (!st[0].Is("SELECT")) return null;
         int first = FirstItem(st), end = st.Count, d = 0;
@@ -98,6 +98,16 @@ sealed partial class Session
             else if (whole && (e[0].Is("GETDATE") || e[0].Is("GETUTCDATE") || e[0].Is("DATEADD") || e[0].Is("SYSDATETIME")))
                 h = new Column { Kind = SqlKind.DateTime };
             else if (whole && (e[0].Is("NEWID") || e[0].Is("NEWSEQUENTIALID"))) h = new Column { Kind = SqlKind.Guid };
+            else if (whole && (e[0].Is("COUNT"))) h = new Column { Kind = SqlKind.Int };
+            else if (whole && (e[0].Is("SUM") || e[0].Is("MIN") || e[0].Is("MAX") || e[0].Is("AVG") || e[0].Is("ISNULL") || e[0].Is("COALESCE")))
+            {
+                // the type of the column the aggregate (or ISNULL/COALESCE's first argument) reads
+                var arg = SqlText.SplitCommas(e, 2, e.Count - 1).FirstOrDefault();
+                h = arg == null ? null : ColumnRefType(arg, st);
+                if (h != null && e[0].Is("SUM") && h.Kind == SqlKind.Decimal) h.Precision = 38;
+                if (h != null && (e[0].Is("SUM") || e[0].Is("AVG")) && h.Kind is SqlKind.TinyInt or SqlKind.SmallInt) h.Kind = SqlKind.Int;
+                if (h != null && (e[0].Is("SUM") || e[0].Is("AVG")) && h.Kind is SqlKind.Bit or SqlKind.Guid or SqlKind.NVarChar or SqlKind.VarChar) h = null;
+            }
             else if (e.Count == 1 && e[0].Kind == TokKind.Var && sc.Types.TryGetValue(e[0].Text, out var vt)) h = vt;
             else if (e.Count is 1 or 2 && e[^1].Kind == TokKind.Number && (e.Count == 1 || e[0].Is("-")))
                 h = e[^1].Text.Contains('.') ? new Column { Kind = SqlKind.Decimal, Precision = 18, Scale = (byte)(e[^1].Text.Length - e[^1].Text.IndexOf('.') - 1) }
@@ -107,6 +117,27 @@ sealed partial class Session
             hints.Add(h);
         }
         return hints;
+    }
+
+    /// <summary>Declared type of a column reference (col, alias.col, table.col) among the statement's FROM tables.</summary>
+    Column ColumnRefType(List<Tok> e, List<Tok> st)
+    {
+        if (e.Count > 0 && e[0].Is("DISTINCT")) e = e.Skip(1).ToList();
+        if (!(e.Count == 1 && e[0].IsName) && !(e.Count == 3 && e[0].IsName && e[1].Is(".") && e[2].IsName)) return null;
+        string qualifier = e.Count == 3 ? e[0].Name : null, col = e[^1].Name;
+        var t = Translate.StripPrefixes(st);
+        for (int i = 1; i < t.Count; i++)
+        {
+            if (!(t[i - 1].Is("FROM") || t[i - 1].Is("JOIN")) || !t[i].IsName) continue;
+            string table = t[i].Name, alias = table;
+            int a = i + 1;
+            if (a < t.Count && t[a].Is("AS")) a++;
+            if (a < t.Count && t[a].IsName && !IsClauseWord(t[a])) alias = t[a].Name;
+            if (qualifier != null && !qualifier.Equals(alias, StringComparison.OrdinalIgnoreCase) && !qualifier.Equals(table, StringComparison.OrdinalIgnoreCase)) continue;
+            var decl = DeclaredType("main", table, col);
+            if (decl != null) return Column.FromDeclared("", decl);
+        }
+        return null;
     }
 
     static int FirstItem(List<Tok> st)
@@ -315,8 +346,8 @@ sealed partial class Session
                 var c = Column.FromDeclared(name, decl);
                 if (c == null && hints != null && i < hints.Count && hints[i] != null)
                 {
-                    c = hints[i];
-                    c = Column.FromDeclared(name, c.TypeName + (c.Kind == SqlKind.Decimal ? $"({c.Precision},{c.Scale})" : c.MaxLen > 0 ? $"({c.MaxLen})" : ""));
+                    var h = hints[i];
+                    c = new Column { Name = name, Kind = h.Kind, MaxLen = h.MaxLen, Precision = h.Precision, Scale = h.Scale };
                 }
                 if (c == null) c = Column.FromValues(name, rows.Select(x => x[i]));
                 else
@@ -328,6 +359,12 @@ sealed partial class Session
                     c.Nullable = !(s["AllowDBNull"] is false) || c.BaseTable == null || rows.Any(x => x[i] == null);
                     c.Identity = s["IsAutoIncrement"] is true;
                     c.Updatable = c.BaseTable != null && c.Kind != SqlKind.Timestamp && !c.Identity;
+                }
+                // SQLite does not hold strings to their declared length: widen when a value is longer
+                if (c.Kind is SqlKind.NVarChar or SqlKind.VarChar or SqlKind.VarBinary && c.MaxLen > 0)
+                {
+                    int longest = rows.Select(x => x[i] switch { string v => v.Length, byte[] b => b.Length, null => 0, var o => Convert.ToString(o, CultureInfo.InvariantCulture).Length }).DefaultIfEmpty(0).Max();
+                    if (longest > c.MaxLen) c.MaxLen = longest <= 4000 ? 4000 : -1;
                 }
                 cols.Add(c);
             }

@@ -165,17 +165,14 @@ static class SqlText
         var first = cur[0];
         if (prev != null && (prev.Is("UNION") || prev.Is("ALL") || prev.Is("EXCEPT") || prev.Is("INTERSECT") || prev.Is("(")))
             return true;
-        if (first.Is("CREATE") || first.Is("ALTER")) return true;
-        if (t.Is("IF") && first.Is("DROP")) return true;                           // DROP TABLE IF EXISTS                 // a whole CREATE ... is one statement
+        if (first.Is("ALTER") && (t.Is("ALTER") || t.Is("DROP") || t.Is("SET"))) return true;   // ALTER TABLE t ALTER COLUMN / DROP COLUMN
+        if (t.Is("IF") && first.Is("DROP")) return true;                           // DROP TABLE IF EXISTS
         if (t.Is("SELECT") && (first.Is("INSERT") || first.Is("WITH")) && !cur.Any(x => x.Is("SELECT") || x.Is("VALUES"))) return true;
         if (t.Is("SELECT") && first.Is("INSERT") && cur.Any(x => x.Is("OUTPUT"))) return !cur.Any(x => x.Is("VALUES"));
         if ((t.Is("EXEC") || t.Is("EXECUTE")) && first.Is("INSERT")) return true;
         if (t.Is("SET") && first.Is("UPDATE") && !cur.Any(x => x.Is("SET"))) return true;
         if (t.Is("DELETE") || t.Is("INSERT") || t.Is("UPDATE")) return prev != null && (prev.Is("ON") || prev.Is("FOR") || prev.Is(","));
-        if ((t.Is("TRAN") || t.Is("TRANSACTION"))) return true;
-        if (t.Is("WITH") && !first.Is("SELECT")) return true;                        // table hints, WITH (NOLOCK)
-        if (t.Is("WITH")) return true;
-        if (first.Is("BEGIN") && (t.Is("TRAN") || t.Is("TRANSACTION"))) return true;
+        if (t.Is("WITH")) return true;     // table hints WITH (NOLOCK); a CTE after another statement needs ';' as in T-SQL
         return false;
     }
 }
@@ -260,7 +257,7 @@ static class Translate
                 string limit;
                 if (t[j].Is("(")) { int c = SqlText.Close(t, j); var lb = new StringBuilder(); Emit(t, j + 1, c, lb); limit = lb.ToString(); j = c + 1; }
                 else { limit = t[j].Kind == TokKind.Var ? t[j].Text : t[j].Text; j++; }
-                if (j < to && t[j].Is("PERCENT")) j++;
+                if (j < to && t[j].Is("PERCENT")) { j++; limit = null; }       // TOP n PERCENT: no limit here
                 if (j + 1 < to && t[j].Is("WITH") && t[j + 1].Is("TIES")) j += 2;
                 // the LIMIT goes where this SELECT ends: the ')' closing its enclosing parenthesis, or the statement end
                 int d = 0, end = to;
@@ -270,10 +267,13 @@ static class Translate
                     else if (t[x].Is(")")) { if (d == 0) { end = x; break; } d--; }
                     else if (d == 0 && (t[x].Is("UNION") || t[x].Is("EXCEPT") || t[x].Is("INTERSECT"))) { end = x; break; }
                 }
-                if (end >= to) pendingLimits.Push((int.MaxValue, limit)); else pendingLimits.Push((end, limit));
+                if (limit != null) pendingLimits.Push((end >= to ? int.MaxValue : end, limit));
                 i = j - 1;
                 continue;
             }
+            // '{GUID}' literals: SQL Server converts them to uniqueidentifier; stored GUIDs carry no braces
+            if (k.Kind == TokKind.String && k.StringValue.Length == 38 && k.StringValue[0] == '{' && k.StringValue[37] == '}' && Guid.TryParse(k.StringValue, out _))
+            { sb.Append(sp).Append('\'').Append(k.StringValue.Substring(1, 36).ToUpperInvariant()).Append('\''); continue; }
             if (k.Kind == TokKind.String && (k.Text[0] == 'N' || k.Text[0] == 'n')) { sb.Append(sp).Append(k.Text.Substring(1)); continue; }
             if (k.Kind == TokKind.Number && k.Text.StartsWith("0x", StringComparison.OrdinalIgnoreCase))
             { sb.Append(sp).Append("X'").Append(k.Text.Length == 2 ? "" : k.Text.Substring(2)).Append('\''); continue; }
@@ -323,6 +323,8 @@ static class Translate
         if (k == SqlKind.Guid) return $"upper({inner})";
         if (k is SqlKind.DateTime or SqlKind.DateTime2) return $"STANDIN_DATETIME({inner})";
         if (k == SqlKind.Bit) return $"(CAST({inner} AS INTEGER) <> 0)";
+        var c = Column.FromDeclared("", type);
+        if (c?.Kind is SqlKind.NVarChar or SqlKind.VarChar && c.MaxLen > 0) return $"substr(CAST({inner} AS TEXT), 1, {c.MaxLen})";
         return $"CAST({inner} AS {CastType(type)})";
     }
 

@@ -201,7 +201,7 @@ namespace DevExpress.XtraEditors
             MaskBox.CharacterCasing = p.CharacterCasing;
             MaskBox.ReadOnly = !TextEditable;
             MaskBox.Visible = p.TextEditStyle != TextEditStyles.HideTextEditor;
-            if (p.Appearance.Options.UseBackColor && !p.Appearance.BackColor.IsEmpty) MaskBox.BackColor = p.Appearance.BackColor;
+            if (p.Appearance.Options.UseBackColor && p.Appearance.BackColor.A == 255) MaskBox.BackColor = p.Appearance.BackColor;
             if (p.Appearance.Options.UseForeColor && !p.Appearance.ForeColor.IsEmpty) MaskBox.ForeColor = p.Appearance.ForeColor;
             if (p.Appearance.Options.UseFont) MaskBox.Font = p.Appearance.Font;
             if (!string.IsNullOrEmpty(p.AccessibleName)) MaskBox.AccessibleName = p.AccessibleName;

@@ -37,7 +37,7 @@ namespace DevExpress.XtraEditors
         protected override void OnLoad(EventArgs e)
         {
             if (Appearance.Options.UseForeColor) ForeColor = Appearance.ForeColor;
-            if (Appearance.Options.UseBackColor) BackColor = Appearance.BackColor;
+            if (Appearance.Options.UseBackColor && Appearance.BackColor.A == 255) BackColor = Appearance.BackColor;
             if (Appearance.Options.UseFont) Font = Appearance.Font;
             base.OnLoad(e);
         }

@@ -141,6 +141,10 @@ namespace CybeVel.Tests.WinForm
             Assert.Equal("ProductCD", CybeVel.CommonExt.MetaCommand.GetMetaQueryById(Seed.ProductsQuery).SQLOrderBy);
             Assert.False(Utils.ImportMeta(file, PLTypeOf.Void_PL, "MetaQueriesExport", ref error, MissingSchemaAction.Add));
             Assert.Equal("", error);
+
+            // A failed import is told apart from an up-to-date one by its message.
+            Assert.False(Utils.ImportMeta(file, PLTypeOf.Void_PL, "NoSuchQuery", ref error, MissingSchemaAction.Add));
+            Assert.Contains("NoSuchQuery", error);
             File.Delete(file);
         }
 

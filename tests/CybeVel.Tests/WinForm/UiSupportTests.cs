@@ -13,7 +13,6 @@ using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraRichEdit;
 using DevExpress.XtraSpreadsheet;
 using DevExpress.XtraSpreadsheet.Commands;
-using DevExpress.XtraSpreadsheet.Services;
 using Xunit;
 
 namespace CybeVel.Tests.WinForm
@@ -83,6 +82,45 @@ namespace CybeVel.Tests.WinForm
             }
         }
 
+        private static DataTable Tree()
+        {
+            var table = new DataTable("Nodes");
+            table.Columns.Add("KeyID", typeof(int));
+            table.Columns.Add("ParentID", typeof(int));
+            table.Columns.Add("Name", typeof(string));
+            table.Rows.Add(1, DBNull.Value, "root");
+            table.Rows.Add(2, 1, "a");
+            table.Rows.Add(3, 1, "b");
+            table.Rows.Add(4, 2, "a1");
+            table.Rows.Add(5, 3, "b1");
+            return table;
+        }
+
+        [Fact]
+        public void TreeStateExpandsAndFocusesTheSameKeysAfterARebind()
+        {
+            using (var form = new Form())
+            {
+                var tree = new DevExpress.XtraTreeList.TreeList { Dock = DockStyle.Fill, KeyFieldName = "KeyID", ParentFieldName = "ParentID" };
+                form.Controls.Add(tree);
+                tree.DataSource = Tree();
+                form.Show();
+                tree.FindNodeByKeyID(1).Expanded = true;
+                tree.FindNodeByKeyID(3).Expanded = true;
+                tree.FocusedNode = tree.FindNodeByKeyID(5);
+                var state = new ExplorerTreeListState(tree);
+                state.SaveState();
+
+                tree.DataSource = null;
+                tree.DataSource = Tree();
+                state.LoadState();
+
+                Assert.True(tree.FindNodeByKeyID(3).Expanded);
+                Assert.False(tree.FindNodeByKeyID(2).Expanded);
+                Assert.Equal(5, tree.FocusedNode.GetValue("KeyID"));
+            }
+        }
+
         [Fact]
         public void SqlHighlightTokensCoverTheTextAndMarkKeywordsStringsAndComments()
         {
@@ -106,24 +144,42 @@ namespace CybeVel.Tests.WinForm
             }
         }
 
-        [Fact]
-        public void CustomServiceTurnsTheSaveCommandIntoASaveToDataBaseEvent()
+        // An entry form whose check always fails, so a save stops before the database.
+        private class EntryBook : WBookExt
         {
-            using (var sheet = new SpreadsheetControl())
+            public EntryBook(Guid templateId) : base(templateId) { }
+            public override bool ValidateEntryForm(ref string message) { message = "not valid"; return false; }
+            public SpreadsheetControl Sheet => spreadsheetControl1;
+        }
+
+        [Fact]
+        public void CtrlSOnAnEntryFormRaisesSaveToDatabaseWithItsTemplateAndWorkbook()
+        {
+            var messages = new List<string>();
+            var answer = MessageWindow.Answer;
+            MessageWindow.Answer = (text, buttons, icon) => { messages.Add(text); return DialogResult.OK; };
+            try
             {
-                sheet.Document.Worksheets[0].Cells["A1"].Value = "kept";
-                var factory = (ISpreadsheetCommandFactoryService)sheet.GetService(typeof(ISpreadsheetCommandFactoryService));
-                var docId = Guid.NewGuid();
-                var service = new CustomService(factory) { Control = sheet, DocID = docId };
-                SaveToDataBaseArgs saved = null;
-                service.OnCTRL_S += (s, e) => saved = e;
+                var templateId = Guid.NewGuid();
+                using (var book = new EntryBook(templateId))
+                {
+                    book.SetWBookExtOption(); // the ribbon has the pages and links the form hides
+                    book.Sheet.Document.Worksheets[0].Cells["A1"].Value = "kept";
+                    SaveToDataBaseArgs saved = null;
+                    book.OnSaveToDB += (s, e) => saved = e;
 
-                service.CreateCommand(SpreadsheetCommandId.FileSave).Execute();
+                    book.Sheet.ExecuteCommand(SpreadsheetCommandId.FileSave); // what Ctrl+S runs
 
-                Assert.Equal(docId, saved.TemplateID);
-                var reloaded = new SpreadsheetControl();
-                reloaded.Document.LoadDocument(saved.WorkBook, DevExpress.Spreadsheet.DocumentFormat.OpenXml);
-                Assert.Equal("kept", reloaded.Document.Worksheets[0].Cells["A1"].Value.TextValue);
+                    Assert.Equal(templateId, saved.TemplateID);
+                    var reloaded = new SpreadsheetControl();
+                    reloaded.Document.LoadDocument(saved.WorkBook, DevExpress.Spreadsheet.DocumentFormat.OpenXml);
+                    Assert.Equal("kept", reloaded.Document.Worksheets[0].Cells["A1"].Value.TextValue);
+                    Assert.Equal(new[] { "not valid" }, messages);
+                }
+            }
+            finally
+            {
+                MessageWindow.Answer = answer;
             }
         }
     }
