@@ -131,7 +131,7 @@ namespace CybeVel.Example
         /// <summary>A control of the library, docked in a new MDI child.</summary>
         XtraForm Child(Control control, string title)
         {
-            XtraForm child = new XtraForm { Text = title, Name = title, MdiParent = this };
+            XtraForm child = new XtraForm { Text = title, Name = title, MdiParent = this, Size = new Size(800, 500) };
             control.Dock = DockStyle.Fill;
             child.Controls.Add(control);
             child.Show();
@@ -156,7 +156,8 @@ namespace CybeVel.Example
             container.Controls.Add(tree);
             panel.Controls.Add(container);
             Controls.Add(panel);
-            new XtraForm { Name = panelName, Text = title, MdiParent = this }.Show();
+            MainMenuStrip.SendToBack();
+            new XtraForm { Name = panelName, Text = title, MdiParent = this, Size = new Size(800, 500) }.Show();
         }
 
         /// <summary>The control of the active MDI child (the child's first control).</summary>

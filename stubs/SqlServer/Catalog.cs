@@ -218,11 +218,14 @@ sealed class Catalog
             if (All.TryGetValue(name, out var c)) return c;
             c = new Catalog(name);
             Directory.CreateDirectory(DataDir);
-            bool fresh = !System.IO.File.Exists(c.File);
             using (var con = c.Open(null))
             {
+                bool fresh;
                 using (var cmd = con.CreateCommand())
                 {
+                    // a catalog is made once: the side table of procedures marks it as made
+                    cmd.CommandText = "SELECT count(*) FROM main.sqlite_master WHERE name = '__standin_procs'";
+                    fresh = (long)cmd.ExecuteScalar() == 0;
                     cmd.CommandText = "PRAGMA journal_mode=WAL; CREATE TABLE IF NOT EXISTS __standin_procs(name TEXT PRIMARY KEY COLLATE NOCASE, definition TEXT, created TEXT)";
                     cmd.ExecuteNonQuery();
                 }
@@ -241,7 +244,7 @@ sealed class Catalog
 
     void RunScripts(SqliteConnection con)
     {
-        if (ScriptsDir == null || !Directory.Exists(ScriptsDir)) { Console.Error.WriteLine($"[standin] no scripts folder for catalog {Name}"); return; }
+        if (ScriptsDir == null || !Directory.Exists(ScriptsDir)) { Session.Log($"no scripts folder for catalog {Name}"); return; }
         var session = new Session(null) { ScriptCatalog = this, ScriptConnection = con };
         foreach (var f in Directory.GetFiles(ScriptsDir, "*.sql").OrderBy(x => x, StringComparer.Ordinal))
         {
@@ -251,14 +254,14 @@ sealed class Catalog
                 if (string.IsNullOrWhiteSpace(batch)) continue;
                 if (session.RunScriptBatch(batch)) ok++; else bad++;
             }
-            Console.Error.WriteLine($"[standin] catalog {Name}: {Path.GetFileName(f)}: {ok} batches ran, {bad} failed");
+            Session.Log($"catalog {Name}: {Path.GetFileName(f)}: {ok} batches ran, {bad} failed");
         }
     }
 
     /// <summary>Opens a connection with the T-SQL functions the rewriting relies on.</summary>
     public SqliteConnection Open(Session s)
     {
-        var con = new SqliteConnection(new SqliteConnectionStringBuilder { DataSource = File, Cache = SqliteCacheMode.Shared, DefaultTimeout = 30 }.ToString());
+        var con = new SqliteConnection(new SqliteConnectionStringBuilder { DataSource = File, DefaultTimeout = 30 }.ToString());
         con.Open();
         Functions.Register(con, this, s);
         using var cmd = con.CreateCommand();

@@ -39,6 +39,7 @@ sealed partial class Session
     readonly int _spid = Interlocked.Increment(ref _nextSpid);
     long _rowCount;
     bool _noCount, _fmtOnly, _browse, _noExec, _inTran;
+    string _loginDatabase;
     readonly Dictionary<int, string> _prepared = new();
     int _lastHandle;
 
@@ -59,6 +60,7 @@ sealed partial class Session
             if (pre == null || pre.Value.type != TdsType.Login7) return;
             _tds.EndLoginTls();
             if (!DoLogin(pre.Value.data)) return;
+            _tds.Mars = _tds.MarsAgreed;
             while (true)
             {
                 var m = _tds.ReadMessage();
@@ -73,7 +75,7 @@ sealed partial class Session
                     case TdsType.Attention: w.Done(0xFD, TokenWriter.DoneAttn, 0, 0); break;
                     default: Error(w, 0, 16, $"The stand-in does not take TDS message type {m.Value.type}."); w.Done(0xFD, TokenWriter.DoneError, 0, 0); break;
                 }
-                if (Environment.GetEnvironmentVariable("SQLSTANDIN_TRACE") == "2") Log("reply " + Convert.ToHexString(w.ToArray()));
+                if (TraceLevel >= 2) Log("reply " + Convert.ToHexString(w.ToArray()));
                 _tds.WriteMessage(TdsType.Reply, w.ToArray());
             }
         }
@@ -83,8 +85,6 @@ sealed partial class Session
         }
         finally { _con?.Dispose(); }
     }
-
-    string _loginDatabase;
 
     /// <summary>A pooled connection handed out again: session options and database go back to the login's.</summary>
     void Reset(TokenWriter w)
@@ -96,7 +96,6 @@ sealed partial class Session
 
     bool DoLogin(byte[] d)
     {
-        var r = new TdsReader(d);
         int packetSize = BitConverter.ToInt32(d, 8);
         string Field(int at, bool password = false)
         {
@@ -171,7 +170,7 @@ sealed partial class Session
         var r = new TdsReader(data);
         r.SkipAllHeaders();
         var text = Encoding.Unicode.GetString(data, r.Pos, data.Length - r.Pos);
-        if (Environment.GetEnvironmentVariable("SQLSTANDIN_TRACE") == "1") Log("batch: " + text);
+        if (TraceLevel >= 1) Log("batch: " + text);
         var scope = new Scope();
         RunStatements(SqlText.Statements(SqlText.Lex(text)), scope, w, 0xFD, out _);
         w.Done(0xFD, 0, 0, 0);
@@ -338,7 +337,7 @@ sealed partial class Session
                 ps.Add(p);
             }
             if (!r.Eof) r.Pos++;   // batch separator
-            if (Environment.GetEnvironmentVariable("SQLSTANDIN_TRACE") == "1")
+            if (TraceLevel >= 1)
                 Log($"rpc {name}(" + string.Join(", ", ps.Select(p => $"{p.Name}={p.Value}")) + ")");
             // the DONEPROC of every call but the last carries MORE
             RpcCall(name, ps, w, r.Eof ? 0 : TokenWriter.DoneMore);
@@ -397,7 +396,7 @@ sealed partial class Session
                         if (bare.Equals("sp_prepare", StringComparison.OrdinalIgnoreCase)) { w.Done(0xFE, more, 0xE0, 0); return; }
                     }
                     BindDefinitions(scope, defs, ps.Skip(k == 0 ? 2 : 3).ToList(), outputs);
-                    if (Trace) Log("sql: " + stmt);
+                    if (TraceLevel >= 1) Log("sql: " + stmt);
                     RunStatements(SqlText.Statements(SqlText.Lex(stmt)), scope, w, 0xFF, out failed);
                     break;
                 }
@@ -446,7 +445,8 @@ sealed partial class Session
         w.Done(0xFE, more, 0xE0, 0);
     }
 
-    static bool Trace => Environment.GetEnvironmentVariable("SQLSTANDIN_TRACE") == "1";
+    /// <summary>SQLSTANDIN_TRACE=1 logs every batch and RPC call, 2 also every reply's bytes.</summary>
+    static readonly int TraceLevel = int.TryParse(Environment.GetEnvironmentVariable("SQLSTANDIN_TRACE"), out var t) ? t : 0;
 
     void WriteReturnValue(TokenWriter w, int ord, RpcParam p, object v)
     {

@@ -1,4 +1,4 @@
-// Stand-in for SQL Server: the TDS 7.4 wire protocol (packets, TLS inside PRELOGIN, tokens the client reads).
+// Stand-in for SQL Server: the TDS 7.4 wire protocol (packets, TLS inside PRELOGIN, MARS/SMP sessions, tokens the client reads).
 using System.Buffers.Binary;
 using System.Net.Security;
 using System.Security.Cryptography.X509Certificates;
@@ -87,28 +87,33 @@ sealed class Tds
     /// <summary>Reads one message (all packets up to end-of-message). Returns null when the client closed.</summary>
     public (byte type, byte[] data)? ReadMessage()
     {
-        var ms = new MemoryStream();
-        var h = new byte[8];
-        byte type = 0;
-        ResetConnection = false;
-        while (true)
-        {
-            try { ReadExactly(_stream, h, 8); }
-            catch (EndOfStreamException) { return null; }
-            catch (IOException) { return null; }
-            type = h[0];
-            if ((h[1] & 0x08) != 0) ResetConnection = true;
-            int len = BinaryPrimitives.ReadUInt16BigEndian(h.AsSpan(2)) - 8;
-            var body = new byte[len];
-            ReadExactly(_stream, body, len);
-            ms.Write(body, 0, len);
-            if ((h[1] & 0x01) != 0) break;
-        }
-        return (type, ms.ToArray());
+        try { return Mars ? ReadMarsMessage() : ReadPackets(_stream, out ResetConnection); }
+        catch (EndOfStreamException) { return null; }
+        catch (IOException) { return null; }
     }
 
-    public void WriteMessage(byte type, byte[] data)
+    /// <summary>TDS packets from a stream up to the one marked end-of-message.</summary>
+    static (byte type, byte[] data) ReadPackets(Stream s, out bool reset)
     {
+        var ms = new MemoryStream();
+        var h = new byte[8];
+        reset = false;
+        while (true)
+        {
+            ReadExactly(s, h, 8);
+            if ((h[1] & 0x08) != 0) reset = true;
+            int len = BinaryPrimitives.ReadUInt16BigEndian(h.AsSpan(2)) - 8;
+            var body = new byte[len];
+            ReadExactly(s, body, len);
+            ms.Write(body, 0, len);
+            if ((h[1] & 0x01) != 0) return (h[0], ms.ToArray());
+        }
+    }
+
+    /// <summary>The message split into TDS packets of the negotiated size.</summary>
+    List<byte[]> Packets(byte type, byte[] data)
+    {
+        var list = new List<byte[]>();
         int max = PacketSize - 8, off = 0;
         byte id = 1;
         do
@@ -120,21 +125,111 @@ sealed class Tds
             BinaryPrimitives.WriteUInt16BigEndian(p.AsSpan(2), (ushort)(n + 8));
             p[6] = id++;
             Buffer.BlockCopy(data, off, p, 8, n);
-            _stream.Write(p, 0, p.Length);
+            list.Add(p);
             off += n;
         } while (off < data.Length);
+        return list;
+    }
+
+    public void WriteMessage(byte type, byte[] data)
+    {
+        if (Mars)
+        {
+            var c = _chans[Channel];
+            foreach (var p in Packets(type, data)) c.Pending.Enqueue(p);
+            Flush(Channel, c);
+            return;
+        }
+        foreach (var p in Packets(type, data)) _stream.Write(p, 0, p.Length);
         _stream.Flush();
     }
 
-    /// <summary>Answers PRELOGIN (encryption on, MARS off) and runs the TLS handshake if the client asks for it.</summary>
+    // ---------------------------------------------------------------- MARS: the SMP layer (MS-TDS 2.2.1.x, [MC-SMP])
+    // With MARS, every packet after PRELOGIN is an SMP packet: 16-byte header (0x53, flags, session id, length,
+    // sequence number, window) and, for DATA, the TDS bytes of that session. Each session is a request stream of its
+    // own; replies go back on the session the request came on, within the window the client grants.
+
+    public bool Mars, MarsAgreed;              // the client starts SMP after the login reply
+    public ushort Channel;
+    const byte Syn = 0x01, Ack = 0x02, Fin = 0x04, Data = 0x08;
+
+    sealed class Chan
+    {
+        public uint SendSeq, ClientWindow = 4, RecvSeq;
+        public readonly Queue<byte[]> Pending = new();
+        public readonly MemoryStream In = new();
+    }
+    readonly Dictionary<ushort, Chan> _chans = new();
+
+    (byte type, byte[] data) ReadMarsMessage()
+    {
+        var h = new byte[16];
+        while (true)
+        {
+            ReadExactly(_stream, h, 16);
+            if (h[0] != 0x53) throw new IOException("not an SMP packet");
+            byte flags = h[1];
+            ushort sid = BinaryPrimitives.ReadUInt16LittleEndian(h.AsSpan(2));
+            int len = BinaryPrimitives.ReadInt32LittleEndian(h.AsSpan(4));
+            var body = new byte[len - 16];
+            ReadExactly(_stream, body, body.Length);
+            if (!_chans.TryGetValue(sid, out var c)) _chans[sid] = c = new Chan();
+            c.ClientWindow = BinaryPrimitives.ReadUInt32LittleEndian(h.AsSpan(12));
+            if ((flags & Fin) != 0) { SendSmp(sid, Fin, c.SendSeq, c.RecvSeq + 4, null); _stream.Flush(); _chans.Remove(sid); continue; }
+            if ((flags & Data) == 0) { Flush(sid, c); continue; }          // SYN or ACK: the window may have grown
+            c.RecvSeq = BinaryPrimitives.ReadUInt32LittleEndian(h.AsSpan(8));
+            c.In.Write(body);
+            SendSmp(sid, Ack, c.SendSeq, c.RecvSeq + 4, null);              // grant the client more window
+            Flush(sid, c);
+            // a whole message buffered on this session?
+            var buf = c.In.ToArray();
+            for (int at = 0; at + 8 <= buf.Length; )
+            {
+                int plen = BinaryPrimitives.ReadUInt16BigEndian(buf.AsSpan(at + 2));
+                if (at + plen > buf.Length) break;
+                if ((buf[at + 1] & 0x01) != 0)
+                {
+                    Channel = sid;
+                    var msg = ReadPackets(new MemoryStream(buf, 0, at + plen), out ResetConnection);
+                    c.In.SetLength(0);
+                    c.In.Write(buf, at + plen, buf.Length - at - plen);
+                    return msg;
+                }
+                at += plen;
+            }
+        }
+    }
+
+    void Flush(ushort sid, Chan c)
+    {
+        while (c.Pending.Count > 0 && c.SendSeq + 1 <= c.ClientWindow)
+            SendSmp(sid, Data, ++c.SendSeq, c.RecvSeq + 4, c.Pending.Dequeue());
+        _stream.Flush();
+    }
+
+    void SendSmp(ushort sid, byte flags, uint seq, uint window, byte[] payload)
+    {
+        var p = new byte[16 + (payload?.Length ?? 0)];
+        p[0] = 0x53; p[1] = flags;
+        BinaryPrimitives.WriteUInt16LittleEndian(p.AsSpan(2), sid);
+        BinaryPrimitives.WriteInt32LittleEndian(p.AsSpan(4), p.Length);
+        BinaryPrimitives.WriteUInt32LittleEndian(p.AsSpan(8), seq);
+        BinaryPrimitives.WriteUInt32LittleEndian(p.AsSpan(12), window);
+        payload?.CopyTo(p, 16);
+        _stream.Write(p, 0, p.Length);
+    }
+
+    /// <summary>Answers PRELOGIN (encryption as asked, MARS as asked) and runs the TLS handshake if the client asks for it.</summary>
     public void PreLogin(byte[] request, X509Certificate2 cert)
     {
-        // The client's ENCRYPT option: 0 off, 1 on, 2 not supported, 3 required.
+        // The client's ENCRYPT option: 0 off, 1 on, 2 not supported, 3 required; and whether it asks for MARS.
         byte clientEncrypt = 2;
+        bool mars = false;
         for (int i = 0; i < request.Length && request[i] != 0xFF; i += 5)
         {
             int off = BinaryPrimitives.ReadUInt16BigEndian(request.AsSpan(i + 1));
             if (request[i] == 1) clientEncrypt = request[off];
+            if (request[i] == 4) mars = request[off] != 0 && Environment.GetEnvironmentVariable("SQLSTANDIN_MARS") != "0";
         }
         bool tls = clientEncrypt != 2;
         LoginOnlyTls = clientEncrypt == 0;      // Encrypt=false: only LOGIN7 travels over TLS
@@ -144,7 +239,7 @@ sealed class Tds
             (1, new byte[] { (byte)(tls ? (LoginOnlyTls ? 0 : 1) : 2) }),   // encryption off (login only) / on / not supported
             (2, new byte[] { 0 }),                        // instance ok
             (3, new byte[0]),                             // thread id
-            (4, new byte[] { 0 }),                        // MARS off: the client then uses one session per connection
+            (4, new byte[] { (byte)(mars ? 1 : 0) }),     // MARS as the client asks (SQLSTANDIN_MARS=0 turns it off)
         };
         int dataOff = opts.Count * 5 + 1;
         var head = new MemoryStream();
@@ -159,6 +254,7 @@ sealed class Tds
         head.WriteByte(0xFF);
         head.Write(body.ToArray());
         WriteMessage(TdsType.Reply, head.ToArray());
+        MarsAgreed = mars;
         if (!tls) return;
         var wrap = new HandshakeStream(_raw);
         var ssl = new SslStream(wrap, false);

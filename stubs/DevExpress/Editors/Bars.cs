@@ -50,7 +50,6 @@ namespace DevExpress.XtraBars
         bool enabled = true;
         BarItemVisibility visibility;
         public event ItemClickEventHandler ItemClick;
-        public event ItemClickEventHandler ItemPress;
         internal event EventHandler Changed;
 
         public BarItem() { ImageOptions = new ImageOptions(); }
@@ -67,18 +66,16 @@ namespace DevExpress.XtraBars
         public BarItemLinkAlignment Alignment { get; set; }
         public ImageOptions ImageOptions { get; private set; }
         public ImageUri ImageUri { get { return ImageOptions.ImageUri; } }
-        public Keys ItemShortcut { get; set; }
         public BarManager Manager { get; internal set; }
         public string Description { get; set; }
         internal bool IsShown { get { return visibility == BarItemVisibility.Always || visibility == BarItemVisibility.OnlyInRuntime; } }
 
-        /// <summary>Clicks the item as the user would: raises ItemPress, ItemClick and the manager's ItemClick.</summary>
+        /// <summary>Clicks the item as the user would: raises ItemClick and the manager's ItemClick.</summary>
         public virtual void PerformClick() { PerformClick(null); }
         internal void PerformClick(BarItemLink link)
         {
             if (!Enabled) return;
             var e = new ItemClickEventArgs(this, link);
-            ItemPress?.Invoke(this, e);
             OnClick(e);
             ItemClick?.Invoke(this, e);
             Manager?.RaiseItemClick(e);
@@ -116,10 +113,8 @@ namespace DevExpress.XtraBars
         public BarButtonStyle ButtonStyle { get; set; }
         public bool ActAsDropDown { get; set; }
         public int GroupIndex { get; set; }
-        public bool AllowAllUp { get; set; }
         public bool Down { get { return down; } set { down = value; OnChanged(); } }
         /// <summary>Menu dropped down by a DropDown-style button.</summary>
-        public object DropDownControl { get; set; }
         protected override void OnClick(ItemClickEventArgs e)
         {
             if (ButtonStyle == BarButtonStyle.Check || ButtonStyle == BarButtonStyle.CheckDropDown)
@@ -195,7 +190,6 @@ namespace DevExpress.XtraBars
         public BarSubItem() { LinksPersistInfo = new LinksInfo(); ItemLinks = new BarItemLinkCollection(); }
         public LinksInfo LinksPersistInfo { get; private set; }
         public BarItemLinkCollection ItemLinks { get; private set; }
-        public BarItemLink AddItem(BarItem item) { return ItemLinks.Add(item); }
         public event EventHandler Popup;
         internal override ToolStripItem CreateToolStripItem(BarItemPaintStyle paintStyle, bool inMenu)
         {
@@ -274,13 +268,12 @@ namespace DevExpress.XtraBars
         public LinkPersistInfo(BarItem item, bool beginGroup) { Item = item; BeginGroup = beginGroup; }
         public LinkPersistInfo(BarLinkUserDefines userDefine, BarItem item, BarItemPaintStyle paintStyle) : this(item) { UserDefine = userDefine; UserPaintStyle = paintStyle; }
         public LinkPersistInfo(BarLinkUserDefines userDefine, BarItem item, string caption, bool beginGroup, bool visible, bool mostRecentlyUsed, int width, string keyTip, BarItemPaintStyle paintStyle)
-            : this(item, beginGroup) { UserDefine = userDefine; UserPaintStyle = paintStyle; Visible = visible; UserCaption = caption; }
+            : this(item, beginGroup) { UserDefine = userDefine; UserPaintStyle = paintStyle; Visible = visible; }
         public BarItem Item { get; private set; }
         public bool BeginGroup { get; set; }
         public bool Visible { get; set; } = true;
         public BarLinkUserDefines UserDefine { get; set; }
         public BarItemPaintStyle UserPaintStyle { get; set; }
-        public string UserCaption { get; set; }
     }
 
     public class LinksInfo : CollectionBase
@@ -327,7 +320,6 @@ namespace DevExpress.XtraBars
         public bool DrawDragBorder { get; set; } = true;
         public bool AllowQuickCustomization { get; set; } = true;
         public bool MultiLine { get; set; }
-        public bool DrawBorder { get; set; } = true;
     }
 
     /// <summary>A toolbar, main menu or status bar of a BarManager.</summary>
@@ -352,8 +344,6 @@ namespace DevExpress.XtraBars
         public BarItemLinkCollection ItemLinks { get; private set; }
         public BarManager Manager { get; internal set; }
         public bool Visible { get { return visible; } set { visible = value; if (Strip != null) Strip.Visible = value; } }
-        public BarItemLink AddItem(BarItem item) { return ItemLinks.Add(item); }
-        public void AddItems(BarItem[] items) { foreach (var i in items) ItemLinks.Add(i); }
         internal ToolStrip Strip;
         internal bool IsMainMenu { get { return Manager != null && Manager.MainMenu == this; } }
     }
@@ -376,7 +366,6 @@ namespace DevExpress.XtraBars
         public BarItem this[string name] { get { foreach (BarItem i in List) if (i.Name == name) return i; return null; } }
         public int Add(BarItem item) { item.Manager = owner; return List.Contains(item) ? List.IndexOf(item) : List.Add(item); }
         public void AddRange(BarItem[] items) { foreach (var i in items) Add(i); }
-        public BarItem FindById(int id) { foreach (BarItem i in List) if (i.Id == id) return i; return null; }
     }
 
     public class BarManagerCategoryCollection : CollectionBase
@@ -460,7 +449,6 @@ namespace DevExpress.XtraBars
         public DefaultBoolean TransparentEditorsMode { get; set; }
         public bool AllowMoveBarOnToolbar { get; set; } = true;
         public bool AllowShowToolbarsPopup { get; set; } = true;
-        public bool AllowCustomization { get; set; } = true;
         public bool CloseButtonAffectAllTabs { get; set; } = true;
         public Control Form
         {

@@ -24,7 +24,6 @@ namespace DevExpress.XtraBars.Docking
         public IDXMenuManager MenuManager { get; set; }
         public DockPanelCollection RootPanels { get; private set; }
         public List<string> TopZIndexControls { get; private set; }
-        public DockPanelCollection Panels { get { return RootPanels; } }
         void ISupportInitialize.BeginInit() { }
         void ISupportInitialize.EndInit() { }
     }
@@ -55,7 +54,6 @@ namespace DevExpress.XtraBars.Docking
         public Size OriginalSize { get; set; }
         public ControlContainer ControlContainer { get { foreach (Control c in Controls) if (c is ControlContainer cc) return cc; return null; } }
         public new void Show() { Visible = true; BringToFront(); }
-        public new void Hide() { Visible = false; }
     }
 
     /// <summary>Client area of a dock panel.</summary>
@@ -138,7 +136,6 @@ namespace DevExpress.XtraBars.Ribbon
         public RibbonPageCollection Pages { get; private set; }
         public BarItems Items { get { return manager.Items; } }
         public BarManager Manager { get { return manager; } }
-        public DevExpress.Utils.DefaultBoolean ShowApplicationButton { get; set; }
         public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
         protected override void OnHandleCreated(EventArgs e) { base.OnHandleCreated(e); Rebuild(); }
         void Rebuild()

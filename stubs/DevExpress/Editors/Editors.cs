@@ -39,8 +39,6 @@ namespace DevExpress.XtraEditors
         readonly RepositoryItem properties;
         object editValue;
         public event EventHandler EditValueChanged;
-        public event ChangingEventHandler EditValueChanging;
-        public event EventHandler Modified;
 
         public BaseEdit()
         {
@@ -63,30 +61,17 @@ namespace DevExpress.XtraEditors
             set
             {
                 if (Equals(editValue, value)) return;
-                var e = new ChangingEventArgs(editValue, value);
-                EditValueChanging?.Invoke(this, e);
-                properties.RaiseEditValueChanging(this, e);
-                if (e.Cancel) { OnEditValueRejected(); return; }
-                editValue = e.NewValue;
-                IsModified = true;
+                editValue = value;
                 OnEditValueChanged();
             }
         }
-        public object OldEditValue { get; private set; }
-        public bool IsModified { get; set; }
-        public bool ReadOnly { get { return properties.ReadOnly; } set { properties.ReadOnly = value; OnPropertiesChanged(); } }
-
-        /// <summary>Sets the value without raising the change events (as when binding).</summary>
-        protected void SetEditValueSilently(object value) { editValue = value; UpdateDisplay(); }
 
         protected virtual void OnEditValueChanged()
         {
             UpdateDisplay();
             EditValueChanged?.Invoke(this, EventArgs.Empty);
             properties.RaiseEditValueChanged(this);
-            Modified?.Invoke(this, EventArgs.Empty);
         }
-        protected virtual void OnEditValueRejected() { UpdateDisplay(); }
 
         /// <summary>Text shown for the current value.</summary>
         public virtual string DisplayText { get { return properties.GetDisplayText(properties.RaiseFormatEditValue(this, editValue)); } }
@@ -97,9 +82,7 @@ namespace DevExpress.XtraEditors
         protected override void OnCreateControl() { base.OnCreateControl(); OnPropertiesChanged(); }
 
         public virtual void Reset() { EditValue = null; }
-        public virtual bool DoValidate() { return true; }
         public virtual void SelectAll() { }
-        public void ResetText() { Text = ""; }
     }
 
     /// <summary>Single-line text editor on a WinForms TextBox.</summary>
@@ -141,7 +124,6 @@ namespace DevExpress.XtraEditors
         public int SelectionStart { get { return MaskBox.SelectionStart; } set { MaskBox.SelectionStart = value; } }
         public int SelectionLength { get { return MaskBox.SelectionLength; } set { MaskBox.SelectionLength = value; } }
         public override void SelectAll() { MaskBox.SelectAll(); }
-        public void DeselectAll() { MaskBox.DeselectAll(); }
         public new bool Focus() { return MaskBox.Visible ? MaskBox.Focus() : base.Focus(); }
         protected override void OnGotFocus(EventArgs e) { base.OnGotFocus(e); if (MaskBox.Visible && MaskBox.CanFocus) MaskBox.Focus(); }
         public override bool Focused { get { return base.Focused || MaskBox.Focused; } }
@@ -169,7 +151,8 @@ namespace DevExpress.XtraEditors
         protected virtual object ParseText(string text)
         {
             object old = EditValue;
-            if (text.Length == 0 && (old == null || old == DBNull.Value || !(old is string))) return old is string ? "" : (old == DBNull.Value ? (object)DBNull.Value : (old == null ? (object)"" : null));
+            // Cleared text: a DBNull value stays DBNull, a typed (non-text) value becomes null.
+            if (text.Length == 0 && old != null && !(old is string)) return old == DBNull.Value ? (object)DBNull.Value : null;
             if (old != null && old != DBNull.Value && !(old is string))
             {
                 try { return Convert.ChangeType(text, old.GetType(), CultureInfo.CurrentCulture); } catch (Exception ex) when (ex is FormatException || ex is InvalidCastException || ex is OverflowException) { }
@@ -196,9 +179,7 @@ namespace DevExpress.XtraEditors
             var p = Properties;
             if (p == null || MaskBox == null) return;
             MaskBox.PasswordChar = p.PasswordChar;
-            MaskBox.UseSystemPasswordChar = p.UseSystemPasswordChar;
             if (p.MaxLength > 0) MaskBox.MaxLength = p.MaxLength;
-            MaskBox.CharacterCasing = p.CharacterCasing;
             MaskBox.ReadOnly = !TextEditable;
             MaskBox.Visible = p.TextEditStyle != TextEditStyles.HideTextEditor;
             if (p.Appearance.Options.UseBackColor && p.Appearance.BackColor.A == 255) MaskBox.BackColor = p.Appearance.BackColor;
@@ -225,7 +206,6 @@ namespace DevExpress.XtraEditors
         public MemoEdit() { MaskBox.Multiline = true; MaskBox.AcceptsReturn = true; MaskBox.ScrollBars = ScrollBars.Vertical; Size = new Size(100, 96); }
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
         public new RepositoryItemMemoEdit Properties { get { return base.Properties as RepositoryItemMemoEdit; } }
-        public string[] Lines { get { return MaskBox.Lines; } set { MaskBox.Lines = value; CommitText(); } }
         protected override void ApplyProperties()
         {
             base.ApplyProperties();
@@ -271,7 +251,7 @@ namespace DevExpress.XtraEditors
             buttonPanel.Controls.Clear();
             foreach (EditorButton eb in GetShownButtons())
             {
-                var b = new Button { Text = eb.DisplayCaption, Width = eb.Width > 0 ? eb.Width : 22, Height = MaskBox.PreferredHeight, Margin = Padding.Empty, Enabled = eb.Enabled, Image = eb.Image ?? eb.ImageOptions.Image, Tag = eb, TabStop = false, FlatStyle = FlatStyle.System };
+                var b = new Button { Text = eb.DisplayCaption, Width = eb.Width > 0 ? eb.Width : 22, Height = MaskBox.PreferredHeight, Margin = Padding.Empty, Enabled = eb.Enabled, Image = eb.Image ?? eb.ImageOptions.Image, Tag = eb, TabStop = false, Padding = Padding.Empty };
                 if (b.Image != null && string.IsNullOrEmpty(eb.Caption)) b.Text = "";
                 b.MouseDown += (s, e) => { if (e.Button == MouseButtons.Left) OnPressButton(new EditorButtonObjectInfoArgs((EditorButton)((Button)s).Tag)); };
                 b.Click += (s, e) => OnClickButton(new EditorButtonObjectInfoArgs((EditorButton)((Button)s).Tag));
@@ -298,14 +278,6 @@ namespace DevExpress.XtraEditors
             Properties?.RaiseButtonClick(this, e);
         }
 
-        /// <summary>Clicks the button as the user would.</summary>
-        public void PerformClick(EditorButton button)
-        {
-            if (button == null) return;
-            OnPressButton(new EditorButtonObjectInfoArgs(button));
-            OnClickButton(new EditorButtonObjectInfoArgs(button));
-        }
-
         protected internal override void OnPropertiesChanged() { base.OnPropertiesChanged(); BuildButtons(); }
 
         /// <summary>When the text box is hidden, the registered painter draws the value.</summary>
@@ -323,7 +295,6 @@ namespace DevExpress.XtraEditors
                 (info?.Painter ?? new ButtonEditPainter()).Draw(new ControlGraphicsInfoArgs(vi, cache, ClientRectangle));
             ControlPaint.DrawBorder(e.Graphics, ClientRectangle, SystemColors.ControlDark, ButtonBorderStyle.Solid);
         }
-        protected override void UpdateDisplay() { base.UpdateDisplay(); Invalidate(); }
         protected override void OnClick(EventArgs e)
         {
             base.OnClick(e);
@@ -335,9 +306,6 @@ namespace DevExpress.XtraEditors
     public class PopupBaseEdit : ButtonEdit
     {
         PopupBaseForm popupForm;
-        public event CancelEventHandler QueryPopUp;
-        public event EventHandler Popup;
-        public event CloseUpEventHandler CloseUp;
 
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
         public new RepositoryItemPopupBase Properties { get { return base.Properties as RepositoryItemPopupBase; } }
@@ -352,9 +320,7 @@ namespace DevExpress.XtraEditors
         {
             if (IsPopupOpen || !Enabled || Properties == null) return;
             if (popupForm == null || popupForm.IsDisposed) popupForm = CreatePopupForm();
-            var ce = new CancelEventArgs();
-            QueryPopUp?.Invoke(this, ce);
-            if (ce.Cancel || !Properties.RaiseQueryPopUp(this)) return;
+            if (!Properties.RaiseQueryPopUp(this)) return;
             popupForm.ResetResult();
             popupForm.SetupButtons();
             popupForm.LoadValue();
@@ -364,27 +330,20 @@ namespace DevExpress.XtraEditors
             Form owner = FindForm();
             if (owner != null && popupForm.Owner == null) popupForm.Owner = owner;
             popupForm.Show();
-            Popup?.Invoke(this, EventArgs.Empty);
             Properties.RaisePopup(this);
         }
 
         /// <summary>Closes the drop-down and keeps the value it holds.</summary>
         public void ClosePopup() { ClosePopup(true); }
-        public void CancelPopup() { ClosePopup(false); }
         internal void ClosePopup(bool accept)
         {
             PopupBaseForm f = popupForm;
             if (f == null || !f.Visible) return;
             f.Hide();
             closedAt = Environment.TickCount;
-            var e = new CloseUpEventArgs(accept) { Value = f.ResultValue };
-            CloseUp?.Invoke(this, e);
-            Properties?.RaiseCloseUp(this, e);
-            if (e.AcceptValue && f.HasResult) EditValue = e.Value;
+            if (accept && f.HasResult) EditValue = f.ResultValue;
             if (CanFocus) Focus();
-            OnPopupClosed();
         }
-        protected virtual void OnPopupClosed() { }
 
         int closedAt = Environment.TickCount - 10000;
         /// <summary>Pressing the drop-down button opens the popup, or closes it when open (a
@@ -416,7 +375,6 @@ namespace DevExpress.XtraEditors
     /// <summary>Text editor with a drop-down list of Properties.Items.</summary>
     public class ComboBoxEdit : PopupBaseEdit
     {
-        public event EventHandler SelectedIndexChanged;
         public event EventHandler SelectedValueChanged;
 
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
@@ -427,14 +385,12 @@ namespace DevExpress.XtraEditors
             get { return Properties.Items.IndexOf(EditValue); }
             set { EditValue = value >= 0 && value < Properties.Items.Count ? Properties.Items[value] : null; }
         }
-        public object SelectedItem { get { int i = SelectedIndex; return i < 0 ? null : Properties.Items[i]; } set { EditValue = value; } }
 
         protected override PopupBaseForm CreatePopupForm() { return new PopupListBoxForm(this, Properties.Items); }
 
         protected override void OnEditValueChanged()
         {
             base.OnEditValueChanged();
-            SelectedIndexChanged?.Invoke(this, EventArgs.Empty);
             SelectedValueChanged?.Invoke(this, EventArgs.Empty);
         }
         protected override void OnKeyDown(KeyEventArgs e)
@@ -461,7 +417,6 @@ namespace DevExpress.XtraEditors
         public event ConvertEditValueEventHandler FormatEditValue { add { Properties.FormatEditValue += value; } remove { Properties.FormatEditValue -= value; } }
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
         public new RepositoryItemTimeEdit Properties { get { return base.Properties as RepositoryItemTimeEdit; } }
-        public DateTime Time { get { return EditValue is DateTime d ? d : DateTime.MinValue; } set { EditValue = value; } }
         protected override object ParseText(string text)
         {
             if (text.Length == 0) return Properties.AllowNullInput == DefaultBoolean.False ? EditValue : null;
@@ -507,7 +462,6 @@ namespace DevExpress.XtraEditors
     {
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
         public new RepositoryItemCalcEdit Properties { get { return base.Properties as RepositoryItemCalcEdit; } }
-        public decimal Value { get { try { return Convert.ToDecimal(EditValue ?? 0m); } catch (FormatException) { return 0m; } } set { EditValue = value; } }
         protected override object ParseText(string text) { return decimal.TryParse(text, NumberStyles.Number, CultureInfo.CurrentCulture, out var d) ? d : EditValue; }
         public override void ShowPopup() { }
     }
@@ -521,8 +475,8 @@ namespace DevExpress.XtraEditors
         protected override bool TextEditable { get { return false; } }
         protected override EditorButton[] GetShownButtons() { return Properties.Buttons.Count == 0 ? new EditorButton[0] : base.GetShownButtons(); }
         protected override TextBox CreateTextBox() { var t = new TextBox { ReadOnly = true, BorderStyle = BorderStyle.None, ForeColor = Color.Blue, Cursor = Cursors.Hand }; return t; }
-        protected override void OnClick(EventArgs e) { base.OnClick(e); ShowBrowser(); }
-        public void ShowBrowser()
+        protected override void OnClick(EventArgs e) { base.OnClick(e); OpenLinkTarget(); }
+        void OpenLinkTarget()
         {
             var e = new OpenLinkEventArgs(EditValue);
             Properties.RaiseOpenLink(this, e);
@@ -545,7 +499,7 @@ namespace DevExpress.XtraEditors
         public new RepositoryItemLookUpEditBase Properties { get { return base.Properties as RepositoryItemLookUpEditBase; } }
         protected override bool TextEditable { get { return false; } }
         /// <summary>The DataSource row of the current value.</summary>
-        public object GetSelectedDataRow() { return Properties.GetRowByKeyValue(EditValue); }
+        internal object GetSelectedDataRow() { return Properties.GetRowByKeyValue(EditValue); }
         protected override void OnKeyPress(KeyPressEventArgs e)
         {
             base.OnKeyPress(e);
@@ -564,8 +518,6 @@ namespace DevExpress.XtraEditors
         public new RepositoryItemLookUpEdit Properties { get { return base.Properties as RepositoryItemLookUpEdit; } }
         /// <summary>Value of a field of the row of the current value.</summary>
         public object GetColumnValue(string fieldName) { return RepositoryItemLookUpEditBase.GetRowValue(GetSelectedDataRow(), fieldName); }
-        public object GetColumnValue(LookUpColumnInfo column) { return GetColumnValue(column.FieldName); }
-        public object ItemIndex { get { var l = Properties.GetDataList(); return l == null ? -1 : l.IndexOf(GetSelectedDataRow()); } }
     }
 
     /// <summary>Check box editor; EditValue follows Checked through ValueChecked/ValueUnchecked.</summary>
@@ -601,7 +553,6 @@ namespace DevExpress.XtraEditors
     {
         readonly TableLayoutPanel panel = new TableLayoutPanel { Dock = DockStyle.Fill, AutoScroll = true };
         bool building;
-        public event EventHandler SelectedIndexChanged;
         public RadioGroup() { Controls.Add(panel); Size = new Size(100, 96); BuildItems(); }
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
         public new RepositoryItemRadioGroup Properties { get { return base.Properties as RepositoryItemRadioGroup; } }
@@ -631,7 +582,6 @@ namespace DevExpress.XtraEditors
             building = false;
             base.UpdateDisplay();
         }
-        protected override void OnEditValueChanged() { base.OnEditValueChanged(); SelectedIndexChanged?.Invoke(this, EventArgs.Empty); }
     }
 
     /// <summary>Progress bar.</summary>
@@ -643,7 +593,6 @@ namespace DevExpress.XtraEditors
         public new RepositoryItemProgressBar Properties { get { return base.Properties as RepositoryItemProgressBar; } }
         public int Position { get { return bar.Value; } set { EditValue = value; } }
         public void Increment(int step) { Position = Math.Min(bar.Maximum, bar.Value + step); }
-        public void PerformStep() { Increment(Properties.Step); }
         protected override void UpdateDisplay()
         {
             bar.Minimum = Properties.Minimum; bar.Maximum = Math.Max(Properties.Minimum, Properties.Maximum);

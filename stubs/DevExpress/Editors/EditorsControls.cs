@@ -15,9 +15,7 @@ namespace DevExpress.XtraEditors.Controls
     public enum BorderStyles { Default, NoBorder, Simple, Flat, HotFlat, UltraFlat, Style3D, Office2003 }
     public enum BestFitMode { None, BestFit, BestFitResizePopup }
     public enum SearchMode { OnlyInPopup, AutoComplete, AutoFilter, AutoSearch }
-    public enum PopupFilterMode { Default, StartsWith, Contains }
     public enum ExceptionMode { DisplayError, ThrowException, NoAction, Ignore }
-    public enum ShowDropDown { Never, SingleClick, DoubleClick }
 
     /// <summary>One button of a ButtonEdit.</summary>
     public class EditorButton
@@ -29,7 +27,6 @@ namespace DevExpress.XtraEditors.Controls
         public string Caption { get; set; } = "";
         public bool Enabled { get; set; } = true;
         public bool Visible { get; set; } = true;
-        public bool IsLeft { get; set; }
         public int Width { get; set; } = -1;
         public string ToolTip { get; set; }
         public object Tag { get; set; }
@@ -69,12 +66,11 @@ namespace DevExpress.XtraEditors.Controls
         public void AddRange(EditorButton[] buttons) { foreach (var b in buttons) List.Add(b); }
         public int IndexOf(EditorButton button) { return List.IndexOf(button); }
         public void Remove(EditorButton button) { List.Remove(button); }
-        public int VisibleCount { get { int n = 0; foreach (EditorButton b in List) if (b.Visible) n++; return n; } }
         public void Assign(EditorButtonCollection source)
         {
             Clear();
             foreach (EditorButton b in source)
-                Add(new EditorButton(b.Kind, b.Caption) { Enabled = b.Enabled, Visible = b.Visible, IsLeft = b.IsLeft, Width = b.Width, ToolTip = b.ToolTip, Tag = b.Tag, Image = b.Image });
+                Add(new EditorButton(b.Kind, b.Caption) { Enabled = b.Enabled, Visible = b.Visible, Width = b.Width, ToolTip = b.ToolTip, Tag = b.Tag, Image = b.Image });
         }
         protected override void OnInsertComplete(int index, object value) { ((EditorButton)value).Collection = this; CollectionChanged?.Invoke(this, EventArgs.Empty); }
         protected override void OnRemoveComplete(int index, object value) { ((EditorButton)value).Collection = null; CollectionChanged?.Invoke(this, EventArgs.Empty); }
@@ -182,7 +178,6 @@ namespace DevExpress.XtraEditors.Controls
         public int Add(LookUpColumnInfo column) { return List.Add(column); }
         public void AddRange(LookUpColumnInfo[] columns) { foreach (var c in columns) List.Add(c); }
         public int IndexOf(LookUpColumnInfo column) { return List.IndexOf(column); }
-        public int VisibleCount { get { int n = 0; foreach (LookUpColumnInfo c in List) if (c.Visible) n++; return n; } }
         public void Assign(LookUpColumnInfoCollection source) { Clear(); foreach (LookUpColumnInfo c in source) List.Add(c); }
     }
 
@@ -221,27 +216,4 @@ namespace DevExpress.XtraEditors.Controls
     }
     public delegate void ConvertEditValueEventHandler(object sender, ConvertEditValueEventArgs e);
 
-    public class CustomDisplayTextEventArgs : EventArgs
-    {
-        public CustomDisplayTextEventArgs(object value, string displayText) { Value = value; DisplayText = displayText; }
-        public object Value { get; private set; }
-        public string DisplayText { get; set; }
-    }
-    public delegate void CustomDisplayTextEventHandler(object sender, CustomDisplayTextEventArgs e);
-
-    public class ChangingEventArgs : CancelEventArgs
-    {
-        public ChangingEventArgs(object oldValue, object newValue) { OldValue = oldValue; NewValue = newValue; }
-        public object OldValue { get; private set; }
-        public object NewValue { get; set; }
-    }
-    public delegate void ChangingEventHandler(object sender, ChangingEventArgs e);
-
-    public class CloseUpEventArgs : EventArgs
-    {
-        public CloseUpEventArgs(bool acceptValue) { AcceptValue = acceptValue; }
-        public object Value { get; set; }
-        public bool AcceptValue { get; set; }
-    }
-    public delegate void CloseUpEventHandler(object sender, CloseUpEventArgs e);
 }

@@ -29,11 +29,6 @@ namespace DevExpress.Utils.Drawing
             if (!brushes.TryGetValue(color, out var b)) brushes[color] = b = new SolidBrush(color);
             return b;
         }
-        public Pen GetPen(Color color)
-        {
-            if (!pens.TryGetValue(color, out var p)) pens[color] = p = new Pen(color);
-            return p;
-        }
         public void FillRectangle(Color color, Rectangle r) { Graphics.FillRectangle(GetSolidBrush(color), r); }
         public void DrawString(string text, Font font, Brush brush, Rectangle r, StringFormat format) { Graphics.DrawString(text, font, brush, r, format); }
         public void Dispose()
@@ -53,9 +48,7 @@ namespace DevExpress.Utils.Drawing
         public GraphicsCache Cache { get; set; }
         public Graphics Graphics { get { return Cache?.Graphics; } }
         public Rectangle Bounds { get; set; }
-        public ObjectState State { get; set; }
     }
-    [Flags] public enum ObjectState { Normal = 0, Hot = 1, Pressed = 2, Disabled = 4, Selected = 8 }
 
     /// <summary>Paints an element from its ObjectInfoArgs.</summary>
     public class ObjectPainter
@@ -81,7 +74,6 @@ namespace DevExpress.Utils.Drawing
         public ObjectPainter ElementPainter { get; set; }
         public ObjectInfoArgs ElementInfo { get; set; }
         public bool Visible { get; set; } = true;
-        public bool RequireTotalBounds { get; set; }
     }
 
     public class DrawElementInfoCollection : CollectionBase
@@ -121,7 +113,6 @@ namespace DevExpress.XtraEditors.ViewInfo
     public class TextEditViewInfo : BaseEditViewInfo
     {
         public TextEditViewInfo(RepositoryItem item) : base(item) { }
-        public Rectangle MaskBoxRect { get { return ContentRect; } }
     }
 
     public class ButtonEditViewInfo : TextEditViewInfo
@@ -137,17 +128,7 @@ namespace DevExpress.XtraEditors.ViewInfo
         }
     }
 
-    public class PopupBaseEditViewInfo : ButtonEditViewInfo
-    {
-        public PopupBaseEditViewInfo(RepositoryItem item) : base(item) { }
-    }
-
-    public class LookUpEditViewInfo : PopupBaseEditViewInfo
-    {
-        public LookUpEditViewInfo(RepositoryItem item) : base(item) { }
-    }
-
-    public class SearchLookUpEditBaseViewInfo : PopupBaseEditViewInfo
+    public class SearchLookUpEditBaseViewInfo : ButtonEditViewInfo
     {
         public SearchLookUpEditBaseViewInfo(RepositoryItem item) : base(item) { }
     }
@@ -192,8 +173,7 @@ namespace DevExpress.XtraEditors.Drawing
         public override void DrawObject(ObjectInfoArgs e) { if (e is ControlGraphicsInfoArgs c) Draw(c); else base.DrawObject(e); }
     }
 
-    public class TextEditPainter : BaseEditPainter { }
-    public class ButtonEditPainter : TextEditPainter { }
+    public class ButtonEditPainter : BaseEditPainter { }
 
     /// <summary>Draws a rich-text view info: the RTF value rendered as its plain text.</summary>
     public class RichTextEditPainter : BaseEditPainter

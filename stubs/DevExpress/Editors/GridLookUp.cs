@@ -42,13 +42,11 @@ namespace DevExpress.XtraEditors.Repository
 
     public class RepositoryItemGridLookUpEdit : RepositoryItemGridLookUpEditBase
     {
-        public bool ImmediatePopup { get; set; }
     }
 
     public class RepositoryItemSearchLookUpEdit : RepositoryItemGridLookUpEditBase
     {
         public bool ShowClearButton { get; set; } = true;
-        public bool ShowAddNewButton { get; set; }
     }
 }
 
@@ -123,7 +121,7 @@ namespace DevExpress.XtraEditors.Popup
 
         void OnRowClick(object sender, RowClickEventArgs e)
         {
-            if (e.Button == MouseButtons.Left && attached.IsValidRowHandle(e.RowHandle)) Choose(e.RowHandle);
+            if (e.Button == MouseButtons.Left && attached.IsValidRowHandle(e.RowHandle)) { e.Handled = true; Choose(e.RowHandle); }
         }
         void OnViewKeyDown(object sender, KeyEventArgs e)
         {

@@ -18,8 +18,6 @@ namespace DevExpress.LookAndFeel
         public bool UseDefaultLookAndFeel { get; set; } = true;
         public bool UseWindowsXPTheme { get; set; }
         public float TouchScaleFactor { get; set; } = 1f;
-        public event EventHandler StyleChanged;
-        public void SetSkinStyle(string skinName) { SkinName = skinName; Style = LookAndFeelStyle.Skin; UseDefaultLookAndFeel = false; StyleChanged?.Invoke(this, EventArgs.Empty); }
         public void Assign(UserLookAndFeel source) { if (source == null) return; SkinName = source.SkinName; Style = source.Style; UseDefaultLookAndFeel = source.UseDefaultLookAndFeel; UseWindowsXPTheme = source.UseWindowsXPTheme; }
     }
 }

@@ -68,7 +68,6 @@ namespace DevExpress.XtraEditors.Popup
         public PopupListBoxForm(PopupBaseEdit ownerEdit, IList items, bool byValue) : base(ownerEdit)
         {
             this.items = items; this.byValue = byValue;
-            foreach (object o in items) ListBox.Items.Add(o);
             ListBox.MouseClick += (s, e) => Choose();
             ListBox.KeyDown += (s, e) => { if (e.KeyCode == Keys.Enter) { Choose(); e.Handled = true; } };
             Controls.Add(ListBox);
@@ -76,6 +75,8 @@ namespace DevExpress.XtraEditors.Popup
         internal override Size DefaultPopupSize { get { return new Size(120, Math.Max(1, Math.Min(ListBox.Items.Count, 7)) * ListBox.ItemHeight + 4); } }
         protected internal override void LoadValue()
         {
+            ListBox.Items.Clear();
+            foreach (object o in items) ListBox.Items.Add(o);
             object v = OwnerEdit.EditValue;
             for (int i = 0; i < items.Count; i++)
                 if (byValue ? Equals(((ImageComboBoxItem)items[i]).Value, v) : Equals(items[i], v)) { ListBox.SelectedIndex = i; break; }
@@ -146,7 +147,6 @@ namespace DevExpress.XtraEditors.Popup
                     gc.Visible = ci != null && ci.Visible;
                     if (ci != null) { gc.HeaderText = ci.Caption; if (ci.Width > 20) gc.Width = ci.Width; }
                 }
-                Grid.ColumnHeadersVisible = l.ShowHeader;
             }
         }
 

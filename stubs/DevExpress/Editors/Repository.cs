@@ -22,15 +22,12 @@ namespace DevExpress.XtraEditors.Repository
     [DesignTimeVisible(false), ToolboxItem(false)]
     public class RepositoryItem : Component, ISupportInitialize
     {
-        static readonly object editValueChanged = new object(), editValueChanging = new object(), formatEditValue = new object(),
-            parseEditValue = new object(), customDisplayText = new object(), propertiesChanged = new object();
+        static readonly object editValueChanged = new object(), formatEditValue = new object();
 
         public RepositoryItem()
         {
             Appearance = new AppearanceObject();
             AppearanceDisabled = new AppearanceObject();
-            AppearanceFocused = new AppearanceObject();
-            AppearanceReadOnly = new AppearanceObject();
             DisplayFormat = new FormatInfo();
             EditFormat = new FormatInfo();
             LookAndFeel = new UserLookAndFeel(this);
@@ -43,7 +40,6 @@ namespace DevExpress.XtraEditors.Repository
         public string AccessibleDescription { get; set; }
         bool readOnly; string nullText = "";
         public bool ReadOnly { get { return readOnly; } set { readOnly = value; OnPropertiesChanged(); } }
-        public bool Enabled { get; set; } = true;
         public string NullText { get { return nullText; } set { nullText = value; OnPropertiesChanged(); } }
         public DefaultBoolean AllowHtmlDraw { get; set; } = DefaultBoolean.Default;
         public bool AllowFocused { get; set; } = true;
@@ -55,8 +51,6 @@ namespace DevExpress.XtraEditors.Repository
         public Padding Padding { get; set; }
         public AppearanceObject Appearance { get; private set; }
         public AppearanceObject AppearanceDisabled { get; private set; }
-        public AppearanceObject AppearanceFocused { get; private set; }
-        public AppearanceObject AppearanceReadOnly { get; private set; }
         public FormatInfo DisplayFormat { get; private set; }
         public FormatInfo EditFormat { get; private set; }
         public UserLookAndFeel LookAndFeel { get; private set; }
@@ -70,15 +64,10 @@ namespace DevExpress.XtraEditors.Repository
         }
 
         public event EventHandler EditValueChanged { add { Events.AddHandler(editValueChanged, value); } remove { Events.RemoveHandler(editValueChanged, value); } }
-        public event ChangingEventHandler EditValueChanging { add { Events.AddHandler(editValueChanging, value); } remove { Events.RemoveHandler(editValueChanging, value); } }
         public event ConvertEditValueEventHandler FormatEditValue { add { Events.AddHandler(formatEditValue, value); } remove { Events.RemoveHandler(formatEditValue, value); } }
-        public event ConvertEditValueEventHandler ParseEditValue { add { Events.AddHandler(parseEditValue, value); } remove { Events.RemoveHandler(parseEditValue, value); } }
-        public event CustomDisplayTextEventHandler CustomDisplayText { add { Events.AddHandler(customDisplayText, value); } remove { Events.RemoveHandler(customDisplayText, value); } }
-        public event EventHandler PropertiesChanged { add { Events.AddHandler(propertiesChanged, value); } remove { Events.RemoveHandler(propertiesChanged, value); } }
 
         internal T Handler<T>(object key) where T : class { return Events[key] as T; }
         internal void RaiseEditValueChanged(object sender) { Handler<EventHandler>(editValueChanged)?.Invoke(sender, EventArgs.Empty); }
-        internal void RaiseEditValueChanging(object sender, ChangingEventArgs e) { Handler<ChangingEventHandler>(editValueChanging)?.Invoke(sender, e); }
         internal object RaiseFormatEditValue(object sender, object value)
         {
             var h = Handler<ConvertEditValueEventHandler>(formatEditValue);
@@ -91,7 +80,6 @@ namespace DevExpress.XtraEditors.Repository
         /// <summary>Tells the owning editor to lay out and repaint.</summary>
         protected internal virtual void OnPropertiesChanged()
         {
-            Handler<EventHandler>(propertiesChanged)?.Invoke(this, EventArgs.Empty);
             OwnerEdit?.OnPropertiesChanged();
         }
 
@@ -100,9 +88,9 @@ namespace DevExpress.XtraEditors.Repository
         {
             if (item == null) return;
             Name = item.Name; Tag = item.Tag; AutoHeight = item.AutoHeight; AccessibleName = item.AccessibleName; AccessibleDescription = item.AccessibleDescription;
-            ReadOnly = item.ReadOnly; Enabled = item.Enabled; NullText = item.NullText; AllowHtmlDraw = item.AllowHtmlDraw; BorderStyle = item.BorderStyle;
+            ReadOnly = item.ReadOnly; NullText = item.NullText; AllowHtmlDraw = item.AllowHtmlDraw; BorderStyle = item.BorderStyle;
             EditValueChangedFiringMode = item.EditValueChangedFiringMode; EditValueChangedDelay = item.EditValueChangedDelay; ExportMode = item.ExportMode; Padding = item.Padding;
-            Appearance.Assign(item.Appearance); AppearanceDisabled.Assign(item.AppearanceDisabled); AppearanceFocused.Assign(item.AppearanceFocused); AppearanceReadOnly.Assign(item.AppearanceReadOnly);
+            Appearance.Assign(item.Appearance); AppearanceDisabled.Assign(item.AppearanceDisabled);
             DisplayFormat.FormatType = item.DisplayFormat.FormatType; DisplayFormat.FormatString = item.DisplayFormat.FormatString;
             EditFormat.FormatType = item.EditFormat.FormatType; EditFormat.FormatString = item.EditFormat.FormatString;
             LookAndFeel.Assign(item.LookAndFeel);
@@ -112,12 +100,8 @@ namespace DevExpress.XtraEditors.Repository
         /// <summary>Text shown for a value when the editor is not active.</summary>
         public virtual string GetDisplayText(object editValue)
         {
-            string text = editValue == null || editValue == DBNull.Value ? NullText : DisplayFormat.GetDisplayText(editValue);
-            var h = Handler<CustomDisplayTextEventHandler>(customDisplayText);
-            if (h != null) { var e = new CustomDisplayTextEventArgs(editValue, text); h(this, e); text = e.DisplayText; }
-            return text;
+            return editValue == null || editValue == DBNull.Value ? NullText : DisplayFormat.GetDisplayText(editValue);
         }
-        public string GetDisplayText(FormatInfo format, object editValue) { return GetDisplayText(editValue); }
 
         /// <summary>Makes the editor control for this item (as a grid does for a cell being edited).
         /// The editor's Tag is this item, as the project's grid handlers expect.</summary>
@@ -132,8 +116,6 @@ namespace DevExpress.XtraEditors.Repository
 
         public virtual void BeginInit() { }
         public virtual void EndInit() { }
-        public void BeginUpdate() { }
-        public void EndUpdate() { OnPropertiesChanged(); }
     }
 
     public class RepositoryItemCollection : CollectionBase
@@ -141,12 +123,6 @@ namespace DevExpress.XtraEditors.Repository
         public RepositoryItem this[int index] { get { return (RepositoryItem)List[index]; } }
         public RepositoryItem this[string name] { get { foreach (RepositoryItem i in List) if (i.Name == name) return i; return null; } }
         public int Add(RepositoryItem item) { return List.Contains(item) ? List.IndexOf(item) : List.Add(item); }
-        public RepositoryItem Add(string editorTypeName)
-        {
-            RepositoryItem item = EditorRegistrationInfo.Default.CreateRepositoryItem(editorTypeName);
-            if (item != null) Add(item);
-            return item;
-        }
         public void AddRange(RepositoryItem[] items) { foreach (var i in items) Add(i); }
         public bool Contains(RepositoryItem item) { return List.Contains(item); }
         public int IndexOf(RepositoryItem item) { return List.IndexOf(item); }
@@ -158,13 +134,10 @@ namespace DevExpress.XtraEditors.Repository
         public RepositoryItemTextEdit() { Mask = new MaskProperties(); }
         char passwordChar; int maxLength;
         public char PasswordChar { get { return passwordChar; } set { passwordChar = value; OnPropertiesChanged(); } }
-        public bool UseSystemPasswordChar { get; set; }
         public int MaxLength { get { return maxLength; } set { maxLength = value; OnPropertiesChanged(); } }
-        public CharacterCasing CharacterCasing { get; set; }
         public string NullValuePrompt { get; set; } = "";
         public bool NullValuePromptShowForEmptyValue { get; set; }
         public bool ValidateOnEnterKey { get; set; }
-        public bool HideSelection { get; set; } = true;
         public MaskProperties Mask { get; private set; }
         public virtual TextEditStyles TextEditStyle { get; set; }
         public override void Assign(RepositoryItem item)
@@ -172,7 +145,7 @@ namespace DevExpress.XtraEditors.Repository
             base.Assign(item);
             var t = item as RepositoryItemTextEdit;
             if (t == null) return;
-            PasswordChar = t.PasswordChar; UseSystemPasswordChar = t.UseSystemPasswordChar; MaxLength = t.MaxLength; CharacterCasing = t.CharacterCasing;
+            PasswordChar = t.PasswordChar; MaxLength = t.MaxLength;
             NullValuePrompt = t.NullValuePrompt; NullValuePromptShowForEmptyValue = t.NullValuePromptShowForEmptyValue; ValidateOnEnterKey = t.ValidateOnEnterKey;
             Mask.Assign(t.Mask); TextEditStyle = t.TextEditStyle;
         }
@@ -211,28 +184,19 @@ namespace DevExpress.XtraEditors.Repository
 
     public class RepositoryItemPopupBase : RepositoryItemButtonEdit
     {
-        static readonly object queryPopUp = new object(), popup = new object(), closeUp = new object(), closed = new object(), queryCloseUp = new object();
+        static readonly object queryPopUp = new object(), popup = new object();
         public Size PopupFormSize { get; set; }
-        public Size PopupFormMinSize { get; set; }
-        public ShowDropDown ShowDropDown { get; set; } = ShowDropDown.SingleClick;
-        public bool ShowPopupShadow { get; set; } = true;
         public event CancelEventHandler QueryPopUp { add { Events.AddHandler(queryPopUp, value); } remove { Events.RemoveHandler(queryPopUp, value); } }
-        public event CancelEventHandler QueryCloseUp { add { Events.AddHandler(queryCloseUp, value); } remove { Events.RemoveHandler(queryCloseUp, value); } }
         public event EventHandler Popup { add { Events.AddHandler(popup, value); } remove { Events.RemoveHandler(popup, value); } }
-        public event CloseUpEventHandler CloseUp { add { Events.AddHandler(closeUp, value); } remove { Events.RemoveHandler(closeUp, value); } }
-        public event ClosedEventHandler Closed { add { Events.AddHandler(closed, value); } remove { Events.RemoveHandler(closed, value); } }
         internal bool RaiseQueryPopUp(object sender) { var e = new CancelEventArgs(); Handler<CancelEventHandler>(queryPopUp)?.Invoke(sender, e); return !e.Cancel; }
         internal void RaisePopup(object sender) { Handler<EventHandler>(popup)?.Invoke(sender, EventArgs.Empty); }
-        internal void RaiseCloseUp(object sender, CloseUpEventArgs e) { Handler<CloseUpEventHandler>(closeUp)?.Invoke(sender, e); Handler<ClosedEventHandler>(closed)?.Invoke(sender, new ClosedEventArgs()); }
         internal override ButtonPredefines DefaultButtonKind { get { return ButtonPredefines.Combo; } }
         public override void Assign(RepositoryItem item)
         {
             base.Assign(item);
-            if (item is RepositoryItemPopupBase p) { PopupFormSize = p.PopupFormSize; PopupFormMinSize = p.PopupFormMinSize; ShowDropDown = p.ShowDropDown; }
+            if (item is RepositoryItemPopupBase p) { PopupFormSize = p.PopupFormSize; }
         }
     }
-    public class ClosedEventArgs : EventArgs { }
-    public delegate void ClosedEventHandler(object sender, ClosedEventArgs e);
 
     public class RepositoryItemComboBox : RepositoryItemPopupBase
     {
@@ -240,13 +204,11 @@ namespace DevExpress.XtraEditors.Repository
         public ComboBoxItemCollection Items { get; protected set; }
         public override string EditorTypeName { get { return "ComboBoxEdit"; } }
         public int DropDownRows { get; set; } = 7;
-        public bool Sorted { get; set; }
-        public bool ImmediatePopup { get; set; }
         public bool AutoComplete { get; set; } = true;
         public override void Assign(RepositoryItem item)
         {
             base.Assign(item);
-            if (item is RepositoryItemComboBox c && !ReferenceEquals(c, this)) { Items.Assign(c.Items); DropDownRows = c.DropDownRows; Sorted = c.Sorted; }
+            if (item is RepositoryItemComboBox c && !ReferenceEquals(c, this)) { Items.Assign(c.Items); DropDownRows = c.DropDownRows; }
         }
     }
 
@@ -257,7 +219,6 @@ namespace DevExpress.XtraEditors.Repository
         public override string EditorTypeName { get { return "ImageComboBoxEdit"; } }
         public object SmallImages { get; set; }
         public object LargeImages { get; set; }
-        public HorzAlignment GlyphAlignment { get; set; }
         public override string GetDisplayText(object editValue)
         {
             var i = Items.GetItem(editValue);
@@ -291,7 +252,6 @@ namespace DevExpress.XtraEditors.Repository
 
     public class RepositoryItemCalcEdit : RepositoryItemPopupBase
     {
-        public int Precision { get; set; } = 6;
     }
 
     public class RepositoryItemCheckEdit : RepositoryItem
@@ -305,7 +265,6 @@ namespace DevExpress.XtraEditors.Repository
         public object ValueGrayed { get; set; }
         public bool AllowGrayed { get; set; }
         public VertAlignment GlyphVerticalAlignment { get; set; }
-        public HorzAlignment GlyphAlignment { get; set; }
         public override void Assign(RepositoryItem item)
         {
             base.Assign(item);
@@ -330,7 +289,6 @@ namespace DevExpress.XtraEditors.Repository
     {
         static readonly object openLink = new object();
         public string Caption { get; set; } = "";
-        public bool SingleClick { get; set; }
         public event OpenLinkEventHandler OpenLink { add { Events.AddHandler(openLink, value); } remove { Events.RemoveHandler(openLink, value); } }
         internal bool RaiseOpenLink(object sender, OpenLinkEventArgs e) { var h = Handler<OpenLinkEventHandler>(openLink); h?.Invoke(sender, e); return h != null; }
         public override string GetDisplayText(object editValue) { return string.IsNullOrEmpty(Caption) ? base.GetDisplayText(editValue) : Caption; }
@@ -346,8 +304,6 @@ namespace DevExpress.XtraEditors.Repository
         public int Minimum { get; set; }
         public int Maximum { get; set; } = 100;
         public int Step { get; set; } = 10;
-        public bool ShowTitle { get; set; }
-        public bool PercentView { get; set; } = true;
     }
 
     public class RepositoryItemTrackBar : RepositoryItem
@@ -355,8 +311,6 @@ namespace DevExpress.XtraEditors.Repository
         public int Minimum { get; set; }
         public int Maximum { get; set; } = 10;
         public override string EditorTypeName { get { return "TrackBarControl"; } }
-        public int SmallChange { get; set; } = 1;
-        public int LargeChange { get; set; } = 5;
     }
 
     public class RepositoryItemZoomTrackBar : RepositoryItemTrackBar
@@ -364,7 +318,6 @@ namespace DevExpress.XtraEditors.Repository
         public override string EditorTypeName { get { return "ZoomTrackBarControl"; } }
         public VertAlignment Alignment { get; set; }
         public int Middle { get; set; }
-        public bool ScrollThumbStyle { get; set; }
     }
 
     /// <summary>Data-bound lookup settings shared by LookUpEdit, GridLookUpEdit and SearchLookUpEdit.</summary>
@@ -377,9 +330,6 @@ namespace DevExpress.XtraEditors.Repository
         public string ValueMember { get; set; } = "";
         public BestFitMode BestFitMode { get; set; }
         public SearchMode SearchMode { get; set; }
-        public PopupFilterMode PopupFilterMode { get; set; }
-        public bool ShowFooter { get; set; }
-        public bool TextEditStyleAllowed { get; set; } = true;
         public event LookUpEditAutoSearchEventHandler AutoSearch { add { Events.AddHandler(autoSearch, value); } remove { Events.RemoveHandler(autoSearch, value); } }
         internal bool RaiseAutoSearch(object sender, string text)
         {
@@ -427,7 +377,7 @@ namespace DevExpress.XtraEditors.Repository
         public override void Assign(RepositoryItem item)
         {
             base.Assign(item);
-            if (item is RepositoryItemLookUpEditBase l) { dataSource = l.DataSource; DisplayMember = l.DisplayMember; ValueMember = l.ValueMember; BestFitMode = l.BestFitMode; SearchMode = l.SearchMode; PopupFilterMode = l.PopupFilterMode; }
+            if (item is RepositoryItemLookUpEditBase l) { dataSource = l.DataSource; DisplayMember = l.DisplayMember; ValueMember = l.ValueMember; BestFitMode = l.BestFitMode; SearchMode = l.SearchMode; }
         }
     }
 
@@ -436,8 +386,6 @@ namespace DevExpress.XtraEditors.Repository
         public RepositoryItemLookUpEdit() { Columns = new LookUpColumnInfoCollection(); }
         public LookUpColumnInfoCollection Columns { get; private set; }
         public int AutoSearchColumnIndex { get; set; }
-        public bool ShowHeader { get; set; } = true;
-        public int DropDownRows { get; set; } = 7;
         /// <summary>Makes one column per field of the data source.</summary>
         public void PopulateColumns()
         {
@@ -450,7 +398,7 @@ namespace DevExpress.XtraEditors.Repository
         public override void Assign(RepositoryItem item)
         {
             base.Assign(item);
-            if (item is RepositoryItemLookUpEdit l && !ReferenceEquals(l, this)) { Columns.Assign(l.Columns); AutoSearchColumnIndex = l.AutoSearchColumnIndex; ShowHeader = l.ShowHeader; }
+            if (item is RepositoryItemLookUpEdit l && !ReferenceEquals(l, this)) { Columns.Assign(l.Columns); AutoSearchColumnIndex = l.AutoSearchColumnIndex; }
         }
     }
 }

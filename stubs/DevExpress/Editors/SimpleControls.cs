@@ -13,8 +13,6 @@ using DevExpress.Utils;
 namespace DevExpress.XtraEditors
 {
     public enum SplitPanelVisibility { Both, Panel1, Panel2 }
-    public enum SplitFixedPanel { None, Panel1, Panel2 }
-    public enum LabelAutoSizeMode { Default, None, Horizontal, Vertical }
     public enum FilterEditorViewMode { Visual, Text, VisualAndText, TextAndVisual }
     public enum NavigatorButtonType { Custom, First, PrevPage, Prev, Next, NextPage, Last, Append, Remove, Edit, EndEdit, CancelEdit }
 
@@ -35,7 +33,6 @@ namespace DevExpress.XtraEditors
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
         public new ImageOptions ImageOptions { get; private set; }
         public DefaultBoolean ShowFocusRectangle { get; set; } = DefaultBoolean.Default;
-        public bool AllowFocus { get { return GetStyle(ControlStyles.Selectable); } set { SetStyle(ControlStyles.Selectable, value); } }
         protected override bool ShowFocusCues { get { return ShowFocusRectangle != DefaultBoolean.False && base.ShowFocusCues; } }
         protected override void OnCreateControl()
         {
@@ -66,9 +63,6 @@ namespace DevExpress.XtraEditors
         public AppearanceObject AppearanceHovered { get; private set; }
         public AppearanceObject AppearancePressed { get; private set; }
         public string ToolTip { get; set; }
-        public DefaultBoolean AllowHtmlString { get; set; } = DefaultBoolean.Default;
-        public LabelAutoSizeMode AutoSizeMode { get { return AutoSize ? LabelAutoSizeMode.Default : LabelAutoSizeMode.None; } set { AutoSize = value != LabelAutoSizeMode.None; } }
-        public LineLocation LineLocation { get; set; }
         internal static string StripTags(string s) { return s == null ? null : Regex.Replace(s, "<[^>]*>", ""); }
         protected override void OnPaint(PaintEventArgs e)
         {
@@ -86,7 +80,6 @@ namespace DevExpress.XtraEditors
             if (Appearance.Image != null && Image == null) Image = Appearance.Image;
         }
     }
-    public enum LineLocation { Default, None, Left, Right, Top, Bottom, Center }
 
     /// <summary>Label with a link: a click raises HyperlinkClick.</summary>
     public class HyperlinkLabelControl : LabelControl
@@ -98,7 +91,7 @@ namespace DevExpress.XtraEditors
             base.OnMouseClick(e);
             string text = StripTags(Text);
             Match m = Regex.Match(Text ?? "", "<href\\s*=?\\s*\"?([^\">]*)\"?>", RegexOptions.IgnoreCase);
-            HyperlinkClick?.Invoke(this, new HyperlinkClickEventArgs { Link = m.Success ? m.Groups[1].Value : text, Text = text, MouseArgs = e });
+            HyperlinkClick?.Invoke(this, new HyperlinkClickEventArgs { Link = m.Success ? m.Groups[1].Value : text, Text = text });
         }
     }
 
@@ -149,12 +142,6 @@ namespace DevExpress.XtraEditors
             get { return panelVisibility; }
             set { panelVisibility = value; Panel1Collapsed = value == SplitPanelVisibility.Panel2; Panel2Collapsed = value == SplitPanelVisibility.Panel1; }
         }
-        public SplitFixedPanel FixedPanel2 { get; set; }
-        public new SplitFixedPanel FixedPanel
-        {
-            get { return base.FixedPanel == System.Windows.Forms.FixedPanel.Panel1 ? SplitFixedPanel.Panel1 : base.FixedPanel == System.Windows.Forms.FixedPanel.Panel2 ? SplitFixedPanel.Panel2 : SplitFixedPanel.None; }
-            set { base.FixedPanel = value == SplitFixedPanel.Panel1 ? System.Windows.Forms.FixedPanel.Panel1 : value == SplitFixedPanel.Panel2 ? System.Windows.Forms.FixedPanel.Panel2 : System.Windows.Forms.FixedPanel.None; }
-        }
         void ISupportInitialize.BeginInit() { }
         void ISupportInitialize.EndInit() { }
     }
@@ -181,8 +168,6 @@ namespace DevExpress.XtraEditors
 
 namespace DevExpress.XtraEditors.DXErrorProvider
 {
-    public enum ErrorType { None, Default, Information, Warning, Critical, User1 }
-
     /// <summary>Error provider: SetError shows an error icon beside a control, ClearErrors removes all.</summary>
     public class DXErrorProvider : ErrorProvider
     {
@@ -195,7 +180,6 @@ namespace DevExpress.XtraEditors.DXErrorProvider
             base.SetError(control, errorText);
             if (string.IsNullOrEmpty(errorText)) withErrors.Remove(control); else withErrors.Add(control);
         }
-        public void SetError(Control control, string errorText, ErrorType errorType) { SetError(control, errorText); }
         public bool HasErrors { get { return withErrors.Count > 0; } }
         public void ClearErrors()
         {

@@ -19,7 +19,6 @@ namespace DevExpress.XtraWaitForm
         }
         public virtual void SetCaption(string caption) { }
         public virtual void SetDescription(string description) { }
-        public virtual void ProcessCommand(Enum cmd, object arg) { }
     }
 }
 
@@ -40,7 +39,6 @@ namespace DevExpress.XtraSplashScreen
 
         /// <summary>The manager of the form on screen, or null when none is shown.</summary>
         public static SplashScreenManager Default { get { return current; } }
-        public bool IsSplashFormVisible { get { return form != null && form.Visible; } }
 
         public static void ShowForm(Type type) { ShowForm(null, type, true, true, ParentFormState.Unlocked); }
         public static void ShowForm(Form parentForm, Type type) { ShowForm(parentForm, type, true, true, ParentFormState.Unlocked); }
@@ -84,6 +82,5 @@ namespace DevExpress.XtraSplashScreen
         {
             if (form is WaitForm w && !w.IsDisposed) { w.SetDescription(description); w.Refresh(); }
         }
-        public void SendCommand(Enum cmd, object arg) { if (form is WaitForm w) w.ProcessCommand(cmd, arg); }
     }
 }

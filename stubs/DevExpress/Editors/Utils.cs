@@ -20,7 +20,6 @@ namespace DevExpress.Utils
     public enum FormatType { None, Numeric, DateTime, Custom }
     public enum EditorShowMode { Default, MouseDown, MouseUp, Click, MouseDownFocused }
     public enum GroupElementLocation { Default, BeforeText, AfterText }
-    public enum ToolTipLocation { Default, BottomLeft, BottomCenter, BottomRight, TopLeft, TopCenter, TopRight, LeftTop, LeftCenter, LeftBottom, RightTop, RightCenter, RightBottom }
 
     /// <summary>Text layout options of an appearance.</summary>
     public class TextOptions
@@ -50,14 +49,12 @@ namespace DevExpress.Utils
         public bool UseBorderColor { get; set; }
         public bool UseFont { get; set; }
         public bool UseTextOptions { get; set; }
-        public bool UseImage { get; set; }
     }
 
     /// <summary>Colors, font and text options of a painted element.</summary>
     public class AppearanceObject
     {
         Font font;
-        public event EventHandler Changed;
         public AppearanceObject() { Options = new AppearanceOptions(); TextOptions = new TextOptions(); }
         public Color BackColor { get; set; }
         public Color BackColor2 { get; set; }
@@ -70,7 +67,6 @@ namespace DevExpress.Utils
         public Image Image { get; set; }
         public AppearanceOptions Options { get; private set; }
         public TextOptions TextOptions { get; private set; }
-        public HorzAlignment HAlignment { get { return TextOptions.HAlignment; } }
 
         public void DrawString(GraphicsCache cache, string text, Rectangle bounds)
         {
@@ -83,7 +79,6 @@ namespace DevExpress.Utils
             BackColor = source.BackColor; BackColor2 = source.BackColor2; ForeColor = source.ForeColor; BorderColor = source.BorderColor;
             font = source.font; FontSizeDelta = source.FontSizeDelta; FontStyleDelta = source.FontStyleDelta; GradientMode = source.GradientMode; Image = source.Image;
         }
-        internal void OnChanged() { Changed?.Invoke(this, EventArgs.Empty); }
     }
 
     /// <summary>Format type and format string used to turn a value into display text.</summary>
@@ -116,7 +111,6 @@ namespace DevExpress.Utils
     {
         public string Link { get; set; }
         public string Text { get; set; }
-        public MouseEventArgs MouseArgs { get; set; }
     }
     public delegate void HyperlinkClickEventHandler(object sender, HyperlinkClickEventArgs e);
 
@@ -194,14 +188,10 @@ namespace DevExpress.Utils
         public Image Image { get; set; }
         public Image LargeImage { get; set; }
         public int ImageIndex { get; set; } = -1;
-        public int LargeImageIndex { get; set; } = -1;
         public DevExpress.Utils.Svg.SvgImage SvgImage { get; set; }
-        public Size SvgImageSize { get; set; }
         public object Images { get; set; }
         public ImageUri ImageUri { get; } = new ImageUri();
         public ContentAlignment Location { get; set; }
-        public event EventHandler Changed;
-        internal void OnChanged() { Changed?.Invoke(this, EventArgs.Empty); }
     }
 
     public class ImageUri
@@ -219,7 +209,6 @@ namespace DevExpress.Utils.Svg
         public SvgImage() { }
         public SvgImage(Stream stream) { if (stream != null) { var ms = new MemoryStream(); stream.CopyTo(ms); Data = ms.ToArray(); } }
         public byte[] Data { get; private set; }
-        public static SvgImage FromStream(Stream stream) { return new SvgImage(stream); }
         public static SvgImage FromFile(string path) { using (var s = File.OpenRead(path)) return new SvgImage(s); }
     }
 }

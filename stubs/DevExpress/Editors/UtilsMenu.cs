@@ -28,7 +28,6 @@ namespace DevExpress.Utils.Menu
         public object Tag { get; set; }
         public Image Image { get; set; }
         public ImageOptions ImageOptions { get; } = new ImageOptions();
-        public Keys Shortcut { get; set; }
         public DXMenuItemCollection Collection { get; internal set; }
         /// <summary>Raises Click as a user's click would.</summary>
         public void GenerateClickEvent() { OnClick(EventArgs.Empty); }
@@ -37,26 +36,8 @@ namespace DevExpress.Utils.Menu
         /// <summary>The WinForms menu item standing in for this one.</summary>
         internal virtual ToolStripItem CreateToolStripItem()
         {
-            var t = new ToolStripMenuItem(Caption, Image ?? ImageOptions.Image) { Enabled = Enabled, Tag = this, ShortcutKeys = Shortcut };
+            var t = new ToolStripMenuItem(Caption, Image ?? ImageOptions.Image) { Enabled = Enabled, Tag = this };
             t.Click += (s, e) => GenerateClickEvent();
-            return t;
-        }
-    }
-
-    public class DXMenuCheckItem : DXMenuItem
-    {
-        public event EventHandler CheckedChanged;
-        bool isChecked;
-        public DXMenuCheckItem() { }
-        public DXMenuCheckItem(string caption) : base(caption) { }
-        public DXMenuCheckItem(string caption, bool check) : base(caption) { isChecked = check; }
-        public DXMenuCheckItem(string caption, bool check, Image image, EventHandler checkedChanged) : base(caption, null, image) { isChecked = check; if (checkedChanged != null) CheckedChanged += checkedChanged; }
-        public bool Checked { get { return isChecked; } set { if (isChecked == value) return; isChecked = value; CheckedChanged?.Invoke(this, EventArgs.Empty); } }
-        protected override void OnClick(EventArgs e) { Checked = !Checked; base.OnClick(e); }
-        internal override ToolStripItem CreateToolStripItem()
-        {
-            var t = (ToolStripMenuItem)base.CreateToolStripItem();
-            t.Checked = Checked;
             return t;
         }
     }
@@ -102,10 +83,8 @@ namespace DevExpress.Utils.Menu
     /// <summary>Pop-up menu. ShowPopup raises BeforePopup, then shows the items as a ContextMenuStrip.</summary>
     public class DXPopupMenu : DXSubMenuItem
     {
-        public event EventHandler CloseUp;
         public DXPopupMenu() : base("") { }
         public DXPopupMenu(EventHandler beforePopup) : base("") { if (beforePopup != null) BeforePopup += beforePopup; }
-        public MenuViewType MenuViewType { get; set; }
 
         /// <summary>Shows the menu at a point of a control.</summary>
         public void ShowPopup(Control control, Point pos)
@@ -114,7 +93,7 @@ namespace DevExpress.Utils.Menu
             if (Items.Count == 0 || control == null) return;
             var strip = new ContextMenuStrip();
             AddItems(strip.Items, Items);
-            strip.Closed += (s, e) => { CloseUp?.Invoke(this, EventArgs.Empty); control.BeginInvoke((Action)strip.Dispose); };
+            strip.Closed += (s, e) => { control.BeginInvoke((Action)strip.Dispose); };
             strip.Show(control, pos);
         }
 
@@ -126,16 +105,6 @@ namespace DevExpress.Utils.Menu
                 if (i.BeginGroup && target.Count > 0) target.Add(new ToolStripSeparator());
                 target.Add(i.CreateToolStripItem());
             }
-        }
-    }
-    public enum MenuViewType { Menu, RibbonMiniToolbar, Toolbar }
-
-    public static class MenuManagerHelper
-    {
-        /// <summary>Shows a menu through a menu manager when given one, else as a context menu.</summary>
-        public static void ShowMenu(DXPopupMenu menu, IDXMenuManager manager, Control control, Point pos)
-        {
-            if (manager != null) manager.ShowPopupMenu(menu, control, pos); else menu.ShowPopup(control, pos);
         }
     }
 }

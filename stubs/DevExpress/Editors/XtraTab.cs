@@ -12,19 +12,9 @@ namespace DevExpress.XtraTab
     public class XtraTabPage : TabPage
     {
         bool pageEnabled = true;
-        public XtraTabPage() { Appearance = new PageAppearance(); UseVisualStyleBackColor = true; }
+        public XtraTabPage() { UseVisualStyleBackColor = true; }
         public XtraTabPage(string text) : this() { Text = text; }
         public bool PageEnabled { get { return pageEnabled; } set { pageEnabled = value; foreach (Control c in Controls) c.Enabled = value; } }
-        public bool PageVisible { get; set; } = true;
-        public PageAppearance Appearance { get; private set; }
-        public DevExpress.Utils.ImageOptions ImageOptions { get; } = new DevExpress.Utils.ImageOptions();
-        public string Tooltip { get; set; }
-    }
-
-    public class PageAppearance
-    {
-        public AppearanceObject Header { get; } = new AppearanceObject();
-        public AppearanceObject PageClient { get; } = new AppearanceObject();
     }
 
     /// <summary>The pages of an XtraTabControl, typed as XtraTabPage.</summary>
@@ -46,31 +36,12 @@ namespace DevExpress.XtraTab
         public IEnumerator GetEnumerator() { return owner.TabPages.GetEnumerator(); }
     }
 
-    public class TabPageChangedEventArgs : EventArgs
-    {
-        public TabPageChangedEventArgs(XtraTabPage prevPage, XtraTabPage page) { PrevPage = prevPage; Page = page; }
-        public XtraTabPage PrevPage { get; private set; }
-        public XtraTabPage Page { get; private set; }
-    }
-    public delegate void TabPageChangedEventHandler(object sender, TabPageChangedEventArgs e);
-    public class TabPageChangingEventArgs : TabPageChangedEventArgs
-    {
-        public TabPageChangingEventArgs(XtraTabPage prevPage, XtraTabPage page) : base(prevPage, page) { }
-        public bool Cancel { get; set; }
-    }
-    public delegate void TabPageChangingEventHandler(object sender, TabPageChangingEventArgs e);
-
     public class XtraTabControl : TabControl, ISupportInitialize
     {
-        XtraTabPage lastPage;
-        public event TabPageChangedEventHandler SelectedPageChanged;
-        public event TabPageChangingEventHandler SelectedPageChanging;
-        public XtraTabControl() { LookAndFeel = new UserLookAndFeel(this); TabPages = new XtraTabPageCollection(this); AppearancePage = new PageAppearance(); }
+        public XtraTabControl() { LookAndFeel = new UserLookAndFeel(this); TabPages = new XtraTabPageCollection(this); }
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
         public UserLookAndFeel LookAndFeel { get; private set; }
         public new XtraTabPageCollection TabPages { get; private set; }
-        public PageAppearance AppearancePage { get; private set; }
-        public DefaultBoolean ShowTabHeader { get; set; } = DefaultBoolean.Default;
         bool byCode;
         /// <summary>Selecting from code may pick a page that is not enabled; the user cannot.</summary>
         public XtraTabPage SelectedTabPage { get { return SelectedTab as XtraTabPage; } set { byCode = true; try { SelectedTab = value; } finally { byCode = false; } } }
@@ -79,17 +50,7 @@ namespace DevExpress.XtraTab
         {
             var page = e.TabPage as XtraTabPage;
             if (page != null && !page.PageEnabled && e.Action == TabControlAction.Selecting && !byCode) { e.Cancel = true; return; }
-            var ce = new TabPageChangingEventArgs(lastPage, page);
-            SelectedPageChanging?.Invoke(this, ce);
-            e.Cancel = ce.Cancel;
             base.OnSelecting(e);
-        }
-        protected override void OnSelectedIndexChanged(EventArgs e)
-        {
-            base.OnSelectedIndexChanged(e);
-            var prev = lastPage;
-            lastPage = SelectedTabPage;
-            SelectedPageChanged?.Invoke(this, new TabPageChangedEventArgs(prev, lastPage));
         }
         void ISupportInitialize.BeginInit() { }
         void ISupportInitialize.EndInit() { }

@@ -17,7 +17,8 @@ using Xunit;
 
 namespace CybeVel.Tests.WinForm
 {
-    // Issue 6, UI support: grid state, SQL highlighting, rich text dialog, spreadsheet save command.
+    // Issue 6, UI support: grid and tree state, SQL highlighting, the entry form's save command (the rich
+    // text dialog is in RichTextDialogTests below).
     public class UiSupportTests
     {
         private static Guid Key(int id) => new Guid(id, 0, 0, new byte[8]);
