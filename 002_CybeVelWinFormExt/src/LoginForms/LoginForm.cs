@@ -301,6 +301,7 @@ namespace CybeVel.WinFormExt.LoginForms
                 AppManager.Password = txtPassword.Text;
 
                 AppManager.IsConnected = true;
+                AppManager.ConnectionString = AppManager.SqlConnectionString(AppManager.DbServerName, AppManager.DbName, AppManager.UserName, AppManager.Password, AppManager.IsTrustedConnection, AppManager.TrustServerCertificate);
                 Connection = global::CybeVel.CommonExt.Base.Connection.Db;
 
                 // Save recent connection values

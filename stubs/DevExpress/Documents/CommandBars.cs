@@ -61,8 +61,10 @@ namespace DevExpress.XtraPrinting.Preview
 namespace DevExpress.XtraRichEdit.UI
 {
     /// <summary>Links rich-edit bar items to the control they act on.</summary>
-    public class RichEditBarController : Component
+    public class RichEditBarController : Component, ISupportInitialize
     {
+        public void BeginInit() { }
+        public void EndInit() { }
         RichEditControl control;
         public RichEditBarController() { BarItems = new RichEditBarItemCollection(this); }
         public RichEditBarController(IContainer container) : this() { if (container != null) container.Add(this); }

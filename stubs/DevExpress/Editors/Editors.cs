@@ -251,13 +251,25 @@ namespace DevExpress.XtraEditors
             buttonPanel.Controls.Clear();
             foreach (EditorButton eb in GetShownButtons())
             {
-                var b = new Button { Text = eb.DisplayCaption, Width = eb.Width > 0 ? eb.Width : 22, Height = MaskBox.PreferredHeight, Margin = Padding.Empty, Enabled = eb.Enabled, Image = eb.Image ?? eb.ImageOptions.Image, Tag = eb, TabStop = false, Padding = Padding.Empty };
-                if (b.Image != null && string.IsNullOrEmpty(eb.Caption)) b.Text = "";
+                var b = new GlyphButton { Caption = eb.DisplayCaption, Width = eb.Width > 0 ? eb.Width : 22, Height = MaskBox.PreferredHeight, Margin = Padding.Empty, Enabled = eb.Enabled, Image = eb.Image ?? eb.ImageOptions.Image, Tag = eb, TabStop = false };
+                if (b.Image != null && string.IsNullOrEmpty(eb.Caption)) b.Caption = "";
                 b.MouseDown += (s, e) => { if (e.Button == MouseButtons.Left) OnPressButton(new EditorButtonObjectInfoArgs((EditorButton)((Button)s).Tag)); };
                 b.Click += (s, e) => OnClickButton(new EditorButtonObjectInfoArgs((EditorButton)((Button)s).Tag));
                 buttonPanel.Controls.Add(b);
             }
             buttonPanel.Visible = buttonPanel.Controls.Count > 0;
+        }
+
+        /// <summary>A small button drawing its caption itself (a plain Button leaves no room for text at this size).</summary>
+        sealed class GlyphButton : Button
+        {
+            public string Caption = "";
+            protected override void OnPaint(PaintEventArgs e)
+            {
+                base.OnPaint(e);
+                TextRenderer.DrawText(e.Graphics, Caption, Font, ClientRectangle, Enabled ? ForeColor : SystemColors.GrayText,
+                    TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter | TextFormatFlags.NoPadding);
+            }
         }
 
         /// <summary>The user pressed a button (mouse down).</summary>
