@@ -761,7 +761,9 @@ namespace CybeVel.WinFormExt.LoginForms
                          MessageBoxButtons.OK,
                          MessageBoxIcon.Information);
 
-                RecentConnections.RemoveAt(RecentConnections.IndexOf(listBoxConnections.SelectedItem));
+                RecentConnections.Remove(listBoxConnections.SelectedItem);
+                listBoxConnections.DataSource = null;
+                listBoxConnections.DataSource = RecentConnections;
 
             }
         }
