@@ -86,8 +86,7 @@ namespace CybeVel.Example
                     Item("&Process wizard", (s, e) => Child(new CountWizard(), "Process wizard")),
                     Item("&Start page", (s, e) => Open(new StartPage { aURL = "about:blank" })),
                     Item("Code &generator", (s, e) => Open(new CodeGeneratorForm())),
-                    Item("Sc&heduler", OpenScheduler)),
-                Menu("&Window", Item("&Cascade", (s, e) => LayoutMdi(MdiLayout.Cascade)))});
+                    Item("Sc&heduler", OpenScheduler))});
             Controls.Add(MainMenuStrip);
         }
 
@@ -112,11 +111,10 @@ namespace CybeVel.Example
 
         #region Hosting
         /// <summary>A form of the library, as an MDI child.</summary>
-        Form Open(Form form)
+        void Open(Form form)
         {
             form.MdiParent = this;
             form.Show();
-            return form;
         }
 
         /// <summary>A dialog of the library, modal over the main form.</summary>
@@ -139,9 +137,9 @@ namespace CybeVel.Example
         }
 
         /// <summary>
-        /// A tree control (its PanelName set to panelName) in a dock panel of this form (its ParentForm is then this MDI parent),
-        /// and the MDI child, named PanelName, that receives the detail grid of the clicked node.
-        /// GridExtPL's "sync explorer" looks for the dock panel named like that child.
+        /// A tree control, its PanelName set to panelName, in a dock panel of this form (so that its
+        /// ParentForm is this MDI parent), and the MDI child named panelName that receives the detail
+        /// grid of the clicked node. GridExtPL's "sync explorer" finds the dock panel by that name too.
         /// </summary>
         void Tree(Control tree, string panelName, string title)
         {

@@ -87,7 +87,8 @@ GO
 
 -- Column and parameter metadata (ssp_PrepareGrid). ColumnGroupID_FK is
 -- IdRepository.METALIST_METACOLUMNGROUPE_VALUE or _PARAMETER; pDataTypeID_FK a key of
--- IdRepository.GUIDToSqlDbType. pGroupByOrder -1 and pSortByOrder NULL: not grouped, not sorted.
+-- IdRepository.GUIDToSqlDbType. pGroupByOrder -1, pSortByOrder NULL, pBackColor NULL: not grouped, not
+-- sorted, no colour.
 CREATE TABLE [dbo].[MetaColumns] (
 	[ColumnID] uniqueidentifier NOT NULL DEFAULT (newid()),
 	[QueryID_FK] uniqueidentifier NOT NULL,
@@ -100,7 +101,7 @@ CREATE TABLE [dbo].[MetaColumns] (
 	[pVisible] int NOT NULL DEFAULT (1),
 	[pWidth] int NOT NULL DEFAULT (100),
 	[pLocked] bit NOT NULL DEFAULT (0),
-	[pBackColor] int NOT NULL DEFAULT (0),
+	[pBackColor] int NULL,
 	[pMerge] bit NOT NULL DEFAULT (0),
 	[pGroupByOrder] int NOT NULL DEFAULT (-1),
 	[pSortByOrder] int NULL,

@@ -79,14 +79,16 @@ namespace CybeVel.WinFormExt
         }
 
         /// <summary>
-        /// On Yes, cancellation is requested and the UI thread blocks until the running DoProcess
-        /// call returns.
+        /// On Yes, cancellation is requested, the UI thread blocks until the running DoProcess
+        /// call returns, and WizardControlCancelClick subscribers are told.
         /// </summary>
         public void WizardControl_CancelClick(object sender, System.ComponentModel.CancelEventArgs e)
         {
             if (MessageBox.Show("Do you really want to exit ?", "", MessageBoxButtons.YesNo) == DialogResult.Yes)
             {
                 StopThread();
+                if (WizardControlCancelClickEvent != null)
+                    WizardControlCancelClickEvent(sender, e);
             } 
         }
 

@@ -82,7 +82,7 @@ namespace CybeVel.WinFormExt
 		}
 		/// <summary>
 		/// Types not listed here map to an empty string. Only value types get a trailing "?" when
-		/// the column is nullable; String and Byte never do. For example, a nullable "int" gives
+		/// the column is nullable; String and Byte() never do. For example, a nullable "int" gives
 		/// "Integer?".
 		/// </summary>
 		public string GetPropertyTypeString(string propertyName, bool isNullable)
@@ -103,7 +103,7 @@ namespace CybeVel.WinFormExt
 					break;
 				case "timestamp":
 				case "binary":
-					strReturnValue = "Byte";
+					strReturnValue = "Byte()";
 					break;
 				case "bit":
 					strReturnValue = "Boolean";

@@ -568,7 +568,7 @@ namespace CybeVel.WinFormExt
         /// <summary>
         /// Sets up the shared editors, the default menu options and the thread culture, and creates
         /// the template DetailView. The four Allow flags set to true here are reset by InitGridExt
-        /// right afterwards.
+        /// right afterwards when FormCtrlCD is set.
         /// </summary>
         public void GridLoadOption()
         {
@@ -1438,8 +1438,8 @@ namespace CybeVel.WinFormExt
             catch (System.Exception ex)
             {
                 // Both branches show the same text; only the line break before the hint differs. A
-                // failure is reported to the user, and result is left as it was before the
-                // exception.
+                // failure is reported to the user and returned as false.
+                result = false;
                 if (ex.InnerException != null && ex.InnerException is DBConcurrencyException)
                 {
                     CybeVel.WinFormExt.Forms.MessageWindow.ShowMessage(ex.Message + "Try to reload and modify again.", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, false);
@@ -2950,9 +2950,10 @@ namespace CybeVel.WinFormExt
         #endregion Main View Code
 
         /// <summary>
-        /// Every right is reset to false first, and rights are granted only when FormCtrlCD, PL and
-        /// a linked meta query are all present. If any of them is missing, AllowRead stays false:
-        /// no data is fetched, and InitGrid runs against whatever Dataset already holds.
+        /// With FormCtrlCD set, every right is reset to false first, and rights are granted only
+        /// when PL and a linked meta query are both present; otherwise AllowRead stays false, no
+        /// data is fetched, and InitGrid runs against whatever Dataset already holds. Without
+        /// FormCtrlCD the rights set by GridLoadOption are kept.
         /// </summary>
         public void InitGridExt(bool withChild = true)
         {
@@ -2961,13 +2962,13 @@ namespace CybeVel.WinFormExt
 
             GridControl1.BeginUpdate();
             CtrlName = FormCtrlCD;
-            AllowRead = false;
-            AllowUpdate = false;
-            AllowDelete = false;
-            AllowCreate = false;
 
             if (!string.IsNullOrWhiteSpace(FormCtrlCD))
             {
+                AllowRead = false;
+                AllowUpdate = false;
+                AllowDelete = false;
+                AllowCreate = false;
                 if (PL != null)
                 {
                     metaQID = AppManager.GetControlMqFromForm(FormCtrlCD, PL.QueryName);

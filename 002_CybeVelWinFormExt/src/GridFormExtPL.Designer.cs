@@ -279,7 +279,7 @@ namespace CybeVel.WinFormExt
             {
                 var dlgresult = CybeVel.WinFormExt.Forms.MessageWindow.ShowMessage(
                     "Les données ont été modifiées. Voulez-vous vraiment quitter ?",
-                    MessageBoxButtons.OK, MessageBoxIcon.Asterisk, false);
+                    MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk, false);
                 if (dlgresult != DialogResult.OK)
                 {
                     e.Cancel = true;

@@ -119,7 +119,7 @@ namespace CybeVel.WinFormExt
 
 		public void InitGridExt(bool withChild = true)
 		{
-			this.InitData(false);
+			this.InitData(withChild);
 
 			bool isVisibleBool = false;
 			DevExpress.XtraGrid.Views.Grid.GridView aDev;

@@ -263,7 +263,13 @@ namespace CybeVel.WinFormExt
         }
 
         public void TreeList1_MouseClick(object sender, MouseEventArgs e)
-        {}
+        {
+            TreeListHitInfo hi = TreeList1.CalcHitInfo(e.Location);
+            if (e.Button == MouseButtons.Right)
+                DoShowMainViewMenu(hi);
+            else if (e.Button == MouseButtons.Left && hi.HitInfoType == HitInfoType.Cell)
+                PopulateDetailSection(TreeList1.FocusedNode);
+        }
 
         /// <summary>
         /// Doubles single quotes so the value can sit inside a quoted SQL literal, for example

@@ -375,6 +375,10 @@ namespace CybeVel.WinFormExt
         {
              TreeListHitInfo hi =  TreeList1.CalcHitInfo(e.Location);
             TreeListNode lselectedNode = this.TreeList1.FocusedNode;
+            if (e.Button == MouseButtons.Right)
+            {
+                DoShowMainViewMenu(hi);
+            }
             if (e.Button == MouseButtons.Left)
             {
                 
@@ -493,7 +497,7 @@ namespace CybeVel.WinFormExt
 
                     if (bResult)
                     {
-                        MessageWindow.ShowMessage("Import MetaControls successful", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                        MessageWindow.ShowMessage("Import GCCTS successful", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     }
                 }
             }

@@ -359,8 +359,8 @@ namespace CybeVel.WinFormExt
 
             ActionOption aGridActionOption = null;
 
-            // Each grid menu handler below reads its data from the DXMenuItem's Tag. Export
-            // expects a single DataRow there, and ExportToMaster expects a List of DataRow.
+            // Each grid menu handler below reads its data from the DXMenuItem's Tag: the grid's
+            // focused DataRow.
             aGridActionOption = new ActionOption("SubjectMenu0", "ACT_00187", "Export Subject Security to " + AppManager.ExportToMasterDB, new System.EventHandler(this.ExportToMaster), true, true, null);
             aGridControl.GridActionOptionList.Add(aGridActionOption);
 
@@ -427,7 +427,7 @@ namespace CybeVel.WinFormExt
         private void ExportToMaster(object sender, System.EventArgs e)
         {
             bool aResult = false;
-            List<DataRow> aListRows = (List<DataRow>)((DXMenuItem)sender).Tag;
+            List<DataRow> aListRows = new List<DataRow> { (DataRow)((DXMenuItem)sender).Tag };
             foreach (DataRow row in aListRows)
             {
                 Guid iControlPropID = new Guid(row["ControlPropID"].ToString());

@@ -421,6 +421,10 @@ namespace CybeVel.WinFormExt
 			// The node is read from the focused node rather than from the hit info, so it relies
 			// on the click having already moved focus to the clicked row.
 			DevExpress.XtraTreeList.Nodes.TreeListNode current_node = this.TreeList1.FocusedNode;
+			if (e.Button == MouseButtons.Right)
+			{
+				DoShowMainViewMenu(_hi);
+			}
 			if (e.Button == MouseButtons.Left)
 			{
 				// Only a left click on a cell opens the detail grid; clicks on headers, buttons or
@@ -438,9 +442,9 @@ namespace CybeVel.WinFormExt
 		{
 			DevExpress.XtraGrid.Views.Grid.GridView gv = (DevExpress.XtraGrid.Views.Grid.GridView)sender;
 			DataRow vRow = gv.GetDataRow(e.RowHandle);
-			// Only rows of the MetaUserSociety table are kept in step; rows from any other table
-			// pass through unchanged.
-			if (vRow != null && vRow.Table.TableName == "MetaUserSociety")
+			// Only rows of the SocietyMetaUser table (tables are named after their query) are kept
+			// in step; rows from any other table pass through unchanged.
+			if (vRow != null && vRow.Table.TableName == "SocietyMetaUser")
 			{
 				// Every column whose name contains "Allow" reaches this branch, including AllowAll
 				// itself, so a new flag column with that text in its name would be handled as one

@@ -21,8 +21,7 @@ namespace CybeVel.WinFormExt
         }
 
         /// <summary>
-        /// Empty or null input does not clear the browser; it navigates to a fixed placeholder
-        /// address instead. The getter throws if Url is null.
+        /// Empty or null input shows a blank page (about:blank). The getter throws if Url is null.
         /// </summary>
         public string aURL
         {
@@ -40,7 +39,7 @@ namespace CybeVel.WinFormExt
                 }
                 else
                 {
-                    WebBrowser1.Url = new Uri("http://aboutblank");
+                    WebBrowser1.Url = new Uri("about:blank");
                 }
             }
         }

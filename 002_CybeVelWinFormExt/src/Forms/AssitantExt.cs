@@ -420,12 +420,10 @@ namespace CybeVel.WinFormExt.Forms
                 try
                 {
                     Tabpages = new List<ssp_MetaUserControlSecurity>();
-                    // The welcome and completion pages take slots 0 and 1, ahead of any pages
-                    // added from settings. In OnSelected mode the completion page therefore comes
-                    // right after welcome. Each Load inserts them again, so the list holds
+                    // The welcome page comes first and the completion page last, around any pages
+                    // added from settings. Each Load inserts them again, so the list holds
                     // duplicates if Load runs twice.
                     AssistantPages.Insert(0, tpWellcome);
-                    AssistantPages.Insert(1, tpComplete);
 
                     // Extra pages are only built when a component name is set. The default
                     // constructor sets it to the runtime type name, while the frmcd constructor
@@ -458,6 +456,13 @@ namespace CybeVel.WinFormExt.Forms
                         }
 
                        
+                    }
+                    AssistantPages.Add(tpComplete);
+                    // In OnSelected mode the tab control holds only the current page.
+                    if (tabVisible == TabVisibilty.OnSelected)
+                    {
+                        tabAssistant.TabPages.Clear();
+                        tabAssistant.TabPages.Add(tpWellcome);
                     }
 
                 }

@@ -259,9 +259,7 @@ namespace CybeVel.WinFormExt.Forms
         {
             using (SqlConnection conn = new SqlConnection())
             {
-                // Unlike the string OK saves, this one sets no Encrypt or TrustServerCertificate,
-                // so the client's defaults for those apply here.
-                conn.ConnectionString = string.Format("Data Source={0};Initial Catalog={1};Integrated Security=False;User ID={2};Password={3}", this.cboServer.Text, this.cboDatabase.Text, this.CopyToMasterUser.Text, this.CopyToMasterPassword.Text);
+                conn.ConnectionString = string.Format("Data Source={0};Initial Catalog={1};Integrated Security=False;User ID={2};Password={3};Encrypt=True;TrustServerCertificate=True", this.cboServer.Text, this.cboDatabase.Text, this.CopyToMasterUser.Text, this.CopyToMasterPassword.Text);
 
                 try
                 {

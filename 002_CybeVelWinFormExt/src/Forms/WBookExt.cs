@@ -446,7 +446,9 @@ namespace CybeVel.WinFormExt.Forms
                             LastSelectedCell = sheet.SelectedCell.ExistingCells.FirstOrDefault();
                         }
                     }
-                    selectionchanged_handled = true;
+                    // A selection the user made has not been moved by a key yet, so the next key
+                    // starts past it.
+                    selectionchanged_handled = false;
                 }
             }
 

@@ -483,6 +483,8 @@ namespace CybeVel.WinFormExt.LoginForms
             {
 
                 cmbServer.Properties.Items.Clear();
+                ServerList = new ArrayList();
+                ListServerloaded = false;
                 XmlDocument xmlDoc = new XmlDocument();
                 xmlDoc.XmlResolver = null;
                 xmlDoc.Load(ServerListFile);
@@ -492,7 +494,7 @@ namespace CybeVel.WinFormExt.LoginForms
                     {
                         foreach (XmlNode child in node.ChildNodes)
                         {
-                            cmbServer.Properties.Items.Add(child.Attributes["Server"].Value);
+                            ServerList.Add(child.Attributes["Server"].Value);
                             cmbServer.Enabled = true;
                         }
                     }

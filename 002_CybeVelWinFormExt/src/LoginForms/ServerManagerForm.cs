@@ -42,7 +42,7 @@ namespace CybeVel.WinFormExt.LoginForms
             // each filled only when their call returns items.
             list = SMOExt.GetNetworkServerList("(local)", false);
 
-            if (list.Count > 0)
+            if (list != null && list.Count > 0)
             {
                 foreach (var server in list)
                 {
@@ -52,7 +52,7 @@ namespace CybeVel.WinFormExt.LoginForms
 
             list = null;
             list = SMOExt.GetLocalServerList(false);
-            if (list.Count > 0)
+            if (list != null && list.Count > 0)
             {
                 foreach (var server in list)
                 {

@@ -2,7 +2,7 @@
 // callers (ReportPrintForm, XtraReport, grid CSV export options). There is no layout engine: a document is a
 // title and a table of text (the report's data); the preview shows it as text, exports write it as plain text
 // (PDF/TXT/RTF/HTML/MHT as text or simple HTML, CSV with its separator, XLSX in the spreadsheet stand-in's XML
-// format), and printing sends the text lines to System.Drawing.Printing.
+// format), and printing sends the text lines to System.Drawing.Printing (or, with "Print to file", to a file).
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -142,7 +142,13 @@ namespace DevExpress.XtraPrinting
         {
             using (var pd = CreatePrintDocument())
             using (var dlg = new PrintDialog { Document = pd, UseEXDialog = true })
-                if (dlg.ShowDialog() == DialogResult.OK) pd.Print();
+            {
+                if (dlg.ShowDialog() != DialogResult.OK) return;
+                if (!pd.PrinterSettings.PrintToFile) { pd.Print(); return; }
+                // "Print to file" (the choice where no printer is): the text lines go to a file the user names.
+                using (var d = new SaveFileDialog { Title = "Print to file", Filter = "Printer files (*.prn)|*.prn", FileName = Document.Title ?? "Document" })
+                    if (d.ShowDialog() == DialogResult.OK) ExportToText(d.FileName);
+            }
         }
         PrintDocument CreatePrintDocument()
         {

@@ -110,13 +110,29 @@ namespace DevExpress.XtraEditors
         void ISupportInitialize.EndInit() { }
     }
 
-    /// <summary>List box.</summary>
+    /// <summary>List box. DataSource fills Items from the given list (a copy: set it again after the
+    /// list changed) rather than binding, which under Mono fails when a changed list is bound again.</summary>
     public class ListBoxControl : ListBox, ISupportInitialize
     {
+        object dataSource;
         public ListBoxControl() { LookAndFeel = new UserLookAndFeel(this); Appearance = new AppearanceObject(); IntegralHeight = false; }
+        public new object DataSource
+        {
+            get { return dataSource; }
+            set
+            {
+                dataSource = value;
+                BeginUpdate();
+                try
+                {
+                    Items.Clear();
+                    if (value != null && ListBindingHelper.GetList(value) is IEnumerable list) foreach (object o in list) Items.Add(o);
+                }
+                finally { EndUpdate(); }
+            }
+        }
         public UserLookAndFeel LookAndFeel { get; private set; }
         public AppearanceObject Appearance { get; private set; }
-        public object EditValue { get { return SelectedValue ?? SelectedItem; } }
         void ISupportInitialize.BeginInit() { }
         void ISupportInitialize.EndInit() { }
     }

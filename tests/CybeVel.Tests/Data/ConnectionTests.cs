@@ -28,8 +28,8 @@ namespace CybeVel.Tests.Data
                 SqlCommand cmd = Connection.Command();
                 Assert.Same(shared, cmd.Connection);
                 Assert.Equal(ConnectionState.Open, shared.State);
-                cmd.CommandText = "SELECT COUNT(*) FROM [dbo].[MetaUsers]";
-                Assert.Equal(3, (int)cmd.ExecuteScalar());
+                cmd.CommandText = "SELECT COUNT(*) FROM [dbo].[MetaUsers] WHERE [UserName] = N'jdoe'";
+                Assert.Equal(1, (int)cmd.ExecuteScalar());
 
                 using (SqlCommand other = Connection.CommandWithNewConnection())
                 {

@@ -186,6 +186,313 @@ namespace CybeVel.Tests.WinForm
                 if (rowId != Guid.Empty) DeleteEntryForm(rowId);
             }
         }
+
+        [Fact]
+        public void EntryFormGoesToAnEncryptedSbxlFileAndBackAndClosingAsksToSave()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "e2e-docs-" + Guid.NewGuid().ToString("N") + ".sbxl");
+            Guid rowId = Guid.Empty;
+            try
+            {
+                using (var form = new StockCountForm(EntryFormTemplate) { newForm = true })
+                {
+                    form.Show();
+                    Pump();
+                    form.Sheet.Document.Worksheets[0].Cells["B6"].Value = 42;
+                    AnswerFileDialog(file);
+                    form.Sheet.ExecuteCommand(SpreadsheetCommandId.FileSaveAs); // Ctrl+Alt+S
+                    Assert.True(File.Exists(file));
+                    // Encrypted: the sheet's text is not in the file.
+                    Assert.DoesNotContain("Stock count", System.Text.Encoding.UTF8.GetString(File.ReadAllBytes(file)));
+
+                    form.Sheet.Document.Worksheets[0].Cells["B6"].Value = 1;
+                    AnswerFileDialog(file);
+                    // Loading over a changed sheet first asks whether to save it to the database.
+                    WhenShown("MessageBox", box => Click(box, "No"));
+                    form.Sheet.ExecuteCommand(SpreadsheetCommandId.FileOpen); // Ctrl+O
+                    Assert.Equal("42", Cell(form.Sheet, "B6"));
+
+                    // Closing with changes asks whether to save, and Yes saves to the database.
+                    form.Sheet.Document.Worksheets[0].Cells["B2"].Value = "EF-T42";
+                    bool asked = false;
+                    WhenShown("MessageBox", box => { asked = true; Click(box, "Yes"); });
+                    form.Close();
+                    rowId = form.RowId;
+                    Assert.True(asked);
+                    Assert.Equal("EF-T42", EntryFormRow(rowId)["EntryFormCD"]);
+                }
+            }
+            finally
+            {
+                File.Delete(file);
+                if (rowId != Guid.Empty) DeleteEntryForm(rowId);
+            }
+        }
+        #endregion
+
+        #region W25, W26 reports
+        static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).GetValue(owner);
+        }
+
+        [Fact]
+        public void StoredReportAsksItsParameterShowsItsRowsAndPrintsExportsAndSaves()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "e2e-docs-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            try
+            {
+                // As the report menu opens it: the stored layout by name, the query its row names.
+                var report = new MetaXtraReport { ReportName = "Product stock (layout)", QueryName = "ProductStock" };
+                WhenShown("MqParamForm", f =>
+                {
+                    DataRow param = ((MqParamForm)f).SelectedParam;
+                    param["@MinQty"] = 50;
+                    Click(f, "OK");
+                });
+                report.InitDataReport();
+                Assert.Empty(messages);
+                Assert.Equal("ProductStock", report.Name); // from the stored layout
+                Assert.Equal(new[] { "P-001" }, ((DataTable)report.DataSource).Rows.Cast<DataRow>().Select(r => r["ProductCD"].ToString()));
+
+                using (var form = new ReportPrintForm { Report = report })
+                {
+                    form.Show();
+                    Pump();
+                    var preview = Field<DevExpress.XtraPrinting.Control.PrintControl>(form, "MyPrintCtrl");
+                    Assert.Contains("P-001", All(preview).OfType<TextBox>().Single().Text);
+
+                    // Print: no printer here, so "Print to file".
+                    string printed = Path.Combine(dir, "stock.prn");
+                    WhenShown("DialogForm", dlg =>
+                    {
+                        All(dlg).OfType<CheckBox>().First(c => c.Text.Replace("&", "") == "Print to file").Checked = true;
+                        AnswerFileDialog(printed);
+                        Click(dlg, "OK");
+                    });
+                    Field<DevExpress.XtraBars.BarItem>(form, "PrintPreviewBarItem8").PerformClick();
+                    Assert.Contains("P-001", File.ReadAllText(printed));
+
+                    // Export to PDF.
+                    string exported = Path.Combine(dir, "stock.pdf");
+                    AnswerFileDialog(exported);
+                    Field<DevExpress.XtraBars.BarItem>(form, "PrintPreviewBarCheckItem1").PerformClick();
+                    Assert.Contains("P-001", File.ReadAllText(exported));
+
+                    // Save.
+                    string saved = Path.Combine(dir, "stock.txt");
+                    AnswerFileDialog(saved);
+                    Field<DevExpress.XtraBars.BarItem>(form, "PrintPreviewBarItem7").PerformClick();
+                    Assert.Contains("P-001", File.ReadAllText(saved));
+                    Assert.Empty(messages);
+                }
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+        [Fact]
+        public void ReportLayoutsAreReadFromTextAndSavedAndReadAsUtf8Bytes()
+        {
+            // The seeded layout is stored as text (Data).
+            DevExpress.XtraReports.UI.XtraReport stored = RptNotification.GetReportFromDB("Product stock (layout)");
+            Assert.Equal("ProductStock", stored.Name);
+            Assert.Equal(3, stored.Bands.Count);
+
+            // Saved under a new template id (UTF-8 bytes by default), then read back by id and by name.
+            Guid id = Guid.NewGuid();
+            stored.Name = "E2E stock " + id.ToString("N");
+            stored.Bands.RemoveAt(0);
+            try
+            {
+                Assert.True(RptNotification.SaveReportInDB(stored, id, Guid.Empty, Guid.Empty, Guid.Empty, Guid.Empty, Seed.ProductStockQuery));
+                DevExpress.XtraReports.UI.XtraReport byId = RptNotification.GetReportFromDB(id);
+                Assert.Equal(stored.Name, byId.Name);
+                Assert.Equal(2, byId.Bands.Count);
+                Assert.Equal(2, RptNotification.GetReportFromDB(stored.Name).Bands.Count);
+            }
+            finally
+            {
+                using (SqlCommand cmd = Connection.CommandWithNewConnection())
+                {
+                    cmd.CommandText = "DELETE FROM DocumentTemplates WHERE DocumentTemplateId = @id";
+                    cmd.Parameters.AddWithValue("@id", id);
+                    cmd.ExecuteNonQuery();
+                    cmd.Connection.Close();
+                }
+            }
+        }
+
+        [Fact]
+        public void DesignerOpensARepxFileThroughTheCustomOpenHandlerKeepingTheReportTag()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "e2e-docs-" + Guid.NewGuid().ToString("N") + ".repx");
+            try
+            {
+                new DevExpress.XtraReports.UI.XtraReport { Name = "FromFile" }.SaveLayoutToXml(file);
+                using (var host = new Form())
+                {
+                    var designer = new DevExpress.XtraReports.UserDesigner.XRDesignMdiController { ContainerControl = host };
+                    designer.AddCommandHandler(new CustomOpenHandler(designer));
+                    DevExpress.XtraReports.UI.XtraReport report = RptNotification.GetReportFromDB("ProductStock");
+                    report.Tag = "attached";
+                    designer.OpenReport(report);
+                    host.Show();
+
+                    AnswerFileDialog(file);
+                    designer.ActiveDesignPanel.ExecCommand(DevExpress.XtraReports.UserDesigner.ReportCommand.OpenFile);
+
+                    Assert.Equal(new[] { "do you wish to continue" }, messages);
+                    Assert.Equal("FromFile", designer.ActiveDesignPanel.Report.Name);
+                    Assert.Equal("attached", designer.ActiveDesignPanel.Report.Tag);
+                }
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+        #endregion
+
+        #region W27 document templates, W28 labels
+        static readonly Guid WelcomeDocument = new Guid("371A61E2-7734-5422-85F6-C329B90D7AA2");
+
+        [Fact]
+        public void DocumentTemplateLoadsByIdAndByCodeAndSavesItsEditedText()
+        {
+            object original = Scalar("SELECT DocumentData FROM DocumentTemplates WHERE DocumentTemplateId = @id", WelcomeDocument);
+            try
+            {
+                using (var byId = new MetaXtraDocument(WelcomeDocument))
+                {
+                    Assert.Equal("DOC-0001", byId.DocumentCode);
+                    Assert.StartsWith("Welcome to CybeVel.", byId.Text);
+                }
+                using (var document = new MetaXtraDocument("DOC-0001"))
+                {
+                    Assert.Equal(WelcomeDocument, document.DocumentTemplateID);
+                    Assert.Equal("Welcome", document.DocumentName);
+                    document.AppendText("Edited.");
+                    document.SaveMetaDocument();
+                }
+                Assert.StartsWith(@"{\rtf", (string)Scalar("SELECT DocumentData FROM DocumentTemplates WHERE DocumentTemplateId = @id", WelcomeDocument));
+                using (var again = new MetaXtraDocument("DOC-0001"))
+                {
+                    Assert.StartsWith("Welcome to CybeVel.", again.Text);
+                    Assert.EndsWith("Edited.", again.Text.TrimEnd('\n'));
+                    Assert.Equal("Welcome letter", again.DocumentDesc);
+                    Assert.Null(again.CategoryId);
+                }
+                Assert.Empty(messages);
+            }
+            finally
+            {
+                Scalar("UPDATE DocumentTemplates SET DocumentData = @value WHERE DocumentTemplateId = @id", WelcomeDocument, original);
+            }
+        }
+
+        static object Scalar(string sql, Guid id, object value = null)
+        {
+            using (SqlCommand cmd = Connection.CommandWithNewConnection())
+            {
+                cmd.CommandText = sql;
+                cmd.Parameters.AddWithValue("@id", id);
+                if (value != null) cmd.Parameters.AddWithValue("@value", value);
+                object result = cmd.ExecuteScalar();
+                cmd.Connection.Close();
+                return result;
+            }
+        }
+
+        [Fact]
+        public void LabelDialogHandsBackTheSequenceAndTheNumberOfCopies()
+        {
+            using (var labels = new Etiquette())
+            {
+                WhenShown("Etiquette", f =>
+                {
+                    Field<DevExpress.XtraEditors.TextEdit>(f, "txtNoSequence").Text = "SEQ-0042";
+                    Field<DevExpress.XtraEditors.TextEdit>(f, "txtNbCopie").Text = "3";
+                    All(f).OfType<Button>().First(b => b.DialogResult == DialogResult.OK).PerformClick();
+                });
+                Assert.Equal(DialogResult.OK, labels.ShowDialog());
+                Assert.Equal("SEQ-0042", labels.NoSequence);
+                Assert.Equal(3, labels.NbCopie);
+
+                // No number of copies, or not a number: one copy.
+                Field<DevExpress.XtraEditors.TextEdit>(labels, "txtNbCopie").Text = "";
+                Assert.Equal(1, labels.NbCopie);
+                Field<DevExpress.XtraEditors.TextEdit>(labels, "txtNbCopie").Text = "x2";
+                Assert.Equal(1, labels.NbCopie);
+            }
+        }
+        #endregion
+
+        #region W29 rich text editors
+        /// <summary>When the rich text dialog opens, adds text to it and presses OK.</summary>
+        static void EditInRichTextDialog(string added)
+        {
+            WhenShown("RichTextEditExtForm", f =>
+            {
+                All(f).OfType<DevExpress.XtraRichEdit.RichEditControl>().Single().AppendText(added);
+                Click(f, "OK");
+            });
+        }
+
+        [Fact]
+        public void RichTextColumnOfAGridIsEditedInTheRichTextDialog()
+        {
+            var table = new DataTable("Notes");
+            table.Columns.Add("Code", typeof(string));
+            table.Columns.Add("Note", typeof(string));
+            table.Rows.Add("N1", @"{\rtf1\ansi First note\par}");
+            using (var form = new Form())
+            {
+                var grid = new DevExpress.XtraGrid.GridControl { Dock = DockStyle.Fill };
+                var view = new DevExpress.XtraGrid.Views.Grid.GridView(grid);
+                grid.MainView = view;
+                var richText = new RepositoryItemButtonRichTextEditExt();
+                grid.RepositoryItems.Add(richText);
+                form.Controls.Add(grid);
+                grid.DataSource = table;
+                view.Columns["Note"].ColumnEdit = richText;
+                form.Show();
+                Pump();
+
+                view.FocusedRowHandle = 0;
+                view.FocusedColumn = view.Columns["Note"];
+                view.ShowEditor();
+                var editor = Assert.IsType<ButtonRichTextEditExt>(view.ActiveEditor);
+                Assert.IsType<RepositoryItemButtonRichTextEditExt>(editor.Properties);
+                EditInRichTextDialog(" Checked.");
+                All(editor).OfType<Button>().First().PerformClick();
+                view.CloseEditor();
+
+                string note = table.Rows[0]["Note"].ToString();
+                Assert.StartsWith(@"{\rtf", note);
+                var check = new RichTextBox { Rtf = note };
+                Assert.Contains("First note", check.Text);
+                Assert.Contains("Checked.", check.Text);
+            }
+        }
+
+        [Fact]
+        public void CodeButtonEditorEditsItsValueInTheRichTextDialog()
+        {
+            using (var form = new Form())
+            {
+                var code = new ButtonCodeEditExt { Dock = DockStyle.Top, EditValue = "SELECT 1" };
+                form.Controls.Add(code);
+                form.Show();
+                EditInRichTextDialog(" FROM Products");
+                All(code).OfType<Button>().First().PerformClick();
+                Assert.Contains("SELECT 1", new RichTextBox { Rtf = code.EditValue.ToString() }.Text);
+                Assert.Contains("FROM Products", new RichTextBox { Rtf = code.EditValue.ToString() }.Text);
+                Assert.Empty(messages);
+            }
+        }
         #endregion
     }
 }

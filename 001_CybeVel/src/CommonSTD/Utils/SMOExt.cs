@@ -26,9 +26,10 @@ namespace CybeVel.CommonSTD.Utils
         {
             if (GetServerList_serverList == null | refresh)
             {
-                DataTable tbl = SmoApplication.EnumAvailableSqlServers();
+                DataTable tbl = null;
                 try
                 {
+                    tbl = SmoApplication.EnumAvailableSqlServers();
 
                     GetServerList_serverList = new ArrayList();
                     if (tbl.Rows.Count > 0)
@@ -62,9 +63,10 @@ namespace CybeVel.CommonSTD.Utils
 
         public static DataTable GetNetworkServerTable()
         {
-            DataTable tbl = SmoApplication.EnumAvailableSqlServers(false);
+            DataTable tbl = null;
             try
             {
+                tbl = SmoApplication.EnumAvailableSqlServers(false);
                 if (tbl.Rows.Count > 0)
                 {
                     return tbl;
@@ -171,9 +173,10 @@ namespace CybeVel.CommonSTD.Utils
         {
             if (GetNetworkServerList_serverList2 == null | refresh)
             {
-                DataTable tbl = SmoApplication.EnumAvailableSqlServers(false);
+                DataTable tbl = null;
                 try
                 {
+                    tbl = SmoApplication.EnumAvailableSqlServers(false);
                     GetNetworkServerList_serverList2 = new ArrayList();
                     if (tbl.Rows.Count > 0)
                     {
@@ -213,9 +216,10 @@ namespace CybeVel.CommonSTD.Utils
             {
                 // False should: Find me all servers that are local/accesible on Network and Local Servers which is not what our app requires.
                 // True should: Find only Local Servers which is needed
-                DataTable tbl = SmoApplication.EnumAvailableSqlServers(true);
+                DataTable tbl = null;
                 try
                 {
+                    tbl = SmoApplication.EnumAvailableSqlServers(true);
                     GetLocalServerList_serverList = new ArrayList();
                     if (tbl.Rows.Count > 0)
                     {
