@@ -959,6 +959,7 @@ namespace CybeVel.WinFormExt
                                     FormCtrlCD = null
                                 };
                                 GridExt.Dataset = aMetaDataSet;
+                                SplashScreenManager.CloseForm(false);
                                 return GridExt;
                             }
                             else

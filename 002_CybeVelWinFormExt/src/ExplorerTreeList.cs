@@ -617,8 +617,8 @@ namespace CybeVel.WinFormExt
         /// </summary>
         public virtual void InitData()
         {
-            // BeginUpdate is matched only inside the success path. If the merge fails, or an
-            // exception is caught, the tree is left in update mode.
+            // BeginUpdate is matched by the EndUpdate after the try, whether the merge fails or an
+            // exception is caught.
             TreeList1.BeginUpdate();
 
 
@@ -743,10 +743,9 @@ namespace CybeVel.WinFormExt
                     }
 
                     // This assumes at least one node exists; an empty result throws here, and the
-                    // catch below swallows the error. When that happens, EndUpdate and the
-                    // breadcrumb build are skipped.
+                    // catch below swallows the error. When that happens, the breadcrumb build is
+                    // skipped.
                     TreeList1.Nodes[0].RootNode.Expanded = true;
-                    TreeList1.EndUpdate();
 
                     BuildBreadCrumb(TreeList1.Nodes[0]);
                 }
@@ -758,6 +757,7 @@ namespace CybeVel.WinFormExt
             {
 
             }
+            TreeList1.EndUpdate();
 
 
 

@@ -671,7 +671,8 @@ namespace CybeVel.WinFormExt
                 {
                     MainQueryName = Dataset.Tables[0].TableName;
 
-                    PLMetaDataTable = PL.MetaDataTable;
+                    // The main table is the bound one, also when the caller gave the Dataset (no PL data).
+                    PLMetaDataTable = (MetaDataTable)Dataset.Tables[0];
                     GridControl1.DataSource = Dataset.Tables[0];
                     InitMainView();
                     foreach (DataRow row in PLMetaDataTable.MetaCommand.GetChildDisplayQuery().Rows)

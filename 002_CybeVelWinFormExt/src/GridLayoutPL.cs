@@ -857,7 +857,7 @@ namespace CybeVel.WinFormExt
         {
             if (this.InitNewMasterRowEvent == null)
             {
-                var view = (GridView)sender;
+                var view = (ColumnView)sender;
                 view.SetRowCellValue(e.RowHandle, view.Columns[MetaDataTable.MetaCommand.GUIDField], Guid.NewGuid());
             }
             else
@@ -951,6 +951,7 @@ namespace CybeVel.WinFormExt
             }
             catch (Exception x)
             {
+                result = false;
                 MessageWindow.ShowMessage(x, MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk, false);
             }
             finally
@@ -1035,9 +1036,11 @@ namespace CybeVel.WinFormExt
                 pt = new Point(e.X, e.Y);
                 // Detect the view where a user has clicked the right mouse button
                 hi = this.GridControl1.FocusedView.CalcHitInfo(pt) as GridHitInfo;
+                // A card of the main LayoutView gives no GridHitInfo: its menu opens at the point.
+                if (hi == null && !this.GridControl1.FocusedView.IsDetailView) this.DoShowMainViewMenu(new GridHitInfo { HitPoint = pt });
                 if (hi != null)
                 {
-                    if (hi.HitTest == DevExpress.XtraGrid.Views.Grid.ViewInfo.GridHitTest.Row)
+                    if (hi.HitTest == DevExpress.XtraGrid.Views.Grid.ViewInfo.GridHitTest.RowCell)
                     {
                         if (this.GridControl1.FocusedView.IsDetailView)
                         {
@@ -1344,7 +1347,7 @@ namespace CybeVel.WinFormExt
                 this.GridView1.OptionsPrint.ExpandAllDetails = true;
                 this.GridView1.OptionsPrint.ExpandAllGroups = true;
 
-                this.GridView1.ExportToXls(workFolder);
+                this.GridControl1.ExportToXls(workFolder);
 
                 MessageWindow.ShowMessage(string.Format("Export To Excel Succesfull.{0}{0}Your Filename is: {1}", "\r\n", workFolder), MessageBoxButtons.OK, MessageBoxIcon.Asterisk,false);
             }
@@ -1782,13 +1785,13 @@ namespace CybeVel.WinFormExt
         }
 
         /// <summary>
-        /// Adds a row to GridView1 only with create rights, otherwise it tells the user.
+        /// Adds a row (a card) to the main view only with create rights, otherwise it tells the user.
         /// </summary>
         public void NewCommand()
         {
             if (this.AllowCreate)
             {
-                this.GridView1.AddNewRow();
+                ((ColumnView)this.GridControl1.MainView).AddNewRow();
             }
             else
             {

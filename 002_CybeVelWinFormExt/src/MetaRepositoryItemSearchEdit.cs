@@ -164,10 +164,10 @@ namespace CybeVel.WinFormExt
             {
                 columnName = row["ColumnName"].ToString();
                 skipDuplicateAltColumn = false;
-                // When the ALT description is active, the *_ALT copies are dropped; otherwise the
-                // *_PRM copies are. Either way only one language variant of a paired column is
-                // shown.
-                if (AppOption.DescriptionColumnIndex == PropertyColIdx.ALT)
+                // When the PRM description is active, the *_ALT copies are dropped; otherwise the
+                // *_PRM copies are. Either way only the language variant of the description
+                // index is shown.
+                if (AppOption.DescriptionColumnIndex == PropertyColIdx.PRM)
                 {
                     if (columnName.EndsWith("_ALT"))
                     {
@@ -223,8 +223,7 @@ namespace CybeVel.WinFormExt
 
 
         /// <summary>
-        /// Only an owner passed through this constructor gets a working Reload, because ReloadClick
-        /// acts on baseOwnerEdit.
+        /// Reload queries again through the owner given to this constructor or to the next one.
         /// </summary>
         public MetaPopUpSearchLookupEdit(MetaSearchLookUpEdit ownerEdit) : base(ownerEdit)
         {
@@ -242,8 +241,8 @@ namespace CybeVel.WinFormExt
 
         }
         /// <summary>
-        /// The button is created lazily on first access and parented to this popup. Click is wired
-        /// once, when the button is created.
+        /// The button is created on first access (SetupButtons) and parented to this popup. Click is
+        /// wired once, when the button is created.
         /// </summary>
         public DevExpress.XtraEditors.SimpleButton ReloadButton
         {
@@ -274,6 +273,8 @@ namespace CybeVel.WinFormExt
             }
             if (baseOwnerEdit2 != null)
             {
+                baseOwnerEdit2.Properties.InitMetaQuery();
+                baseOwnerEdit2.ShowPopup();
             }
 
         }
@@ -281,6 +282,7 @@ namespace CybeVel.WinFormExt
         protected override void SetupButtons()
         {
             base.SetupButtons();
+            ReloadButton.Visible = true;
         }
 
         /// <summary>
@@ -289,7 +291,7 @@ namespace CybeVel.WinFormExt
         protected override void Dispose(bool disposing)
         {
             base.Dispose(disposing);
-            if (_reloadButton != null)
+            if (disposing && _reloadButton != null)
             {
                 _reloadButton.Click -= ReloadClick;
                 _reloadButton.Dispose();

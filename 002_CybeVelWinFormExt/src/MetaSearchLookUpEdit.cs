@@ -118,9 +118,9 @@ namespace CybeVel.WinFormExt
             {
                 columnName = row["ColumnName"].ToString();
                 skipAltColumn = false;
-                // Only one language variant is shown: *_ALT is hidden under the ALT description
-                // index, and *_PRM is hidden otherwise.
-                if (AppOption.DescriptionColumnIndex == PropertyColIdx.ALT)
+                // Only one language variant is shown, the one of the description index: *_ALT is
+                // hidden under the PRM description index, and *_PRM otherwise.
+                if (AppOption.DescriptionColumnIndex == PropertyColIdx.PRM)
                 {
                     if (columnName.EndsWith("_ALT"))
                     {

@@ -95,7 +95,7 @@ namespace CybeVel.WinFormExt
 					AssignLOV();
 
 					// Sized to the grid's row count, which is one entry per parameter row.
-					// CellValueChanged writes into this array by e.RecordIndex.
+					// CellValueChanged writes into this array by the row's parameter position.
 					SelectedParamText = new string[VGridControl1.Rows.Count];
 
 					VGridControl1.EndUpdate();
@@ -462,10 +462,12 @@ namespace CybeVel.WinFormExt
 
 		public void VGridControl1_CellValueChanged(object sender, CellValueChangedEventArgs e)
 		{
+			// One slot per parameter row (the rows follow ParamTable's columns); RecordIndex is the one record.
+			int index = ParamTable.Columns.IndexOf(e.Row.Properties.FieldName);
 			if (e.Row.Properties.RowEdit is RepositoryItemSearchLookUpEdit)
-				SelectedParamText[e.RecordIndex] = Convert.ToString((e.Row.Properties.RowEdit as RepositoryItemSearchLookUpEdit).GetDisplayText(e.Value));
+				SelectedParamText[index] = Convert.ToString((e.Row.Properties.RowEdit as RepositoryItemSearchLookUpEdit).GetDisplayText(e.Value));
 			else
-				SelectedParamText[e.RecordIndex] = e.Value.ToString();
+				SelectedParamText[index] = e.Value.ToString();
 		}
 
 		public void VGridControl1_KeyUp(object sender, KeyEventArgs e)

@@ -436,9 +436,9 @@ namespace CybeVel.WinFormExt
 
         private void MenuExportExportListValuesGCCTSToMaster(object sender, EventArgs e)
         {
-            // The menu item's Tag must hold the grid's current DataRow; any other value throws on
-            // the cast.
-            DataRow dr = (DataRow)((DXMenuItem)sender).Tag;
+            // The menu item's Tag holds the grid's current DataRow, or, on the rights (detail) view,
+            // a GridSelectedRows whose parent row is the list value.
+            DataRow dr = ((DXMenuItem)sender).Tag as DataRow ?? ((GridSelectedRows)((DXMenuItem)sender).Tag).ParentSelectedDataRow;
 
             Guid aUserID;
             aUserID = default(Guid);
@@ -452,7 +452,7 @@ namespace CybeVel.WinFormExt
         }
         private void MenuExportListValuesGCCTS(object sender, EventArgs e)
         {
-            DataRow dr = (DataRow)((DXMenuItem)sender).Tag;
+            DataRow dr = ((DXMenuItem)sender).Tag as DataRow ?? ((GridSelectedRows)((DXMenuItem)sender).Tag).ParentSelectedDataRow;
 
             Guid aValueID;
             aValueID = default(Guid);

@@ -191,6 +191,12 @@ static class Translate
     static readonly HashSet<string> TableHints = new(StringComparer.OrdinalIgnoreCase)
     { "NOLOCK", "ROWLOCK", "UPDLOCK", "HOLDLOCK", "READPAST", "READUNCOMMITTED", "TABLOCK", "TABLOCKX", "PAGLOCK", "XLOCK", "NOWAIT", "READCOMMITTED", "SERIALIZABLE", "REPEATABLEREAD" };
 
+    static bool IsComparison(Tok t) => t.Kind == TokKind.Op && t.Text is "=" or "<>" or "!=" or "<" or ">" or "<=" or ">=";
+
+    static readonly string[] MdyFormats = { "M-d-yyyy", "M/d/yyyy", "M-d-yyyy H:mm:ss", "M/d/yyyy H:mm:ss" };
+    static string MdyDate(string s) => DateTime.TryParseExact(s, MdyFormats, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out var d)
+        ? d.ToString("yyyy-MM-dd HH:mm:ss.fff", System.Globalization.CultureInfo.InvariantCulture) : null;
+
     /// <summary>SQLite type for CAST/CONVERT targets.</summary>
     public static string CastType(string tsqlType)
     {
@@ -274,6 +280,10 @@ static class Translate
             // '{GUID}' literals: SQL Server converts them to uniqueidentifier; stored GUIDs carry no braces
             if (k.Kind == TokKind.String && k.StringValue.Length == 38 && k.StringValue[0] == '{' && k.StringValue[37] == '}' && Guid.TryParse(k.StringValue, out _))
             { sb.Append(sp).Append('\'').Append(k.StringValue.Substring(1, 36).ToUpperInvariant()).Append('\''); continue; }
+            // A 'MM-dd-yyyy' (or MM/dd/yyyy) literal compared with something is a date as SQL Server reads it under the
+            // session's us_english DATEFORMAT (mdy): it is written in the stored form so that it compares as a date.
+            if (k.Kind == TokKind.String && (i > from && IsComparison(t[i - 1]) || i + 1 < to && IsComparison(t[i + 1])) && MdyDate(k.StringValue) is string iso)
+            { sb.Append(sp).Append('\'').Append(iso).Append('\''); continue; }
             if (k.Kind == TokKind.String && (k.Text[0] == 'N' || k.Text[0] == 'n')) { sb.Append(sp).Append(k.Text.Substring(1)); continue; }
             if (k.Kind == TokKind.Number && k.Text.StartsWith("0x", StringComparison.OrdinalIgnoreCase))
             { sb.Append(sp).Append("X'").Append(k.Text.Length == 2 ? "" : k.Text.Substring(2)).Append('\''); continue; }

@@ -380,7 +380,7 @@ namespace DevExpress.XtraReports.UserDesigner
         {
             if (panel != null) return panel;
             panel = new XRDesignPanel { Dock = DockStyle.Fill, Controller = this };
-            if (ContainerControl != null) ContainerControl.Controls.Add(panel);
+            if (ContainerControl != null) { ContainerControl.Controls.Add(panel); panel.BringToFront(); }
             else new Form { Text = "Report Designer", Width = 800, Height = 600 }.Controls.Add(panel);
             return panel;
         }

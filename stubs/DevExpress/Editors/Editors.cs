@@ -326,11 +326,12 @@ namespace DevExpress.XtraEditors
 
         protected virtual PopupBaseForm CreatePopupForm() { return new PopupBaseForm(this); }
 
-        /// <summary>Opens the drop-down. The window is made once (before QueryPopUp, so handlers
-        /// find it set up) and reused.</summary>
+        /// <summary>Opens the drop-down (or reloads it when open). The window is made once (before
+        /// QueryPopUp, so handlers find it set up) and reused.</summary>
         public virtual void ShowPopup()
         {
-            if (IsPopupOpen || !Enabled || Properties == null) return;
+            if (IsPopupOpen) { popupForm.LoadValue(); return; }   // called again while open: show the current data
+            if (!Enabled || Properties == null) return;
             if (popupForm == null || popupForm.IsDisposed) popupForm = CreatePopupForm();
             if (!Properties.RaiseQueryPopUp(this)) return;
             popupForm.ResetResult();

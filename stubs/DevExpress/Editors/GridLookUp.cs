@@ -90,6 +90,13 @@ namespace DevExpress.XtraEditors.Popup
             AttachView();
         }
         public new GridLookUpEditBase OwnerEdit { get { return (GridLookUpEditBase)base.OwnerEdit; } }
+
+        /// <summary>A button a subclass puts on the form goes into the button row under the grid.</summary>
+        protected override void OnControlAdded(ControlEventArgs e)
+        {
+            base.OnControlAdded(e);
+            if (e.Control is Button b && ButtonsPanel != null) { b.AutoSize = true; b.Parent = ButtonsPanel; }
+        }
         public new RepositoryItemGridLookUpEditBase Properties { get { return OwnerEdit.Properties; } }
         internal override Size DefaultPopupSize { get { return new Size(420, 260); } }
         GridView attached;
@@ -160,17 +167,20 @@ namespace DevExpress.XtraEditors.Popup
         /// <summary>Adds the Clear and Close buttons under the grid.</summary>
         protected internal override void SetupButtons()
         {
-            ButtonsPanel.Controls.Clear();
-            var close = new Button { Text = "Close", AutoSize = true };
+            if (close != null) return;
+            close = new Button { Text = "Close", AutoSize = true };
             close.Click += (s, e) => ClosePopup(false);
             ButtonsPanel.Controls.Add(close);
+            ButtonsPanel.Controls.SetChildIndex(close, 0);
             if (OwnerEdit.Properties.ShowClearButton)
             {
                 var clear = new Button { Text = "Clear", AutoSize = true };
                 clear.Click += (s, e) => Accept(null);
                 ButtonsPanel.Controls.Add(clear);
+                ButtonsPanel.Controls.SetChildIndex(clear, 1);
             }
         }
+        Button close;
 
         void ApplySearch(string text)
         {

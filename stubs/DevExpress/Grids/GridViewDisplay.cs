@@ -106,7 +106,12 @@ namespace DevExpress.XtraGrid.Views.Base
             grid.AllowUserToResizeRows = view.OptionsCustomization.AllowRowSizing;
             grid.ScrollBars = view.HorzScrollVisibility == ScrollVisibility.Never ? ScrollBars.Vertical : ScrollBars.Both;
             var rowFont = view.Appearance.Row.Font;
-            if (!ReferenceEquals(rowFont, Control.DefaultFont)) grid.DefaultCellStyle.Font = rowFont;
+            if (!ReferenceEquals(rowFont, Control.DefaultFont))
+            {
+                grid.DefaultCellStyle.Font = rowFont;
+                // rows high enough for the font (DataGridView keeps its fixed row height otherwise)
+                if (rowFont.Height + 6 > grid.RowTemplate.Height) { grid.RowTemplate.Height = rowFont.Height + 6; foreach (DataGridViewRow r in grid.Rows) r.Height = grid.RowTemplate.Height; }
+            }
             footer.Visible = view.OptionsView.ShowFooter && view.Columns.Any(c => c.SummaryItem.SummaryType != DevExpress.Data.SummaryItemType.None);
         }
 

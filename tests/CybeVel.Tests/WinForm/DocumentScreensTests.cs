@@ -36,6 +36,9 @@ namespace CybeVel.Tests.WinForm
         public void Dispose()
         {
             MessageWindow.Answer = answer;
+            // A dialog a failed test never reached must not be answered in the next test.
+            foreach (Timer timer in waiting) timer.Stop();
+            waiting.Clear();
         }
 
         #region user at a modal dialog
@@ -48,28 +51,41 @@ namespace CybeVel.Tests.WinForm
             }
         }
 
-        /// <summary>When the next modal window opens (the first open form whose type name holds typeName), runs act on it.</summary>
-        static void WhenShown(string typeName, Action<Form> act)
+        static readonly List<Timer> waiting = new List<Timer>();
+
+        /// <summary>When a window matching the test is shown (the user's next dialog), runs act on it.</summary>
+        static void WhenShown(Func<Form, bool> test, Action<Form> act)
         {
             var timer = new Timer { Interval = 100 };
             timer.Tick += (s, e) =>
             {
-                Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().FullName.Contains(typeName) && f.Visible);
+                Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && test(f));
                 if (form == null) return;
                 timer.Stop();
-                timer.Dispose();
+                waiting.Remove(timer);
                 act(form);
             };
+            waiting.Add(timer);
             timer.Start();
         }
 
-        /// <summary>Types a file name into the open/save file dialog and confirms it.</summary>
+        static void WhenShown(string typeName, Action<Form> act)
+        {
+            WhenShown(f => f.GetType().FullName.Contains(typeName), act);
+        }
+
+        static Button FileButton(Form form)
+        {
+            return All(form).OfType<Button>().FirstOrDefault(b => b.Text == "Save" || b.Text == "Open");
+        }
+
+        /// <summary>Types a file name into the next open/save file dialog and confirms it.</summary>
         static void AnswerFileDialog(string path)
         {
-            WhenShown("DialogForm", form =>
+            WhenShown(f => f.GetType().FullName.Contains("DialogForm") && FileButton(f) != null, form =>
             {
                 All(form).OfType<ComboBox>().First(c => c.DropDownStyle != ComboBoxStyle.DropDownList).Text = path;
-                All(form).OfType<Button>().First(b => b.Text == "Save" || b.Text == "Open").PerformClick();
+                FileButton(form).PerformClick();
             });
         }
 
@@ -152,6 +168,11 @@ namespace CybeVel.Tests.WinForm
                     Assert.Equal("B2", form.Sheet.Document.Worksheets[0].SelectedCell.GetReferenceA1());
                     form.SpreadsheetControl1_KeyDown(form.Sheet, new KeyEventArgs(Keys.Shift | Keys.Tab));
                     Assert.Equal("B6", form.Sheet.Document.Worksheets[0].SelectedCell.GetReferenceA1());
+                    // Up and Down step over the locked rows.
+                    form.SpreadsheetControl1_KeyDown(form.Sheet, new KeyEventArgs(Keys.Up));
+                    Assert.Equal("B3", form.Sheet.Document.Worksheets[0].SelectedCell.GetReferenceA1());
+                    form.SpreadsheetControl1_KeyDown(form.Sheet, new KeyEventArgs(Keys.Down));
+                    Assert.Equal("B6", form.Sheet.Document.Worksheets[0].SelectedCell.GetReferenceA1());
 
                     form.Sheet.Document.Worksheets[0].Cells["B2"].Value = "EF-T12";
                     form.Sheet.Document.Worksheets[0].Cells["B6"].Value = 12;
@@ -179,11 +200,59 @@ namespace CybeVel.Tests.WinForm
                     Pump();
                     Assert.Equal("EF-T12", Cell(form.Sheet, "B2"));
                     Assert.Equal("13", Cell(form.Sheet, "B6"));
+
+                    // Saved again from the opened form: its row is updated.
+                    form.Sheet.Document.Worksheets[0].Cells["B6"].Value = 14;
+                    form.Sheet.ExecuteCommand(SpreadsheetCommandId.FileSave);
+                    Assert.Empty(messages);
+                    var saved = new SpreadsheetControl();
+                    saved.Document.LoadDocument((byte[])EntryFormRow(rowId)["BinaryData"], DevExpress.Spreadsheet.DocumentFormat.OpenXml);
+                    Assert.Equal("14", Cell(saved, "B6"));
                 }
             }
             finally
             {
                 if (rowId != Guid.Empty) DeleteEntryForm(rowId);
+            }
+        }
+
+        [Fact]
+        public void TabAfterTypingInAFieldGoesToTheNextUnlockedField()
+        {
+            using (var form = new StockCountForm(EntryFormTemplate) { newForm = true })
+            {
+                form.Show();
+                Pump();
+                var grid = All(form.Sheet).OfType<DataGridView>().Single();
+                grid.Focus();
+                grid.CurrentCell = grid[1, 2]; // B3, the status
+                grid.BeginEdit(true);
+                Pump();
+                grid.EditingControl.Text = "Counted";
+                // The Tab key, as it reaches the sheet from the cell editor.
+                typeof(DataGridView).GetMethod("ProcessDialogKey", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(grid, new object[] { Keys.Tab });
+                Pump();
+
+                Assert.Equal("Counted", Cell(form.Sheet, "B3"));
+                Assert.Equal("B6", form.Sheet.Document.Worksheets[0].SelectedCell.GetReferenceA1());
+            }
+        }
+
+        [Fact]
+        public void NewEntryFormWithoutAStatusIdIsNotSaved()
+        {
+            using (var form = new StockCountForm(EntryFormTemplate) { newForm = true })
+            {
+                form.Show();
+                Pump();
+                form.Sheet.Document.Worksheets[0].Cells["B4"].Value = "";
+                form.Sheet.ExecuteCommand(SpreadsheetCommandId.FileSave);
+
+                // Guid.Parse fails: the user is told, and neither the row nor the entry data is saved.
+                Assert.Single(messages);
+                Assert.Equal(new[] { "validate" }, form.Calls);
+                Assert.Null(EntryFormRow(form.RowId));
             }
         }
 
@@ -265,7 +334,7 @@ namespace CybeVel.Tests.WinForm
 
                     // Print: no printer here, so "Print to file".
                     string printed = Path.Combine(dir, "stock.prn");
-                    WhenShown("DialogForm", dlg =>
+                    WhenShown(f => f.Text == "Print", dlg =>
                     {
                         All(dlg).OfType<CheckBox>().First(c => c.Text.Replace("&", "") == "Print to file").Checked = true;
                         AnswerFileDialog(printed);
@@ -322,6 +391,33 @@ namespace CybeVel.Tests.WinForm
                     cmd.ExecuteNonQuery();
                     cmd.Connection.Close();
                 }
+            }
+        }
+
+        [Fact]
+        public void ReportWithoutAQueryNameTakesItFromItsLayoutsDataSourceSchema()
+        {
+            Guid id = Guid.NewGuid();
+            string schema = Path.Combine(Path.GetTempPath(), "e2e-docs-" + id.ToString("N") + ".xsd");
+            var data = new DataSet("ProductStock");
+            data.Tables.Add("Stock").Columns.Add("ProductCD");
+            data.WriteXmlSchema(schema);
+            var layout = new DevExpress.XtraReports.UI.XtraReport { Name = "E2E schema " + id.ToString("N"), DataSourceSchema = schema };
+            try
+            {
+                // Stored as text, as the seeded layouts are (MetaXtraReport reads the Data column).
+                Scalar("INSERT INTO DocumentTemplates (DocumentTemplateId, Name, DocumentData) VALUES (@id, '" + layout.Name + "', @value)", id,
+                    DevExpress.XtraReports.Native.ReportLayoutXml.ToXml(layout));
+                WhenShown("MqParamForm", f => Click(f, "Cancel"));
+                var report = new MetaXtraReport(layout.Name);
+                Assert.Equal("ProductStock", report.QueryName);
+                Assert.Null(report.DataSource); // parameters cancelled: no data
+                Assert.Empty(messages);
+            }
+            finally
+            {
+                Scalar("DELETE FROM DocumentTemplates WHERE DocumentTemplateId = @id", id);
+                File.Delete(schema);
             }
         }
 
@@ -491,6 +587,104 @@ namespace CybeVel.Tests.WinForm
                 Assert.Contains("SELECT 1", new RichTextBox { Rtf = code.EditValue.ToString() }.Text);
                 Assert.Contains("FROM Products", new RichTextBox { Rtf = code.EditValue.ToString() }.Text);
                 Assert.Empty(messages);
+            }
+        }
+        #endregion
+
+        #region W30 SQL editor, W31 code editor
+        static readonly Guid ProductPrices = new Guid("0975D8D6-5E19-58F6-AC41-11F760A5DF74");
+
+        /// <summary>The editor on the ProductPrices row of the "MetaQueries" query, its SQL shown as its caller shows it.</summary>
+        static CybeVel.WinFormExt.CodeEdits.SQLCodeEdit SqlEditor()
+        {
+            using (MetaCommand queries = MetaCommand.GetMetaQueryByName("MetaQueries"))
+            {
+                queries.SQLWhere = "QueryName = 'ProductPrices'";
+                queries.FillResultQuery(CommandBehavior.CloseConnection);
+                DataRow row = queries.ResultQuery.Rows[0];
+                var editor = new CybeVel.WinFormExt.CodeEdits.SQLCodeEdit(row);
+                editor.RichEditControl1.Text = "SELECT " + row["SQLSelect"] + " FROM " + row["SQLFrom"] + " ORDER BY " + row["SQLOrderBy"];
+                return editor;
+            }
+        }
+
+        static string Memo(Form editor)
+        {
+            return Field<DevExpress.XtraEditors.MemoEdit>(editor, "MemoEdit1").Text;
+        }
+
+        [Fact]
+        public void SqlEditorSplitsTheStatementSavesItsPartsAndRegeneratesItsColumns()
+        {
+            try
+            {
+                using (var editor = SqlEditor())
+                {
+                    editor.Show();
+                    Assert.Equal("SELECT ProductID, ProductCD FROM Products ORDER BY ProductCD", editor.RichEditControl1.Text);
+                    editor.RichEditControl1.Text = "SELECT ProductID, ProductCD, ProductName FROM Products WHERE UnitPrice > 0 ORDER BY ProductCD";
+                    Field<DevExpress.XtraBars.BarItem>(editor, "BarButtonItem2").PerformClick();
+
+                    Assert.Contains("Save successfull", Memo(editor));
+                    Assert.Contains("Generate Columns Successful", Memo(editor));
+                }
+                using (MetaCommand query = MetaCommand.GetMetaQueryById(ProductPrices))
+                {
+                    Assert.Equal("ProductID, ProductCD, ProductName", query.SQLSelect.Trim());
+                }
+                Assert.Equal(3, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM MetaColumns WHERE QueryID_FK = @id", ProductPrices)));
+            }
+            finally
+            {
+                Scalar("DELETE FROM MetaColumns WHERE QueryID_FK = @id", ProductPrices);
+                Scalar("UPDATE MetaQueries SET SQLSelect = 'ProductID, ProductCD', SQLFrom = 'Products', SQLWhere = NULL, SQLOrderBy = 'ProductCD' WHERE QueryID = @id", ProductPrices);
+            }
+        }
+
+        [Fact]
+        public void SqlEditorReportsABadStatementAndSavesNothing()
+        {
+            using (var editor = SqlEditor())
+            {
+                editor.Show();
+                editor.RichEditControl1.Text = "SELEC ProductID FROM";
+                Field<DevExpress.XtraBars.BarItem>(editor, "BarButtonItem1").PerformClick(); // Parse
+                Assert.False(editor.SQLParse);
+                Assert.NotEqual("SQL Parse Successfull", Memo(editor));
+
+                Field<DevExpress.XtraBars.BarItem>(editor, "BarButtonItem2").PerformClick(); // Split and save
+                Assert.StartsWith("Invalid SQL Statement, please verify.", Memo(editor));
+                using (MetaCommand query = MetaCommand.GetMetaQueryById(ProductPrices))
+                {
+                    Assert.Equal("ProductID, ProductCD", query.SQLSelect);
+                }
+            }
+        }
+
+        [Fact]
+        public void CodeEditorHighlightsTheDocumentItLoads()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "e2e-docs-" + Guid.NewGuid().ToString("N") + ".txt");
+            File.WriteAllText(file, "SELECT Name FROM Products -- all\nWHERE Code = 'A'");
+            try
+            {
+                using (var form = new CybeVel.WinFormExt.SyntaxHighlightSimple.CodeEdit())
+                {
+                    form.Show();
+                    var edit = (DevExpress.XtraRichEdit.RichEditControl)form.Controls[0];
+                    edit.LoadDocument(file);
+                    Assert.Equal(1, edit.Document.Sections[0].LineNumbering.CountBy);
+
+                    Func<int, System.Drawing.Color> colour = at => { edit.Select(at, 1); return edit.SelectionColor; };
+                    Assert.Equal(System.Drawing.Color.Blue.ToArgb(), colour(0).ToArgb());  // SELECT
+                    Assert.Equal(System.Drawing.Color.Black.ToArgb(), colour(7).ToArgb()); // Name
+                    Assert.Equal(System.Drawing.Color.Green.ToArgb(), colour(edit.Text.IndexOf("--")).ToArgb());
+                    Assert.Equal(System.Drawing.Color.Red.ToArgb(), colour(edit.Text.IndexOf("'A'")).ToArgb());
+                }
+            }
+            finally
+            {
+                File.Delete(file);
             }
         }
         #endregion

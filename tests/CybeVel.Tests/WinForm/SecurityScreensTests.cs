@@ -40,12 +40,16 @@ namespace CybeVel.Tests.WinForm
         readonly XtraForm panel;
         readonly List<string> messages = new List<string>();
         readonly Func<string, MessageBoxButtons, MessageBoxIcon, DialogResult> answer = MessageWindow.Answer;
+        readonly DataTable[] access = { AppManager.MetaColumnAccess, AppManager.DataFieldAccess, AppManager.DataSubjectAccess, AppManager.GroupListAccess };
+        readonly string[] lists = { AppManager.SiteAccessList, AppManager.SocietyAccessList };
 
         public SecurityScreensTests(DatabaseFixture db)
         {
             this.db = db;
             db.Connect();
             MessageWindow.Answer = (text, buttons, icon) => { messages.Add(text); return DialogResult.OK; };
+            // The session's access tables, as after log-in (the secured grids and trees read them).
+            SecurityProfiler_PL.GenerateAllSecurity(AppManager.UserID, AppManager.LanguageId);
             main = new Form { IsMdiContainer = true, Size = new Size(1000, 700) };
             main.Show();
             panel = new XtraForm { Name = Panel, MdiParent = main };
@@ -56,6 +60,12 @@ namespace CybeVel.Tests.WinForm
         {
             main.Dispose();
             MessageWindow.Answer = answer;
+            AppManager.MetaColumnAccess = access[0];
+            AppManager.DataFieldAccess = access[1];
+            AppManager.DataSubjectAccess = access[2];
+            AppManager.GroupListAccess = access[3];
+            AppManager.SiteAccessList = lists[0];
+            AppManager.SocietyAccessList = lists[1];
             db.Connect();
         }
 
@@ -78,6 +88,31 @@ namespace CybeVel.Tests.WinForm
             shown.EnsureVisible();
             Point p = tree.PointToClient(view.PointToScreen(new Point(shown.Bounds.X + 2, shown.Bounds.Y + shown.Bounds.Height / 2)));
             return new MouseEventArgs(button, 1, p.X, p.Y, 0);
+        }
+
+        /// <summary>A user's right click on the first cell of a row of a grid view (each view is shown by a DataGridView).</summary>
+        static MouseEventArgs RightClickOn(GridExtPL grid, GridView view, int row)
+        {
+            foreach (DataGridView shown in Controls(grid.GridControl1).OfType<DataGridView>())
+            {
+                Rectangle cell = shown.GetCellDisplayRectangle(0, row, false);
+                Point p = grid.GridControl1.PointToClient(shown.PointToScreen(new Point(cell.X + 3, cell.Y + cell.Height / 2)));
+                var hit = (DevExpress.XtraGrid.Views.Grid.ViewInfo.GridHitInfo)view.CalcHitInfo(p);
+                if (hit.HitTest == DevExpress.XtraGrid.Views.Grid.ViewInfo.GridHitTest.RowCell && hit.RowHandle == row)
+                {
+                    return new MouseEventArgs(MouseButtons.Right, 1, p.X, p.Y, 0);
+                }
+            }
+            throw new InvalidOperationException("row not shown");
+        }
+
+        static IEnumerable<Control> Controls(Control parent)
+        {
+            foreach (Control c in parent.Controls)
+            {
+                yield return c;
+                foreach (Control d in Controls(c)) yield return d;
+            }
         }
 
         static IEnumerable<TreeNode> All(TreeNodeCollection nodes)
@@ -148,17 +183,23 @@ namespace CybeVel.Tests.WinForm
                 DataRow saved = Query(AppManager.ConnectionString, "SELECT AllowAll, AllowRead, AllowDelete FROM MetaUserListValues WHERE UserListValueID = '" + JDoeOnActive + "'").Rows[0];
                 Assert.Equal(new object[] { false, true, false }, saved.ItemArray);
 
+                // The value and its rights go to the master database from the menu of the rights view.
+                grid.GridControl1_MouseClick(grid.GridControl1, RightClickOn(grid, rights, 0));
+                grid.GridContextMenu.Items.Cast<DXMenuItem>().Single(i => i.Caption == "Export GCCTS Security to " + AppManager.ExportToMasterDB).GenerateClickEvent();
+                Assert.Equal(false, Query(AppManager.ByPassConnectionString, "SELECT AllowDelete FROM MetaUserListValues WHERE UserListValueID = '" + JDoeOnActive + "'").Rows[0][0]);
+
                 // The XML export of the value (with its rights) puts them back once they are changed again.
                 Assert.True(ListValues_PL.ExportListValuesGCCTS(file, Active));
                 Execute("UPDATE MetaUserListValues SET AllowRead = 0 WHERE UserListValueID = '" + JDoeOnActive + "'");
                 Assert.True(ListValues_PL.ImportListValuesGCCTS(file));
                 Assert.Equal(true, Query(AppManager.ConnectionString, "SELECT AllowRead FROM MetaUserListValues WHERE UserListValueID = '" + JDoeOnActive + "'").Rows[0][0]);
-                Assert.Empty(messages);
+                Assert.Equal(new[] { "Export GCCTS Successful" }, messages);
             }
             finally
             {
                 File.Delete(file);
                 Execute("UPDATE MetaUserListValues SET AllowAll = 1, AllowCreate = 1, AllowRead = 1, AllowUpdate = 1, AllowDelete = 1 WHERE UserListValueID = '" + JDoeOnActive + "'");
+                Execute("UPDATE MetaUserListValues SET AllowAll = 1, AllowCreate = 1, AllowRead = 1, AllowUpdate = 1, AllowDelete = 1 WHERE UserListValueID = '" + JDoeOnActive + "'", AppManager.ByPassConnectionString);
             }
         }
 
@@ -194,7 +235,7 @@ namespace CybeVel.Tests.WinForm
             tree.TreeList1_MouseClick(tree.TreeList1, ClickOn(tree.TreeList1, Node(tree.TreeList1, "ControlCD", "MQ_90001")));
             GridExtPL grid = Detail();
             Assert.Equal("Products", panel.Text);
-            grid.GridView1.FocusedRowHandle = grid.GridView1.LocateByValue("ControlPropID", ProductsAllowCreate);
+            grid.GridView1.FocusedRowHandle = Enumerable.Range(0, grid.GridView1.RowCount).First(h => Equals(grid.GridView1.GetDataRow(h)?["ControlPropID"], ProductsAllowCreate));
 
             grid.DoShowMainViewMenu(new DevExpress.XtraGrid.Views.Grid.ViewInfo.GridHitInfo());
             DXMenuItem export = grid.GridContextMenu.Items.Cast<DXMenuItem>().Single(i => i.Caption.EndsWith(" to " + AppManager.ExportToMasterDB));
@@ -226,6 +267,10 @@ namespace CybeVel.Tests.WinForm
                 Assert.Equal(level.Value, grid.PL.QueryName);
                 Assert.Equal(1, grid.PL.MetaDataTable.Rows.Count);
             }
+
+            // A right click on a root node offers the tree's own menu.
+            tree.TreeList1_MouseClick(tree.TreeList1, ClickOn(tree.TreeList1, tree.TreeList1.Nodes[0], MouseButtons.Right));
+            Assert.Equal(new[] { "Reload Data", "Export to Excel" }, tree.TreeContextMenu.Items.Cast<DXMenuItem>().Select(i => i.Caption));
         }
 
         [Fact]
@@ -259,7 +304,6 @@ namespace CybeVel.Tests.WinForm
         [Fact]
         public void TheExplorerMergesItsChildQueryFiltersBySecurityAndOpensANodeInItsPanel()
         {
-            SecurityProfiler_PL.GenerateAllSecurity(AppManager.UserID, AppManager.LanguageId);
             DataTable profile = SecurityProfiler_PL.SecurityProfileDS.Tables["DataSubjectSecurity"];
             var explorer = Host(new ExplorerTreeList("ExplorerProducts", true) { KeyFieldName = "KeyID", ParentFieldName = "ParentID", PL = new Void_PL("Products"), PanelName = Panel });
             TreeList tree = (TreeList)explorer.Controls[0];
@@ -280,7 +324,7 @@ namespace CybeVel.Tests.WinForm
                 Assert.Equal("L-2001", tree.FocusedNode.GetValue("Code"));
 
                 // Without AllowExecute on the lots' control, a reload leaves only the products.
-                foreach (DataRow r in profile.Select("ControlCD = 'MQ_90002' AND Property = 'AllowExecute'")) r.Delete();
+                foreach (DataRow r in profile.Select("ControlCD = 'MQ_90002' AND Property = 'AllowExecute'")) profile.Rows.Remove(r);
                 explorer.ReloadTree();
                 Assert.Equal(2, tree.Nodes.Count);
                 Assert.All(tree.Nodes, n => Assert.False(n.HasChildren));
@@ -289,6 +333,21 @@ namespace CybeVel.Tests.WinForm
             {
                 SecurityProfiler_PL.GenerateAllSecurity(AppManager.UserID, AppManager.LanguageId);
             }
+        }
+    
+        [Fact]
+        public void AnExplorerLeftEmptyByItsSecurityShowsItsRowsAgainAfterAReload()
+        {
+            DataTable profile = SecurityProfiler_PL.SecurityProfileDS.Tables["DataSubjectSecurity"];
+            foreach (DataRow r in profile.Select("Property = 'AllowExecute' AND ControlCD LIKE 'MQ_9000%'")) profile.Rows.Remove(r);
+            var explorer = Host(new ExplorerTreeList("ExplorerProducts", true) { KeyFieldName = "KeyID", ParentFieldName = "ParentID", PL = new Void_PL("Products"), PanelName = Panel });
+            TreeList tree = (TreeList)explorer.Controls[0];
+            Assert.Equal(0, tree.Nodes.Count);
+
+            SecurityProfiler_PL.GenerateAllSecurity(AppManager.UserID, AppManager.LanguageId);
+            explorer.ReloadTree();
+            Assert.Equal(2, tree.Nodes.Count);
+            Assert.Equal(2, tree.Controls.OfType<TreeView>().First().Nodes.Count);
         }
     }
 }
