@@ -51,14 +51,14 @@ INSERT INTO [dbo].[MetaUserListValues] ([UserListValueID], [ListValueID_FK], [Us
 GO
 
 -- The explorer's "last N days" menu entries (ExplorerTreeList: ControlName ExplorerTreeList, Class
--- EXP, Property LastXdays), the lots query's date filter (IsFilterLastXdays) and the rights the
--- secure explorer checks (AllowExecute).
+-- EXP, Property LastXdays; the last one read is the filter the explorer opens with), the lots query's
+-- date filter (IsFilterLastXdays) and the rights the secure explorer checks (AllowExecute).
 INSERT INTO [dbo].[MetaControls] ([ControlID], [ControlCD], [ControlName], [ControlType], [ParentControlID_FK], [LogicalGroup], [ControlDescr_PRM], [ControlDescr_ALT]) VALUES
 ('3AEEAB4E-78A6-5ACE-8B11-78D1335ECF20', N'EXP_00001', N'ExplorerTreeList', N'EXP', NULL, NULL, N'Explorer', N'Explorateur')
 GO
 INSERT INTO [dbo].[MetaControlProperties] ([ControlPropID], [ControlID_FK], [Class], [Property], [Value], [PropertyString], [Sequence]) VALUES
-('3CBC6965-169F-55D7-A6EC-6D363956F160', '3AEEAB4E-78A6-5ACE-8B11-78D1335ECF20', N'EXP', N'LastXdays', N'30', NULL, 1),
-('9537982F-36FA-5F4B-A283-44D599D102C1', '3AEEAB4E-78A6-5ACE-8B11-78D1335ECF20', N'EXP', N'LastXdays', N'7', NULL, 2),
+('9537982F-36FA-5F4B-A283-44D599D102C1', '3AEEAB4E-78A6-5ACE-8B11-78D1335ECF20', N'EXP', N'LastXdays', N'7', NULL, 1),
+('3CBC6965-169F-55D7-A6EC-6D363956F160', '3AEEAB4E-78A6-5ACE-8B11-78D1335ECF20', N'EXP', N'LastXdays', N'30', NULL, 2),
 ('4EF1C2C1-24D6-523E-8D3E-A9D2C88B3A0D', 'D1D3B8F8-9F28-508A-AD09-B2302A233A30', N'METAQ', N'IsFilterLastXdays', N'1', NULL, 1),
 ('8DEBF21C-AA9C-5562-9C32-56FA9BB4F9B4', '77116B96-BB35-5897-BA40-642C9A3BA421', N'METAQ', N'AllowExecute', N'1', NULL, 1),
 ('501C4E72-4BED-59D0-9015-AB9BAA4F3FCA', 'D1D3B8F8-9F28-508A-AD09-B2302A233A30', N'METAQ', N'AllowExecute', N'1', NULL, 1)

@@ -369,6 +369,7 @@ namespace DevExpress.XtraSpreadsheet
         /// <summary>The grid: key presses go to the SpreadsheetControl's KeyDown first; a handled key is not processed further.</summary>
         sealed class SheetGrid : DataGridView
         {
+            static readonly System.Reflection.MethodInfo EditorKeyDown = typeof(Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
             readonly SpreadsheetControl owner;
             public SheetGrid(SpreadsheetControl owner) { this.owner = owner; }
             protected override bool IsInputKey(Keys keyData)
@@ -390,6 +391,8 @@ namespace DevExpress.XtraSpreadsheet
                 {
                     if (IsCurrentCellInEditMode)
                     {
+                        // The cell editor's text box sees the key that ends the edit, as an in-place editor's does.
+                        if (EditingControl != null) EditorKeyDown.Invoke(EditingControl, new object[] { new KeyEventArgs(keyData) });
                         if (!EndEdit()) return true;
                         if (k == Keys.Enter) return owner.MoveByEnter();
                         return base.ProcessDialogKey(keyData);

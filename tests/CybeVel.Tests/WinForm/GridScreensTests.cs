@@ -416,9 +416,9 @@ namespace CybeVel.Tests.WinForm
                 try
                 {
                     units.ShowPopup();
-                    Button reload = Find<SimpleButton>(Application.OpenForms.OfType<MetaPopUpSearchLookupEdit>().Single(), b => b.Text == "Reload");
-                    reload.PerformClick();
-                    Assert.Equal(4, ((DataTable)units.Properties.DataSource).Rows.Count);
+                    MetaPopUpSearchLookupEdit popup = Application.OpenForms.OfType<MetaPopUpSearchLookupEdit>().Single();
+                    Find<SimpleButton>(popup, b => b.Text == "Reload").PerformClick();
+                    Assert.Equal(4, ((GridView)Find<GridControl>(popup).MainView).RowCount);
                     units.ClosePopup();
                 }
                 finally

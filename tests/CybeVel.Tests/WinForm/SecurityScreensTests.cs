@@ -149,16 +149,6 @@ namespace CybeVel.Tests.WinForm
             }
         }
 
-        static void Execute(string sql)
-        {
-            using (SqlConnection cn = new SqlConnection(AppManager.ConnectionString))
-            using (SqlCommand cmd = new SqlCommand(sql, cn))
-            {
-                cn.Open();
-                cmd.ExecuteNonQuery();
-            }
-        }
-
         [Fact]
         public void ListValueRightsAreEditedInTheirPanelSavedAndReadBackFromTheirXmlExport()
         {
@@ -245,9 +235,9 @@ namespace CybeVel.Tests.WinForm
             Assert.Contains("Export Subject Security successful", messages);
         }
 
-        static void Execute(string sql, string connectionString)
+        static void Execute(string sql, string connectionString = null)
         {
-            using (SqlConnection cn = new SqlConnection(connectionString))
+            using (SqlConnection cn = new SqlConnection(connectionString ?? AppManager.ConnectionString))
             using (SqlCommand cmd = new SqlCommand(sql, cn))
             {
                 cn.Open();
@@ -309,10 +299,21 @@ namespace CybeVel.Tests.WinForm
             TreeList tree = (TreeList)explorer.Controls[0];
             try
             {
-                // Products with their lots below them; the menu offers the "last N days" entries of the access rows.
+                // The menu offers the "last N days" entries of the access rows; with all data, the products have their
+                // lots below them.
+                explorer.LoadContextMenu();
+                Assert.Equal(new[] { "Last 7 days", "Last 30 days", "All data" }, explorer.TreeContextMenu.Items.Cast<DXMenuItem>().Skip(2).Select(i => i.Caption));
+                explorer.TreeContextMenu.Items.Cast<DXMenuItem>().Last().GenerateClickEvent();
                 Assert.Equal(new[] { "P-001", "P-002" }, tree.Nodes.Select(n => (string)n.GetValue("Code")));
                 Assert.Equal(new[] { "L-1001", "L-1002" }, tree.Nodes[0].Nodes.Select(n => (string)n.GetValue("Code")));
-                Assert.Equal(new[] { "LastDays_30", "LastDays_7", "AllData" }, explorer.DefaultTreeListActionOptionList.Cast<ActionOption>().Skip(2).Select(o => o.OptionName));
+
+                // Lots changed from tomorrow on: none (the products stay).
+                explorer.fromDate = DateTime.Now.AddDays(1).ToString(AppOption.SQLdateformat);
+                explorer.ReloadTree();
+                Assert.Equal(2, tree.Nodes.Count);
+                Assert.All(tree.Nodes, n => Assert.False(n.HasChildren));
+                explorer.fromDate = null;
+                explorer.ReloadTree();
 
                 explorer.ExplorerTreeList_MouseClick(tree, ClickOn(tree, tree.Nodes[0].Nodes[1]));
                 Assert.Equal("P-001>L-1002", explorer.BreadCrumbText);
