@@ -31,9 +31,13 @@ for i in $(seq 1 120); do
   sleep 0.5
 done
 
-# --- the example, under Mono
+# --- the example, under Mono, from its output folder: the Windows paths the code names (the code
+# generator's D:\...\CodeGen templates, Resources\folder.png) are plain file names there
 export PATH="$ROOT/stubs:$PATH" MONO_IOMAP=all
-EXE="$ROOT/example/bin/Debug/net48/CybeVel.Example.exe"
+OUT="$ROOT/example/bin/Debug/net48"
+EXE="$OUT/CybeVel.Example.exe"
+for image in folder folder_closed; do cp "$ROOT/example/Resources/$image.png" "$OUT/Resources\\$image.png"; done
+cd "$OUT"
 if [ -z "${DISPLAY:-}" ]; then
   xvfb-run -a mono "$EXE"
 else

@@ -82,8 +82,13 @@ namespace CybeVel.Example
                     Item("Meta query &SQL", OpenSqlEditor),
                     Item("&Code editor", (s, e) => Open(new CybeVel.WinFormExt.SyntaxHighlightSimple.CodeEdit()))),
                 Menu("&Tools",
-                    Item("&Metadata wizard", (s, e) => Open(new AssitantExt())),
-                    Item("&Process wizard", (s, e) => Child(new CountWizard(), "Process wizard")),
+                    Item("&Metadata wizard", (s, e) => Open(new AssitantExt { TabVisible = AssitantExt.TabVisibilty.OnSelected })),
+                    Item("&Process wizard", (s, e) =>
+                    {
+                        CountWizard wizard = new CountWizard();
+                        XtraForm child = Child(wizard, "Process wizard");
+                        wizard.WizardControlCancelClick += (o, a) => child.Close();
+                    }),
                     Item("&Start page", (s, e) => Open(new StartPage { aURL = "about:blank" })),
                     Item("Code &generator", (s, e) => Open(new CodeGeneratorForm())),
                     Item("Sc&heduler", OpenScheduler))});

@@ -140,6 +140,8 @@ static class SqlText
                 break;
             }
             if (depth == 0 && t.Is(";")) { Flush(); continue; }
+            // SET <option> ON|OFF ends there: a following word starts the next statement
+            if (cur.Count == 3 && cur[0].Is("SET") && cur[1].Kind == TokKind.Word && (cur[2].Is("ON") || cur[2].Is("OFF"))) Flush();
             if (t.Is("(")) depth++;
             else if (t.Is(")")) depth--;
             else if (t.Is("CASE")) caseDepth++;

@@ -538,7 +538,7 @@ namespace CybeVel.WinFormExt.LoginForms
             this.Cursor = Cursors.WaitCursor;
 
             // Get database list
-            ArrayList dbList = SMOExt.GetDatabaseList(cmbServer.Text, true, txtUsername.Text, txtPassword.Text);
+            ArrayList dbList = SMOExt.GetDatabaseList(cmbServer.Text, IsTrusted, txtUsername.Text, txtPassword.Text);
             // Update combo box item
             cmbDataBase.Properties.Items.Clear();
 

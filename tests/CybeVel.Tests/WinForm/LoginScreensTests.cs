@@ -193,6 +193,32 @@ namespace CybeVel.Tests.WinForm
             }
         }
 
+        // W1: the server list comes from the server list file when there is one (c:\ServerList.xml,
+        // pointed here at a temporary file), without the "No server found" text.
+        [Fact]
+        public void ServerListFileFillsTheServerList()
+        {
+            string file = Path.GetTempFileName();
+            File.WriteAllText(file, "<ServerListItem><Server Server=\"srvA\" /><Server Server=\"" + DatabaseFixture.Server + "\" /></ServerListItem>");
+            try
+            {
+                using (LoginForm login = new LoginForm())
+                {
+                    login.GetType().GetField("ServerListFile", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(login, file);
+                    login.Show();
+                    var server = Field<ComboBoxEdit>(login, "cmbServer");
+                    Invoke(login, "cmbServer_ButtonPressed", server, null);
+                    server.ClosePopup();
+                    Assert.Equal(new object[] { "srvA", DatabaseFixture.Server }, server.Properties.Items.Cast<object>());
+                    Assert.Equal("", server.Text);
+                }
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
         // W1: Del removes the selected recent connection from the list shown; the link clears the list.
         [Fact]
         public void DelRemovesTheSelectedRecentConnectionAndTheLinkClearsTheList()

@@ -1,4 +1,5 @@
 using System;
+using Microsoft.Data.SqlClient;
 using Microsoft.SqlServer.Management.Common;
 using Microsoft.SqlServer.Management.Smo;
 using System.Collections;
@@ -264,11 +265,10 @@ namespace CybeVel.CommonSTD.Utils
             // Create New Array to store the database list
             System.Collections.ArrayList databaseList = new System.Collections.ArrayList();
 
-            // Connecting to server instance
-            ServerConnection conn = new ServerConnection(serverName, userName, password);
-
-            // Are creds using userName and password, or windows
-            conn.LoginSecure = isTrusted;
+            // Connecting to server instance, windows creds or userName and password. SMO's .NET
+            // Framework build can't build its own connection string over the managed SqlClient
+            // (no NetworkLibrary), so it is handed a ready connection.
+            ServerConnection conn = new ServerConnection(new SqlConnection(new SqlConnectionStringBuilder { DataSource = serverName, IntegratedSecurity = isTrusted, UserID = userName ?? "", Password = password ?? "", Encrypt = false }.ConnectionString));
 
             Server srv = new Server(conn);
             Database db = null;
@@ -297,11 +297,9 @@ namespace CybeVel.CommonSTD.Utils
         /// </summary>
         public static void ParseSQLStatement(string sqlStatement)
         {
-            // Connecting to server instance
-            ServerConnection conn = new ServerConnection(CommonExt.Base.AppManager.DbServerName, CommonExt.Base.AppManager.UserName, CommonExt.Base.AppManager.Password);
-
-            // Are creds using userName and password, or windows
-            conn.LoginSecure = CommonExt.Base.AppManager.IsTrustedConnection;
+            // Connecting to server instance, windows creds or userName and password (a ready
+            // connection, as in GetDatabaseList)
+            ServerConnection conn = new ServerConnection(new SqlConnection(new SqlConnectionStringBuilder { DataSource = CommonExt.Base.AppManager.DbServerName, IntegratedSecurity = CommonExt.Base.AppManager.IsTrustedConnection, UserID = CommonExt.Base.AppManager.UserName ?? "", Password = CommonExt.Base.AppManager.Password ?? "", Encrypt = false }.ConnectionString));
 
 
             Server srv = new Server(conn);
@@ -311,7 +309,8 @@ namespace CybeVel.CommonSTD.Utils
             // line throws.
             db = srv.Databases[CommonExt.Base.AppManager.DbName];
 
-            db.ExecuteNonQuery(sqlStatement, ExecutionTypes.NoCommands);
+            // NoCommands only sends the text as one batch: PARSEONLY keeps the statement from running.
+            db.ExecuteNonQuery("SET PARSEONLY ON" + Environment.NewLine + sqlStatement + Environment.NewLine + "SET PARSEONLY OFF", ExecutionTypes.NoCommands);
         }
 
         #endregion
