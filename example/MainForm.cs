@@ -58,7 +58,7 @@ namespace CybeVel.Example
                     Item("&Products (grid)", (s, e) => Child(new GridExtPL { PL = new Void_PL("Products"), FormCtrlCD = ProductsForm }, "Products")),
                     Item("Products (grid &window)", OpenGridWindow),
                     Item("Products (&cards)", (s, e) => Child(new GridLayoutPL { PL = new Void_PL("Products"), FormCtrlCD = ProductsForm }, "Products (cards)")),
-                    Item("Stock &parameter rows", (s, e) => Child(new GridExtSP("ProductStock") { SaveCMD = table => { table.Adapter.Update(table); return true; } }, "Stock parameter rows")),
+                    Item("Stock &parameter rows", (s, e) => Child(new GridExtSP("LotEntry") { SaveCMD = table => { table.Adapter.Update(table); return true; } }, "Stock parameter rows")),
                     Item("&Run stock procedure...", RunStockProcedure),
                     Item("Stock para&meters...", (s, e) => Dialog(new MqParamForm("ProductStock"))),
                     Item("Pi&vot...", (s, e) => Child(new PivotExt("ReportQuery"), "Pivot")),
@@ -267,12 +267,15 @@ namespace CybeVel.Example
 
         void OpenSqlEditor(object sender, EventArgs e)
         {
-            // The editor works on a row of the "MetaQueries" query: here, the Products query's.
+            // The editor works on a row of the "MetaQueries" query, here the ProductPrices query's,
+            // and shows that query's statement.
             using (MetaCommand queries = MetaCommand.GetMetaQueryByName("MetaQueries"))
             {
-                queries.SQLWhere = "QueryName = 'Products'";
+                queries.SQLWhere = "QueryName = 'ProductPrices'";
                 queries.FillResultQuery(CommandBehavior.CloseConnection);
-                Open(new SQLCodeEdit(queries.ResultQuery.Rows[0]));
+                SQLCodeEdit editor = new SQLCodeEdit(queries.ResultQuery.Rows[0]);
+                editor.RichEditControl1.Text = MetaCommand.GetMetaQueryByName("ProductPrices").SQLStatement;
+                Open(editor);
             }
         }
 

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Windows.Forms;
 using CybeVel.CommonExt.Base;
 using CybeVel.WinFormExt.LoginForms;
+using SystemBOXSDK;
 using SystemBOXSDK.PL.MetaSDK;
 
 namespace CybeVel.Example
@@ -40,11 +41,14 @@ namespace CybeVel.Example
 
         /// <summary>
         /// After a successful log-in: the user's security profile becomes the session's access
-        /// tables, which the grids, trees and menus read.
+        /// tables, which the grids, trees and menus read, and is written to the user's profile files.
         /// </summary>
         public static void StartSession()
         {
             SecurityProfiler_PL.GenerateAllSecurity(AppManager.UserID, AppManager.ApplicationOption.LanguageId);
+            SecurityProfiler_PL.WriteSecurityProfile(DeskTopManager.SecurityFileNameUserColumnSecurity, DeskTopManager.SecurityFileNameDataFieldSecurity,
+                DeskTopManager.SecurityFileNameDataSubjectSecurity, DeskTopManager.SecurityFileNameSiteSecurity,
+                DeskTopManager.SecurityFileNameSocietySecurity, DeskTopManager.SecurityFileNameGroupListSecurity);
         }
     }
 }
