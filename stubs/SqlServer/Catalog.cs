@@ -435,7 +435,8 @@ CREATE VIEW sys.procedures AS SELECT * FROM sys.objects WHERE type = 'P';
 CREATE VIEW sys.all_objects AS SELECT * FROM sys.objects;
 CREATE VIEW sys.all_columns AS SELECT * FROM sys.columns;
 INSERT INTO sys.schemas VALUES ('dbo', 1, 1), ('sys', 4, 1), ('INFORMATION_SCHEMA', 3, 1);
-DROP TABLE IF EXISTS sys.dm_os_host_info;
+DROP TABLE IF EXISTS sys.dm_os_host_info; DROP TABLE IF EXISTS sys.dm_exec_sessions;
+CREATE TABLE sys.dm_exec_sessions(session_id smallint, login_time datetime, host_name nvarchar(128), program_name nvarchar(128), login_name nvarchar(128) COLLATE NOCASE, original_login_name nvarchar(128), status nvarchar(30), database_id smallint, authenticating_database_id int, is_user_process bit, language nvarchar(128));
 CREATE TABLE sys.dm_os_host_info(host_platform nvarchar(256), host_distribution nvarchar(256), host_release nvarchar(256), host_service_pack_level nvarchar(256), host_sku int, os_language_version int);
 INSERT INTO sys.dm_os_host_info VALUES ('Windows', 'Windows Server', '10.0', '', 7, 1033);
 ");
@@ -481,6 +482,9 @@ INSERT INTO sys.dm_os_host_info VALUES ('Windows', 'Windows Server', '10.0', '',
             dbid++;
             script.Append($"INSERT INTO sys.databases VALUES ({P(db)}, {dbid}, NULL, X'01', '{now}', 150, 'SQL_Latin1_General_CP1_CI_AS', 0, 'MULTI_USER', 0, 0, 0, 0, 'ONLINE', 0, 3, 'SIMPLE', 0);\n");
         }
+        // sessions: SQL logins, so each authenticates at master (database 1)
+        foreach (var s in Session.Live.Values.OrderBy(x => x.Spid))
+            script.Append($"INSERT INTO sys.dm_exec_sessions VALUES ({s.Spid}, '{s.LoginTime:yyyy-MM-dd HH:mm:ss.fff}', {P(s.HostName)}, {P(s.AppName)}, {P(s.User)}, {P(s.User)}, 'running', {Names().FindIndex(n => n.Equals(s.Database, StringComparison.OrdinalIgnoreCase)) + 1}, 1, 1, 'us_english');\n");
         foreach (var (tn, id) in TypeTable)
         {
             var c = Column.FromDeclared("", tn);

@@ -30,7 +30,11 @@ sealed partial class Session
     static int _nextSpid = 51;
 
     readonly Tds _tds;
-    public string User, AppName, Database = "master";
+    public string User, AppName, HostName, Database = "master";
+    public DateTime LoginTime;
+    /// <summary>The logged-in connections by spid (sys.dm_exec_sessions).</summary>
+    public static readonly System.Collections.Concurrent.ConcurrentDictionary<int, Session> Live = new();
+    public int Spid => _spid;
     public long? LastIdentity;
     public Catalog ScriptCatalog;
     public SqliteConnection ScriptConnection;
@@ -60,6 +64,7 @@ sealed partial class Session
             if (pre == null || pre.Value.type != TdsType.Login7) return;
             _tds.EndLoginTls();
             if (!DoLogin(pre.Value.data)) return;
+            Live[_spid] = this;
             _tds.Mars = _tds.MarsAgreed;
             while (true)
             {
@@ -83,7 +88,7 @@ sealed partial class Session
         {
             Log($"connection {_spid} closed: {e.Message}");
         }
-        finally { _con?.Dispose(); }
+        finally { Live.TryRemove(_spid, out _); _con?.Dispose(); }
     }
 
     /// <summary>A pooled connection handed out again: session options and database go back to the login's.</summary>
@@ -105,6 +110,7 @@ sealed partial class Session
             if (password) for (int i = 0; i < b.Length; i++) { int x = b[i] ^ 0xA5; b[i] = (byte)(((x & 0x0F) << 4) | (x >> 4)); }
             return Encoding.Unicode.GetString(b);
         }
+        HostName = Field(36);
         User = Field(40);
         var pwd = Field(44, true);
         AppName = Field(48);
@@ -140,6 +146,7 @@ sealed partial class Session
         w.Done(0xFD, 0, 0, 0);
         _tds.WriteMessage(TdsType.Reply, w.ToArray());
         if (packetSize >= 512 && packetSize <= 32767) _tds.PacketSize = packetSize;
+        LoginTime = DateTime.Now;
         Log($"login ok: user {User}, catalog {Database}, spid {_spid}");
         return true;
     }

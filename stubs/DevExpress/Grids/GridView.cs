@@ -122,13 +122,9 @@ namespace DevExpress.XtraGrid.Views.Grid
     public delegate void PopupMenuShowingEventHandler(object sender, PopupMenuShowingEventArgs e);
     #endregion
 
-    /// <summary>The rows-and-columns view. Detail levels come from the relations of the bound table;
-    /// a detail view is a copy of the level's template (GridControl.LevelTree) made when a master row
-    /// is expanded.</summary>
+    /// <summary>The rows-and-columns view; a detail opens under an expanded master row (ColumnViewDetails.cs).</summary>
     public class GridView : ColumnView
     {
-        readonly Dictionary<Tuple<object, int>, GridView> details = new Dictionary<Tuple<object, int>, GridView>();
-
         public GridView() { }
         public GridView(GridControl ownerGrid) { GridControl = ownerGrid; }
 
@@ -176,72 +172,18 @@ namespace DevExpress.XtraGrid.Views.Grid
         }
         public new GridHitInfo CalcHitInfo(int x, int y) { return (GridHitInfo)CalcHitInfo(new Point(x, y)); }
 
-        /// <summary>A new data source closes the open details first.</summary>
-        internal override void SetDataSource(object source)
+        #region master-detail (the mechanism is ColumnView's)
+        /// <summary>An empty detail opens only with AllowExpandEmptyDetails; MasterRowExpanding may refuse it.</summary>
+        internal override bool CanExpandMasterRow(int rowHandle, int relationIndex, int childCount)
         {
-            if (details.Count > 0 && !ReferenceEquals(NormalizeSource(source, null), DataSource)) CollapseAllDetails();
-            base.SetDataSource(source);
-        }
-
-        #region master-detail
-        DataRowView RowView(int rowHandle) { return GetRow(rowHandle) as DataRowView; }
-
-        DataRelation GetRelation(int rowHandle, int relationIndex)
-        {
-            var drv = RowView(rowHandle);
-            if (drv == null) return null;
-            var rels = drv.Row.Table.ChildRelations;
-            return relationIndex >= 0 && relationIndex < rels.Count ? rels[relationIndex] : null;
-        }
-        public int GetRelationCount(int rowHandle) { var drv = RowView(rowHandle); return drv == null ? 0 : drv.Row.Table.ChildRelations.Count; }
-        public string GetRelationName(int rowHandle, int relationIndex) { return GetRelation(rowHandle, relationIndex)?.RelationName ?? ""; }
-
-        /// <summary>The bound record of a row (the DataRow for table rows), which survives re-sorting.</summary>
-        object KeyObj(int rowHandle) { var r = GetRow(rowHandle); return (r as DataRowView)?.Row ?? r; }
-        Tuple<object, int> Key(int rowHandle, int relationIndex) { return Tuple.Create(KeyObj(rowHandle), relationIndex); }
-        public BaseView GetDetailView(int rowHandle, int relationIndex) { details.TryGetValue(Key(rowHandle, relationIndex), out var v); return v; }
-        public bool GetMasterRowExpanded(int rowHandle) { return details.Keys.Any(k => k.Item1 != null && ReferenceEquals(k.Item1, KeyObj(rowHandle))); }
-        public bool GetMasterRowExpandedEx(int rowHandle, int relationIndex) { return details.ContainsKey(Key(rowHandle, relationIndex)); }
-        public void ExpandMasterRow(int rowHandle) { ExpandMasterRow(rowHandle, 0); }
-
-        /// <summary>Opens the detail of a master row: a copy of the level template bound to the child rows.</summary>
-        public void ExpandMasterRow(int rowHandle, int relationIndex)
-        {
-            var rel = GetRelation(rowHandle, relationIndex);
-            if (rel == null || GetMasterRowExpandedEx(rowHandle, relationIndex)) return;
-            var drv = RowView(rowHandle);
-            var childRows = drv.CreateChildView(rel);
-            if (childRows.Count == 0 && !OptionsDetail.AllowExpandEmptyDetails) return;
+            if (childCount == 0 && !OptionsDetail.AllowExpandEmptyDetails) return false;
             var can = new MasterRowCanExpandEventArgs(rowHandle, relationIndex, true);
             MasterRowExpanding?.Invoke(this, can);
-            if (!can.Allow) return;
+            if (!can.Allow) return false;
             if (OptionsDetail.AllowOnlyOneMasterRowExpanded) CollapseAllDetails();
-
-            var template = GridControl?.FindLevelTemplate(this, rel.RelationName) as ColumnView;
-            var detail = template == null ? new GridView() : (GridView)template.CreateClone();
-            detail.ParentView = this;
-            detail.SourceRowHandle = rowHandle;
-            detail.LevelName = rel.RelationName;
-            if (string.IsNullOrEmpty(detail.Name)) detail.Name = rel.RelationName;
-            detail.GridControl = GridControl;
-            detail.SetDataSource(childRows);
-            details[Key(rowHandle, relationIndex)] = detail;
-            GridControl?.OnDetailViewRegistered(detail);
-            MasterRowExpanded?.Invoke(this, new CustomMasterRowEventArgs(rowHandle, relationIndex));
+            return true;
         }
-
-        public void CollapseMasterRow(int rowHandle) { foreach (var k in details.Keys.Where(k => ReferenceEquals(k.Item1, KeyObj(rowHandle))).ToList()) Collapse(k); }
-        public void CollapseMasterRow(int rowHandle, int relationIndex) { var k = Key(rowHandle, relationIndex); if (details.ContainsKey(k)) Collapse(k); }
-        public void CollapseAllDetails() { foreach (var k in details.Keys.ToList()) Collapse(k); }
-
-        void Collapse(Tuple<object, int> key)
-        {
-            var detail = details[key];
-            detail.CollapseAllDetails();
-            details.Remove(key);
-            GridControl?.OnDetailViewRemoved(detail);
-            detail.Dispose();
-        }
+        internal override void OnMasterRowExpanded(int rowHandle, int relationIndex) { MasterRowExpanded?.Invoke(this, new CustomMasterRowEventArgs(rowHandle, relationIndex)); }
 
         /// <summary>A new view of the same kind with this view's columns and options (no event handlers).</summary>
         internal override ColumnView CreateClone()

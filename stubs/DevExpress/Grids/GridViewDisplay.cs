@@ -442,9 +442,8 @@ namespace DevExpress.XtraGrid.Views.Base
             grid.CellMouseDoubleClick += (s, e) => OnCellClick(e);
             grid.RowHeaderMouseDoubleClick += (s, e) =>
             {
-                var gv = GridView;
-                if (gv == null || e.RowIndex >= view.RowCount || gv.GetRelationCount(e.RowIndex) == 0) return;
-                if (gv.GetMasterRowExpanded(e.RowIndex)) gv.CollapseMasterRow(e.RowIndex); else gv.ExpandMasterRow(e.RowIndex);
+                if (e.RowIndex >= view.RowCount || view.GetRelationCount(e.RowIndex) == 0) return;
+                if (view.GetMasterRowExpanded(e.RowIndex)) view.CollapseMasterRow(e.RowIndex); else view.ExpandMasterRow(e.RowIndex);
             };
             grid.MouseDown += (s, e) => { view.RaiseMouseDown(ToOwner(e)); Owner?.ForwardMouseDown(ToOwner(e)); };
             grid.MouseMove += (s, e) => view.RaiseMouseMove(ToOwner(e));

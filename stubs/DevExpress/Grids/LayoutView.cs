@@ -1,8 +1,10 @@
 // Stand-in for DevExpress XtraGrid layout (card) view (not served here): a column view with a card
-// template, written from this project's callers. It is shown like the grid view, one record a row.
+// template, written from this project's callers. It is shown like the grid view, one record a row,
+// with the detail of the focused card open below it (as a grid view's expanded master row).
 using System;
 using System.ComponentModel;
 using System.Drawing;
+using System.Linq;
 using DevExpress.Utils;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Columns;
@@ -46,6 +48,27 @@ namespace DevExpress.XtraGrid.Views.Layout
         }
 
         public override BaseHitInfo CalcHitInfo(Point pt) { return new LayoutViewHitInfo { View = this, HitPoint = pt }; }
+
+        #region detail of the focused card
+        /// <summary>A card's detail opens even when it has no rows yet, so rows can be added to it.</summary>
+        internal override bool CanExpandMasterRow(int rowHandle, int relationIndex, int childCount) { return true; }
+
+        /// <summary>Keeps the detail levels of the focused card open (and only those); a card being added
+        /// has none yet. Waits while the view is loading or locked for an update.</summary>
+        void ShowFocusedCardDetail()
+        {
+            if (updateLock > 0 || IsLoading || GridControl == null) return;
+            int h = FocusedRowHandle;
+            bool saved = GetRow(h) is System.Data.DataRowView drv && !drv.IsNew;
+            int count = saved ? GetRelationCount(h) : 0;
+            if (count > 0 && Enumerable.Range(0, count).All(i => GetMasterRowExpandedEx(h, i))) return;
+            CollapseAllDetails();
+            for (int i = 0; i < count; i++) ExpandMasterRow(h, i);
+        }
+
+        internal override void OnFocusedRowChanged() { ShowFocusedCardDetail(); }
+        public override void LayoutChanged() { base.LayoutChanged(); ShowFocusedCardDetail(); }
+        #endregion
 
         internal override ColumnView CreateClone()
         {

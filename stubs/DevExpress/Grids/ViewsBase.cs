@@ -380,7 +380,8 @@ namespace DevExpress.XtraGrid.Views.Base
             CustomColumnDisplayText(this, e);
             return e.DisplayText;
         }
-        protected internal void RaiseFocusedRowChanged(int prev, int now) { if (!suppressEvents) FocusedRowChanged?.Invoke(this, new FocusedRowChangedEventArgs(prev, now)); }
+        protected internal void RaiseFocusedRowChanged(int prev, int now) { if (!suppressEvents) { FocusedRowChanged?.Invoke(this, new FocusedRowChangedEventArgs(prev, now)); OnFocusedRowChanged(); } }
+        internal virtual void OnFocusedRowChanged() { }
         protected internal void RaiseRowUpdated(int rowHandle, object row) { RowUpdated?.Invoke(this, new RowObjectEventArgs(rowHandle, row)); }
 
         /// <summary>Runs ValidateRow for a row and, when it fails, InvalidRowException. True when the row may be posted.</summary>
@@ -432,6 +433,7 @@ namespace DevExpress.XtraGrid.Views.Base
 
         internal virtual void SetDataSource(object source)
         {
+            CloseDetailsForNewSource(source);
             source = NormalizeSource(source, null);
             if (ReferenceEquals(source, dataSource)) { RefreshData(); return; }
             dataSource = source;

@@ -252,6 +252,9 @@ namespace CybeVel.Tests.WinForm
             {
                 var view = (LayoutView)cards.GridControl1.MainView;
                 Assert.Equal(2, view.RowCount);
+                // The focused card shows its detail level: the product's lots.
+                var lots = (GridView)view.GetDetailView(0, 0);
+                Assert.Equal(new[] { "L-1001", "L-1002" }, Enumerable.Range(0, lots.RowCount).Select(h => (string)lots.GetRowCellValue(h, "LotCD")));
 
                 cards.NewCommand();
                 int handle = view.FocusedRowHandle;
@@ -267,6 +270,13 @@ namespace CybeVel.Tests.WinForm
                 Assert.True(cards.SaveCommand());
                 Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM Products WHERE ProductCD = 'P-777'")));
                 Assert.Empty(messages);
+
+                // Back on the first card, its lots open again; entering them makes them the screen's DetailView.
+                view.FocusedRowHandle = 0;
+                lots = (GridView)view.GetDetailView(0, 0);
+                cards.GridControl1.FocusedView = lots;
+                Assert.Same(lots, cards.DetailView);
+                Assert.Equal(2, cards.DetailView.RowCount);
             }
         }
 

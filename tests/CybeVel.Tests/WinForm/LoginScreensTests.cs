@@ -353,10 +353,10 @@ namespace CybeVel.Tests.WinForm
             return Path.Combine(Path.GetDirectoryName(here), "Branch");
         }
 
-        // W4: "Process Branch" imports a folder of meta files into the meta tables, reports each file
-        // and writes importlog.txt; a second run finds the data up to date. (The server and database
-        // lists come from SMO, which lists nothing under Mono: the database entry is put in the list as
-        // SMO would.)
+        // W4: selecting a server lists its databases; "Process Branch" imports a folder of meta files
+        // into the meta tables, reports each file and writes importlog.txt; a second run finds the data
+        // up to date. (The server lists come from SMO's enumeration, which finds nothing under Mono:
+        // the server entry is put in the list as it would.)
         [Fact]
         public void ProcessBranchImportsTheMetaFilesWithItsReportAndLog()
         {
@@ -369,9 +369,13 @@ namespace CybeVel.Tests.WinForm
                 using (var form = new ServerManagerForm())
                 {
                     form.Show();
+                    var servers = Field<ListBoxControl>(form, "ListNetworkServer");
+                    servers.Items.Add(DatabaseFixture.Server);
+                    servers.SelectedIndex = 0;
                     var databases = Field<ListBoxControl>(form, "ListBoxDb");
-                    databases.Items.Add(DatabaseFixture.Catalog);
-                    databases.SetSelected(0, true);
+                    Assert.Contains(DatabaseFixture.Catalog, databases.Items.Cast<string>());
+                    databases.ClearSelected();
+                    databases.SetSelected(databases.Items.IndexOf(DatabaseFixture.Catalog), true);
                     Field<TextEdit>(form, "BranchDirtxt").Text = dir;
 
                     Field<Button>(form, "btnImportBranch").PerformClick();
