@@ -91,6 +91,15 @@ namespace CybeVel.WinFormExt
         }
         public override string EditorTypeName { get { return MySearchEditName; } }
         /// <summary>
+        /// A grid cell's editor gets a copy of this item; the query name goes with it, so Reload
+        /// in that editor's popup queries again.
+        /// </summary>
+        public override void Assign(RepositoryItem item)
+        {
+            base.Assign(item);
+            if (item is MetaRepositoryItemSearchLookUpEdit source) QueryName = source.QueryName;
+        }
+        /// <summary>
         /// Adds the editor and repository item pair to the global DevExpress registry. Both static
         /// constructors call this, so it may run more than once.
         /// </summary>

@@ -411,7 +411,19 @@ namespace CybeVel.Tests.WinForm
             var units = new MetaSearchLookUpEdit("LOV_Units");
             var society = new MetaRepositoryItemSearchEdit();
             society.Properties.InitMetaQuery("LOV_LocalOption_DefaultSociety");
+            // The repository item as a grid column's editor, as well as inside its own editor.
+            var unitOfRow = new MetaRepositoryItemSearchLookUpEdit();
+            unitOfRow.InitMetaQuery("LOV_Units");
+            var rows = new DataTable();
+            rows.Columns.Add("UnitID_FK", typeof(Guid));
+            rows.Rows.Add(Kilogram);
+            var grid = new GridControl();
+            var view = new GridView(grid);
+            grid.MainView = view;
+            grid.RepositoryItems.Add(unitOfRow);
+            grid.DataSource = rows;
             var panel = new Panel();
+            panel.Controls.Add(grid);
             panel.Controls.Add(units);
             panel.Controls.Add(society);
             using (Host(panel))
@@ -430,6 +442,17 @@ namespace CybeVel.Tests.WinForm
                     Find<SimpleButton>(popup, b => b.Text == "Reload").PerformClick();
                     Assert.Equal(4, ((GridView)Find<GridControl>(popup).MainView).RowCount);
                     units.ClosePopup();
+
+                    view.Columns["UnitID_FK"].ColumnEdit = unitOfRow;
+                    view.FocusedColumn = view.Columns["UnitID_FK"];
+                    view.ShowEditor();
+                    var cell = Assert.IsType<MetaRepositoryItemSearchEdit>(view.ActiveEditor);
+                    cell.ShowPopup();
+                    popup = Application.OpenForms.OfType<MetaPopUpSearchLookupEdit>().Single(f => f.Visible);
+                    Find<SimpleButton>(popup, b => b.Text == "Reload").PerformClick();
+                    Assert.Equal(4, ((GridView)Find<GridControl>(popup).MainView).RowCount);
+                    cell.ClosePopup();
+                    view.CloseEditor();
                 }
                 finally
                 {
