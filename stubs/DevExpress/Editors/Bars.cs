@@ -91,6 +91,14 @@ namespace DevExpress.XtraBars
             t.Click += (s, e) => PerformClick();
             return t;
         }
+        /// <summary>Keeps a check-style item's tool strip check mark on the item's state.</summary>
+        internal ToolStripItem WithCheckMark(ToolStripItem t, Func<bool> isChecked)
+        {
+            void Show() { if (t is ToolStripButton b) b.Checked = isChecked(); else if (t is ToolStripMenuItem m) m.Checked = isChecked(); }
+            Show();
+            Changed += (s, e) => Show();
+            return t;
+        }
         internal void ApplyLook(ToolStripItem t, BarItemPaintStyle paintStyle, bool inMenu)
         {
             t.Text = Caption; t.ToolTipText = string.IsNullOrEmpty(Hint) ? Caption : Hint; t.Enabled = Enabled; t.Tag = this;
@@ -129,10 +137,7 @@ namespace DevExpress.XtraBars
         }
         internal override ToolStripItem CreateToolStripItem(BarItemPaintStyle paintStyle, bool inMenu)
         {
-            ToolStripItem t = base.CreateToolStripItem(paintStyle, inMenu);
-            if (t is ToolStripButton b) { b.Checked = Down; Changed += (s, e) => b.Checked = Down; }
-            else if (t is ToolStripMenuItem m) { m.Checked = Down; Changed += (s, e) => m.Checked = Down; }
-            return t;
+            return WithCheckMark(base.CreateToolStripItem(paintStyle, inMenu), () => Down);
         }
     }
 
@@ -158,10 +163,7 @@ namespace DevExpress.XtraBars
         }
         internal override ToolStripItem CreateToolStripItem(BarItemPaintStyle paintStyle, bool inMenu)
         {
-            ToolStripItem t = base.CreateToolStripItem(paintStyle, inMenu);
-            if (t is ToolStripButton b) { b.Checked = Checked; Changed += (s, e) => b.Checked = Checked; }
-            else if (t is ToolStripMenuItem m) { m.Checked = Checked; Changed += (s, e) => m.Checked = Checked; }
-            return t;
+            return WithCheckMark(base.CreateToolStripItem(paintStyle, inMenu), () => Checked);
         }
     }
 
