@@ -551,6 +551,7 @@ namespace CybeVel.CommonExt
 					reader.Close();
 					reader = null;
 				}
+				sqlCmd.Connection.Close();
 				sqlCmd.Dispose();
 				sqlCmd = null;
 			}

@@ -153,6 +153,7 @@ namespace CybeVel.CommonExt
                 string parentFilterExists;
                 foreach (DataRow row in mainDataTable.MetaCommand.GetChildDisplayQuery().Rows)
                 {
+                    mqa = new MetaQueryAccess(Convert.ToString(row["QuerieCD"]));
                     if (mqa.Visible)
                     {
                         if (Convert.ToInt32(row["RelationOrder"]) >= 0)

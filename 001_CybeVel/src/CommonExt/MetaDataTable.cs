@@ -307,7 +307,7 @@ namespace CybeVel.CommonExt
 
         public void FillResultQuery(SqlCommand SqlCmd)
         {
-            Command.CommandText = MetaCommand.SQLStatement;
+            SqlCmd.CommandText = MetaCommand.SQLStatement;
             this.Adapter.SelectCommand = SqlCmd;
             Adapter.Fill(this);
             MetaCommand.GetLOV_LKP();

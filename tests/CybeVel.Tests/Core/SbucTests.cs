@@ -43,6 +43,8 @@ namespace CybeVel.Tests.Core
                 Assert.True(SBUC.ReadUpdatefile(ref message));
                 Assert.Null(message);
                 Assert.True(SBUC.NewVersion(new Version(2, 0)));
+                Assert.False(SBUC.NewVersion(new Version(2, 1, 0, 0)));
+                Assert.False(SBUC.NewVersion(new Version(3, 0)));
                 Assert.True(SBUC.RunEXE());
 
                 for (int i = 0; i < 100 && !File.Exists(log); i++) { Thread.Sleep(100); }

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Security.Cryptography;
 using System.Text.RegularExpressions;
 using CommonSBX.Utils;
@@ -88,7 +89,7 @@ namespace CybeVel.Tests.Core
         [Fact]
         public void LinearSolveRuns()
         {
-            Assert.Equal(1, mathstuff.LinearSolve());
+            Assert.Equal(new[] { 1.0, -2.0, -2.0 }, mathstuff.LinearSolve().Select(v => Math.Round(v, 9)));
         }
     }
 }

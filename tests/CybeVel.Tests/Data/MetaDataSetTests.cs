@@ -56,5 +56,19 @@ namespace CybeVel.Tests.Data
             Assert.Equal(2, ds.Tables["Products"].Rows.Count);
             Assert.Equal(0, ds.Tables["ProductLots"].Rows.Count);
         }
+
+        [Fact]
+        public void LeavesOutADetailTheUserMayNotSee()
+        {
+            foreach (DataRow row in AppManager.DataSubjectAccess.Select("ControlCD = 'MQ_90002' AND Property = 'Visible'"))
+            {
+                row["Value"] = "0";
+            }
+
+            var ds = new MetaDataSet { QueryName = "Products" };
+            ds.FillDataSetByQueryName();
+
+            Assert.Equal(new[] { "Products" }, ds.Tables.Cast<DataTable>().Select(t => t.TableName));
+        }
     }
 }

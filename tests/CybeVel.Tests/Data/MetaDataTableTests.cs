@@ -64,6 +64,12 @@ namespace CybeVel.Tests.Data
             table.FillResultQuery(cmd);
 
             Assert.Equal(2, table.Rows.Count);
+
+            // A plain command for a SELECT definition gets the definition's statement.
+            var products = new MetaDataTable();
+            products.GetMetaCommand("Products");
+            products.FillResultQuery(Connection.Command());
+            Assert.Equal(2, products.Rows.Count);
         }
     }
 }

@@ -1,6 +1,7 @@
 using System.Data;
 using System.Linq;
 using CybeVel.CommonExt;
+using CybeVel.CommonExt.Base;
 using Xunit;
 
 namespace CybeVel.Tests.Data
@@ -28,6 +29,21 @@ namespace CybeVel.Tests.Data
             DataRow minQty = parameters.Rows.Cast<DataRow>().Single(r => r["ColumnName"].ToString() == "@MinQty");
             Assert.Equal("Decimal", minQty["DataTypeName"]);
             Assert.Equal("System.Decimal", minQty["DataType"]);
+        }
+
+        [Fact]
+        public void AFailedSchemaReadLeavesTheConnectionUsable()
+        {
+            MetaCommand mq = MetaCommand.GetMetaQueryByName("Products");
+            mq.SQLFrom = "NoSuchTable";
+            mq.SQLStatement = null;
+            Assert.ThrowsAny<System.Exception>(() => mq.GetSQLSchemaInfo());
+
+            using (var cmd = Connection.Command())
+            {
+                cmd.CommandText = "SELECT COUNT(*) FROM Products";
+                Assert.Equal(2, System.Convert.ToInt32(cmd.ExecuteScalar()));
+            }
         }
     }
 }

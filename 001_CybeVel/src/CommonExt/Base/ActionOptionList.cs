@@ -20,6 +20,10 @@ namespace CybeVel.CommonExt.Base
             foreach (ActionOption action in this)
             {
                 view = vw.View.AsEnumerable().Where((oControl) => oControl.Field<string>("ControlCD") == action.OptionName && oControl.Field<string>("Class") == "ACT" && oControl.Field<string>("Property") == "Visible").AsDataView();
+                if (view.Count == 1)
+                {
+                    action.Visible = (view[0].Row["Value"].ToString() == "1");
+                }
             }
         }
 

@@ -56,7 +56,7 @@ namespace CybeVel.CommonExt.Utils
 
         static public bool NewVersion(Version currentVersion)
         {
-            return true;
+            return _newVersion != null && _newVersion > currentVersion;
         }
 
 

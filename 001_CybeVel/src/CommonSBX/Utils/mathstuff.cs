@@ -4,7 +4,7 @@ namespace CommonSBX.Utils
 {
     static public class mathstuff
     {
-        public static int LinearSolve()
+        public static double[] LinearSolve()
         {
             // Rows of A are the coefficients of three equations, and b holds their right-hand
             // sides.
@@ -16,7 +16,7 @@ namespace CommonSBX.Utils
             Vector<double> x = A.Solve(b);
 
 
-            return 1;
+            return x.ToArray();
 
 
         }
