@@ -36,19 +36,26 @@ namespace CybeVel.Tests.Data
             Assert.Equal("Reload products", reload.OptionTitle);
             Assert.Equal(Seed.ReloadCommand, new Guid(reload.ActionCommandID));
             ActionOption export = actions.GetByName("ACT_00168");
-            Assert.False(export.Visible || export.Enabled);
+            Assert.True(export.Visible && export.Enabled);
             Assert.Equal(Guid.Empty.ToString(), export.ActionCommandID);
             ActionOption master = actions.GetActionOptionByTitle("Export security to CybeVelMaster");
             Assert.Equal("ACT_00187", master.OptionName);
             Assert.True(master.Visible);
 
+            // LoadAll applies the Visible row of each action under the control, whatever its group.
             actions.LoadAll("MQ_90001");
+            Assert.True(reload.Visible);
+            Assert.False(export.Visible);
 
-            // An ordinary user's profile lacks the administrators' rows.
+            // An ordinary user's profile lacks the administrators' rows; a power user may not export.
             AppManager.DataSubjectAccess = DatabaseFixture.Profile("ssp_SecurityDataSubject", Seed.ONeil);
             actions = Actions();
             actions.ApplySecurity();
             Assert.False(actions.GetByName("ACT_00187").Visible);
+            AppManager.DataSubjectAccess = DatabaseFixture.Profile("ssp_SecurityDataSubject", Seed.JDoe);
+            actions = Actions();
+            actions.ApplySecurity();
+            Assert.False(actions.GetByName("ACT_00168").Visible || actions.GetByName("ACT_00168").Enabled);
             Assert.Null(actions.GetActionOptionByTitle("Export security to CybeVelMaster"));
         }
     }
