@@ -3061,8 +3061,9 @@ namespace CybeVel.WinFormExt
             PLMetaDataTable.Adapter.FillLoadOption = LoadOption.OverwriteChanges;
 
             // Tables are refilled from the last one back to the first. RejectChanges runs first to
-            // discard unsaved edits, and OverwriteChanges then lets fetched values replace the
-            // current ones. Any edits not yet saved are lost on reload.
+            // discard unsaved edits, with the row errors of a refused save, and OverwriteChanges
+            // then lets fetched values replace the current ones. Any edits not yet saved are lost
+            // on reload.
             for (int i = Dataset.Tables.Count - 1; i >= 0; i--)
             {
                 try
@@ -3071,6 +3072,10 @@ namespace CybeVel.WinFormExt
                     {
                         MetaDataTable table = (MetaDataTable)Dataset.Tables[i];
                         table.RejectChanges();
+                        foreach (DataRow row in table.GetErrors())
+                        {
+                            row.ClearErrors();
+                        }
                         table.Adapter.FillLoadOption = LoadOption.OverwriteChanges;
                         table.Adapter.Fill(table);
                     }

@@ -265,6 +265,8 @@ namespace CybeVel.WinFormExt
 
         public void GridFormExt_FormClosed(object sender, System.Windows.Forms.FormClosedEventArgs e)
         {
+            // Under Mono an MDI child (and GridExt1 with it) is disposed before FormClosed runs.
+            if (GridExt1.IsDisposed) { return; }
             GridExt1.GridControl1.Dispose();
             GridExt1.GridView1.Dispose();
             GridExt1.Dispose();

@@ -179,7 +179,11 @@ sealed partial class Session
         var text = Encoding.Unicode.GetString(data, r.Pos, data.Length - r.Pos);
         if (TraceLevel >= 1) Log("batch: " + text);
         var scope = new Scope();
-        RunStatements(SqlText.Statements(SqlText.Lex(text)), scope, w, 0xFD, out _);
+        var stmts = SqlText.Statements(SqlText.Lex(text));
+        // As SQL Server does, a batch whose first statement starts with a procedure's name runs it as EXEC.
+        if (stmts.Count > 0 && stmts[0][0].IsName && Cat.FindProc(Translate.StripPrefixes(stmts[0].TakeWhile(t => t.IsName || t.Is(".")).ToList()).Last().Name) != null)
+            stmts[0].Insert(0, new Tok(TokKind.Word, "EXEC"));
+        RunStatements(stmts, scope, w, 0xFD, out _);
         w.Done(0xFD, 0, 0, 0);
     }
 

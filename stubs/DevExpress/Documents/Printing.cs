@@ -96,6 +96,16 @@ namespace DevExpress.XtraPrinting
         }
         public void ClearContent() { document = new PlainDocument(); DocumentChanged?.Invoke(this, EventArgs.Empty); }
         internal void SetDocument(PlainDocument doc) { document = doc ?? new PlainDocument(); DocumentChanged?.Invoke(this, EventArgs.Empty); }
+        /// <summary>Shows a table (captions first) in a preview window: the print preview of the grid, tree and pivot.</summary>
+        internal static void ShowPreview(string title, List<string[]> table)
+        {
+            var doc = new PlainDocument { Title = title };
+            doc.Columns.AddRange(table[0]);
+            doc.Rows.AddRange(table.Skip(1));
+            var ps = new PrintingSystem();
+            ps.SetDocument(doc);
+            Control.PrintControl.PreviewForm(title + " - Preview", ps).Show();
+        }
 
         public void ExportToPdf(string path) { File.WriteAllText(path, Document.ToText(), Encoding.UTF8); }
         public void ExportToText(string path) { File.WriteAllText(path, Document.ToText(), Encoding.UTF8); }
@@ -256,6 +266,21 @@ namespace DevExpress.XtraPrinting.Control
             DocumentChanged?.Invoke(this, EventArgs.Empty);
         }
         public bool HasDocument { get { return printingSystem != null && !printingSystem.Document.IsEmpty; } }
+        /// <summary>A preview window: the document, with print, export and close on a bar.</summary>
+        internal static Form PreviewForm(string title, PrintingSystemBase ps)
+        {
+            var f = new Form { Text = title, Width = 800, Height = 600, StartPosition = FormStartPosition.CenterScreen };
+            var pc = new PrintControl { Dock = DockStyle.Fill };
+            var bar = new ToolStrip { Dock = DockStyle.Top };
+            bar.Items.Add("Print", null, (s, e) => pc.ExecCommand(PrintingSystemCommand.Print));
+            bar.Items.Add("Export to PDF", null, (s, e) => pc.ExecCommand(PrintingSystemCommand.ExportPdf));
+            bar.Items.Add("Export to XLSX", null, (s, e) => pc.ExecCommand(PrintingSystemCommand.ExportXlsx));
+            bar.Items.Add("Close", null, (s, e) => f.Close());
+            f.Controls.Add(pc);
+            f.Controls.Add(bar);
+            pc.PrintingSystem = ps;
+            return f;
+        }
         public void ExecCommand(PrintingSystemCommand command)
         {
             if (command == PrintingSystemCommand.ClosePreview) { var f = FindForm(); if (f != null) f.Close(); return; }

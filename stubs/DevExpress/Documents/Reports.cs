@@ -211,17 +211,7 @@ namespace DevExpress.XtraReports.UI
         Form CreatePreviewForm()
         {
             CreateDocument();
-            var f = new Form { Text = (Name ?? "Report") + " - Preview", Width = 800, Height = 600, StartPosition = FormStartPosition.CenterScreen };
-            var pc = new DevExpress.XtraPrinting.Control.PrintControl { Dock = DockStyle.Fill };
-            var bar = new ToolStrip { Dock = DockStyle.Top };
-            bar.Items.Add("Print", null, (s, e) => pc.ExecCommand(PrintingSystemCommand.Print));
-            bar.Items.Add("Export to PDF", null, (s, e) => pc.ExecCommand(PrintingSystemCommand.ExportPdf));
-            bar.Items.Add("Export to XLSX", null, (s, e) => pc.ExecCommand(PrintingSystemCommand.ExportXlsx));
-            bar.Items.Add("Close", null, (s, e) => f.Close());
-            f.Controls.Add(pc);
-            f.Controls.Add(bar);
-            pc.PrintingSystem = PrintingSystem;
-            return f;
+            return DevExpress.XtraPrinting.Control.PrintControl.PreviewForm((Name ?? "Report") + " - Preview", (PrintingSystemBase)PrintingSystem);
         }
         public void Print() { CreateDocument(); PrintingSystem.Print(); }
         public void Print(string printerName) { CreateDocument(); PrintingSystem.Print(printerName); }

@@ -158,8 +158,8 @@ namespace DevExpress.XtraGrid
         public UserLookAndFeel LookAndFeel { get; private set; }
         public GridControlNavigator EmbeddedNavigator { get; private set; }
         public bool UseEmbeddedNavigator { get { return EmbeddedNavigator.Panel.Visible; } set { EmbeddedNavigator.Panel.Visible = value; } }
-        /// <summary>The printing engine is not part of the stand-in, so printing is reported as unavailable.</summary>
-        public bool IsPrintingAvailable { get { return false; } }
+        /// <summary>Printing goes through the stand-in's plain printing system.</summary>
+        public bool IsPrintingAvailable { get { return true; } }
         public BaseView DefaultView { get { return mainView; } }
         internal BaseView ZoomedView { get { return zoomedView; } }
 

@@ -280,8 +280,8 @@ namespace DevExpress.XtraPivotGrid
         public void ExportToXlsx(string filePath) { DevExpress.XtraGrid.GridExport.WriteSpreadsheetXml(filePath, ExportTable(), "Pivot"); }
         /// <summary>The PDF engine is not part of the stand-in: nothing is written.</summary>
         public void ExportToPdf(string filePath) { }
-        /// <summary>The printing engine is not part of the stand-in: preview does nothing.</summary>
-        public void ShowPrintPreview() { }
+        /// <summary>The printing engine is not part of the stand-in: the preview is plain.</summary>
+        public void ShowPrintPreview() { DevExpress.XtraPrinting.PrintingSystemBase.ShowPreview(Name, ExportTable()); }
         #endregion
     }
 }

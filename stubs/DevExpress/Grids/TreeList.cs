@@ -625,8 +625,8 @@ namespace DevExpress.XtraTreeList
         public void ExportToXlsx(string filePath) { DevExpress.XtraGrid.GridExport.WriteSpreadsheetXml(filePath, ExportTable(), "Sheet1"); }
         public void ExportToXls(string filePath) { ExportToXlsx(filePath); }
         public void ExportToCsv(string filePath) { DevExpress.XtraGrid.GridExport.WriteCsv(filePath, ExportTable(), ","); }
-        /// <summary>The printing engine is not part of the stand-in: preview and print do nothing.</summary>
-        public void ShowPrintPreview() { }
+        /// <summary>The printing engine is not part of the stand-in: print does nothing; the preview is plain.</summary>
+        public void ShowPrintPreview() { DevExpress.XtraPrinting.PrintingSystemBase.ShowPreview(Name, ExportTable()); }
         public void Print() { }
         #endregion
     }

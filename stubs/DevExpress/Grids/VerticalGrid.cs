@@ -119,7 +119,8 @@ namespace DevExpress.XtraVerticalGrid
                 if (!drv.Row.Table.Columns.Contains(field)) return;
                 object v = value ?? DBNull.Value;
                 if (v is string s && drv.Row.Table.Columns[field].DataType != typeof(string) && s.Length == 0) v = DBNull.Value;
-                drv.Row[field] = v;
+                // A value the column can't hold is refused: the record keeps its value, the editor its text.
+                try { drv.Row[field] = v; } catch (ArgumentException) { return; }
             }
             else
             {

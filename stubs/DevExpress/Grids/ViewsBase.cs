@@ -296,7 +296,7 @@ namespace DevExpress.XtraGrid.Views.Base
         #endregion
 
         #region printing and export
-        /// <summary>The printing engine is not part of the stand-in: preview and print do nothing.</summary>
+        /// <summary>The printing engine is not part of the stand-in: print does nothing; column views show a plain preview.</summary>
         public virtual void ShowPrintPreview() { }
         public virtual void Print() { }
         #endregion
@@ -838,6 +838,8 @@ namespace DevExpress.XtraGrid.Views.Base
             return result;
         }
 
+        /// <summary>Shows the visible columns and rows in a plain print preview.</summary>
+        public override void ShowPrintPreview() { DevExpress.XtraPrinting.PrintingSystemBase.ShowPreview(string.IsNullOrEmpty(ViewCaption) ? Name : ViewCaption, ExportTable()); }
         public void ExportToCsv(string filePath) { GridExport.WriteCsv(filePath, ExportTable(), ","); }
         public void ExportToCsv(string filePath, DevExpress.XtraPrinting.CsvExportOptions options) { GridExport.WriteCsv(filePath, ExportTable(), string.IsNullOrEmpty(options?.Separator) ? "," : options.Separator); }
         /// <summary>Writes the grid as a SpreadsheetML workbook (the spreadsheet engine is not rebuilt).</summary>

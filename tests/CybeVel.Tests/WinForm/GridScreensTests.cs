@@ -184,6 +184,22 @@ namespace CybeVel.Tests.WinForm
                 Assert.False(grid.SaveCommand());
                 Assert.Contains(messages, m => m.Contains("ProductCD"));
                 Assert.Equal(2L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM Products")));
+
+                // Another user saved the product first: refused; after Reload the user's edit is saved.
+                GridView view = grid.GridView1;
+                grid.ReloadGrid();
+                Scalar("UPDATE Products SET ProductName = N'Milk' WHERE ProductID = @p0", Seed.Milk);
+                view.SetRowCellValue(1, view.Columns["ProductName"], "Whole milk");
+                view.UpdateCurrentRow();
+                Assert.False(grid.SaveCommand());
+                Assert.Contains(messages, m => m.Contains("Concurrency violation"));
+                grid.ReloadGrid();
+                view.SetRowCellValue(1, view.Columns["ProductName"], "Whole milk");
+                view.UpdateCurrentRow();
+                Assert.True(grid.SaveCommand());
+                Assert.Equal("Whole milk", Scalar("SELECT ProductName FROM Products WHERE ProductID = @p0", Seed.Milk));
+                view.SetRowCellValue(1, view.Columns["ProductName"], "Milk");
+                Assert.True(grid.SaveCommand());
             }
         }
 
@@ -218,9 +234,33 @@ namespace CybeVel.Tests.WinForm
         }
 
         [Fact]
+        public void W14_TheMenuPrintsThePreviewOfTheRowsAndMayExport()
+        {
+            var grid = new GridExtPL { PL = new Void_PL("Products"), FormCtrlCD = Form };
+            using (Host(grid))
+            {
+                grid.DoShowMainViewMenu((GridHitInfo)grid.GridView1.CalcHitInfo(new Point(60, 30)));
+                var items = grid.GridContextMenu.Items.Cast<DXMenuItem>().ToList();
+                Assert.True(items.Single(i => i.Caption == "Export to Excel").Enabled);
+
+                items.Single(i => i.Caption == "Print").GenerateClickEvent();
+                Form preview = Application.OpenForms.OfType<Form>().Single(f => Find<DevExpress.XtraPrinting.Control.PrintControl>(f) != null);
+                using (preview)
+                {
+                    string text = Find<TextBox>(preview).Text;
+                    Assert.Contains("Flour", text);
+                    Assert.Contains("Milk", text);
+                }
+            }
+        }
+
+        [Fact]
         public void W15_TheGridWindowSavesAndAsksBeforeClosingWithUnsavedChanges()
         {
-            var window = new GridFormExtPL();
+            // As the host opens it: an MDI child (which Mono disposes before its FormClosed runs).
+            var host = new Form { IsMdiContainer = true };
+            host.Show();
+            var window = new GridFormExtPL { MdiParent = host };
             window.GridExt1.PL = new Void_PL("Products");
             window.GridExt1.FormCtrlCD = Form;
             window.Show();
@@ -242,6 +282,8 @@ namespace CybeVel.Tests.WinForm
             window.Close();
             Assert.True(window.IsDisposed);
             Assert.Single(messages);
+            Assert.False(host.IsDisposed);
+            host.Dispose();
         }
 
         [Fact]
@@ -339,6 +381,15 @@ namespace CybeVel.Tests.WinForm
                 Assert.Empty(Application.OpenForms.OfType<WaitForm1>());
                 Assert.Empty(messages);
             }
+
+            // Cancel: the caller's PL loads its query, the procedure with its parameters' defaults.
+            WhenShown<MqParamForm>(dialog => Find<SimpleButton>(dialog, b => b.Name == "btnCancel").PerformClick());
+            SqlParameterCollection parameters = null;
+            grid = DevExGridHelper.LoadedGridExtPL(ref parameters, "ProductStock", new Void_PL("ProductStock"), Form, null);
+            using (Host(grid))
+            {
+                Assert.Equal(2, grid.GridView1.RowCount);
+            }
         }
 
         [Fact]
@@ -351,6 +402,9 @@ namespace CybeVel.Tests.WinForm
                 Find<SearchLookUpEdit>(dialog).EditValue = Kilogram;
                 TextEdit quantity = Find<TextEdit>(dialog, t => t.GetType() == typeof(TextEdit));
                 quantity.Focus();
+                // A letter is refused: the dialog stays open with the editor.
+                quantity.Text = "x";
+                Assert.True(dialog.Visible && quantity.Visible);
                 quantity.Text = "5";
                 SimpleButton ok = Find<SimpleButton>(dialog, b => b.Name == "btnOK");
                 ok.Focus();
