@@ -234,7 +234,7 @@ namespace DevExpress.XtraPrinting
 namespace DevExpress.XtraPrinting.Control
 {
     /// <summary>The preview: shows its printing system's document as text and runs commands on it.</summary>
-    public class PrintControl : System.Windows.Forms.Control
+    public class PrintControl : System.Windows.Forms.Panel
     {
         readonly TextBox view;
         PrintingSystemBase printingSystem;
