@@ -29,6 +29,9 @@ Session.Login = Arg("login", "SQLSTANDIN_LOGIN", "sbxadmin");
 Session.Password = Arg("password", "SQLSTANDIN_PASSWORD", "Cybe!Vel2026");
 Catalog.DataDir = Path.GetFullPath(Arg("data", "SQLSTANDIN_DATA", "sqlstandin-data"));
 Catalog.ScriptsDir = Arg("scripts", "SQLSTANDIN_SCRIPTS", null) ?? FindScripts();
+// the catalogs it serves (comma-separated), made at start so that the database list offers them at once
+foreach (var name in Arg("catalogs", "SQLSTANDIN_CATALOGS", "").Split(',', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries))
+    Catalog.Get(name);
 
 using (var rsa = RSA.Create(2048))
 {

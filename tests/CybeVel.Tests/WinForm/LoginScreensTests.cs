@@ -219,6 +219,24 @@ namespace CybeVel.Tests.WinForm
             }
         }
 
+        // W1: with the server and the log-in filled, the Database list offers the server's catalogs.
+        [Fact]
+        public void DatabaseListOffersTheCatalogsOfTheServer()
+        {
+            using (LoginForm login = Program.CreateLoginForm())
+            {
+                login.Show();
+                Field<ComboBoxEdit>(login, "cmbServer").Text = DatabaseFixture.Server;
+                Field<ComboBoxEdit>(login, "cmbAuth").SelectedIndex = 1; // SQL
+                Field<TextEdit>(login, "txtUsername").Text = DatabaseFixture.Login;
+                Field<TextEdit>(login, "txtPassword").Text = DatabaseFixture.Pwd;
+                var database = Field<ComboBoxEdit>(login, "cmbDataBase");
+                Invoke(login, "cmbDataBase_ButtonPressed", database, null);
+                database.ClosePopup();
+                Assert.Empty(new[] { "CybeVelDB", "CybeVelMaster" }.Except(database.Properties.Items.Cast<string>()));
+            }
+        }
+
         // W1: Del removes the selected recent connection from the list shown; the link clears the list.
         [Fact]
         public void DelRemovesTheSelectedRecentConnectionAndTheLinkClearsTheList()
