@@ -38,6 +38,9 @@ export PATH="$ROOT/stubs:$PATH" MONO_IOMAP=all
 OUT="$ROOT/example/bin/Debug/net48"
 EXE="$OUT/CybeVel.Example.exe"
 for image in folder folder_closed; do cp "$ROOT/example/Resources/$image.png" "$OUT/Resources\\$image.png"; done
+# the log-in's server list c:\ServerList.xml, when put there: Mono's File.Exists takes the name as it is, while its
+# file reads (MONO_IOMAP=all) take c:/ServerList.xml, linked here to that file
+mkdir -p "$OUT/c:"; ln -sfn '../c:\ServerList.xml' "$OUT/c:/ServerList.xml"
 cd "$OUT"
 if [ -z "${DISPLAY:-}" ]; then
   xvfb-run -a mono "$EXE"
