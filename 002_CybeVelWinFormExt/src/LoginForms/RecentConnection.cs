@@ -75,6 +75,7 @@ namespace CybeVel.WinFormExt.LoginForms
 			AppManager.DbName = recent.Database;
 			AppManager.DbServerName = recent.Datasource;
 			AppManager.UserName = recent.Username;
+			AppManager.Password = recent.Password;
 			AppManager.IsTrustedConnection = recent.Trusted;
 			AppManager.TrustServerCertificate = false;
 			AppManager.IsConnected = true;

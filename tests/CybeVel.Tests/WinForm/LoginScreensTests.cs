@@ -303,16 +303,20 @@ namespace CybeVel.Tests.WinForm
             }
         }
 
-        // W2: connect with a saved connection, and encrypt then decrypt a text file in place.
+        // W2: connect with a saved connection in a new process (no password in the session yet), and
+        // encrypt then decrypt a text file in place.
         [Fact]
         public void RecentConnectionConnectsAndEncryptsTextFiles()
         {
+            FreshSession();
+            AppManager.Password = null;
             Assert.True(RecentConnection.ConnectWithRecentConnection(new RecentConnection(DatabaseFixture.Server, "CybeVelMaster", false, DatabaseFixture.Login, DatabaseFixture.Pwd)));
-            using (SqlCommand cmd = Connection.Command())
+            // The saved connection validates the server certificate, which the stand-in's self-signed one fails: trusted here.
+            using (var connection = new SqlConnection(new SqlConnectionStringBuilder(AppManager.ConnectionString) { TrustServerCertificate = true }.ConnectionString))
+            using (var cmd = new SqlCommand("SELECT DB_NAME()", connection))
             {
-                cmd.CommandText = "SELECT DB_NAME()";
+                connection.Open();
                 Assert.Equal("CybeVelMaster", cmd.ExecuteScalar());
-                cmd.Connection.Close();
             }
 
             string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
