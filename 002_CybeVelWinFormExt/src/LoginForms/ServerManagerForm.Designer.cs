@@ -79,6 +79,7 @@ namespace CybeVel.WinFormExt.LoginForms
             // SimpleButton2
             // 
             this.SimpleButton2.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this.SimpleButton2.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.SimpleButton2.Location = new System.Drawing.Point(858, 454);
             this.SimpleButton2.Name = "SimpleButton2";
             this.SimpleButton2.Size = new System.Drawing.Size(75, 23);
@@ -88,6 +89,7 @@ namespace CybeVel.WinFormExt.LoginForms
             // SimpleButton1
             // 
             this.SimpleButton1.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this.SimpleButton1.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.SimpleButton1.Location = new System.Drawing.Point(948, 454);
             this.SimpleButton1.Name = "SimpleButton1";
             this.SimpleButton1.Size = new System.Drawing.Size(75, 23);

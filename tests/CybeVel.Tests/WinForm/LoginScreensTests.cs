@@ -439,6 +439,29 @@ namespace CybeVel.Tests.WinForm
             }
         }
 
+        /// <summary>Shows the dialog and presses one of its buttons; a dialog still open a moment later is ended with Abort.</summary>
+        static DialogResult Press(Form dialog, string button)
+        {
+            using (dialog)
+            using (var timer = new System.Windows.Forms.Timer { Interval = 200 })
+            {
+                int ticks = 0;
+                timer.Tick += (s, e) => { if (++ticks == 1) Field<SimpleButton>(dialog, button).PerformClick(); else dialog.DialogResult = DialogResult.Abort; };
+                timer.Start();
+                return dialog.ShowDialog();
+            }
+        }
+
+        // W4, W5: the server manager and the connection options dialogs close with OK and with Cancel.
+        [Fact]
+        public void ServerManagerAndOptionsDialogsCloseWithOkAndCancel()
+        {
+            Assert.Equal(DialogResult.OK, Press(new ServerManagerForm(), "SimpleButton2"));
+            Assert.Equal(DialogResult.Cancel, Press(new ServerManagerForm(), "SimpleButton1"));
+            Assert.Equal(DialogResult.OK, Press(new OptionsForm(), "btnOK"));
+            Assert.Equal(DialogResult.Cancel, Press(new OptionsForm(), "btnCancel"));
+        }
+
         // W6: the option lists filled from their meta queries; Save writes the options through
         // bsp_MetaUserOptions_Save and re-reads culture and separators; Reset cache; Regenerate the
         // security profile files (read back) and copy them to another user.
