@@ -475,7 +475,8 @@ namespace CybeVel.Tests.WinForm
             SecurityProfiler_PL.WriteSecurityProfile(DeskTopManager.SecurityFileNameUserColumnSecurity, DeskTopManager.SecurityFileNameDataFieldSecurity,
                 DeskTopManager.SecurityFileNameDataSubjectSecurity, DeskTopManager.SecurityFileNameSiteSecurity,
                 DeskTopManager.SecurityFileNameSocietySecurity, DeskTopManager.SecurityFileNameGroupListSecurity);
-            AppOption.GetSeparator(); // as the log-in does
+            Thread.CurrentThread.CurrentCulture = new CultureInfo(AppManager.ApplicationOption.Culture); // as the log-in does
+            AppOption.GetSeparator();
             var form = new AppOptionForm();
             var tabs = Field<DevExpress.XtraTab.XtraTabControl>(form, "OptionTabControl");
             string dec = Field<TextEdit>(form, "TextEditDecimalSeparator").Text, thousands = Field<TextEdit>(form, "TextEditThousandsSeparator").Text;
@@ -491,6 +492,8 @@ namespace CybeVel.Tests.WinForm
                 Field<SimpleButton>(form, "SaveButton").PerformClick();
                 Assert.Equal(",", AppOption.DecimalSeparator);
                 Assert.Equal(" ", AppOption.ThousandsSeparator);
+                Assert.Equal(",", Thread.CurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator);
+                Assert.Equal(" ", Thread.CurrentThread.CurrentCulture.NumberFormat.NumberGroupSeparator);
                 Assert.Equal(AppManager.ApplicationOption.Culture, Thread.CurrentThread.CurrentCulture.Name);
                 Assert.Equal(1, Count("SELECT COUNT(*) FROM MetaUserOptions WHERE UserID_FK = @ID AND OptionValue = ','", AppManager.UserID.Value));
 

@@ -117,12 +117,15 @@ namespace CybeVel.CommonExt.Base
         /// <summary>
         /// Reads the decimal and thousands separators from the cached options. An option with no
         /// row takes the separator of the current thread culture; a stored empty value stays empty.
+        /// Both are then applied to the current thread culture.
         /// </summary>
         public static void GetSeparator()
         {
             NumberFormatInfo numberFormat = Thread.CurrentThread.CurrentCulture.NumberFormat;
             DecimalSeparator = (string)AppManager.GetMetaOptionFromCacheExt(IdRepository.META_METAAPPLICATIONOPTIONS_DECIMALSEPARATOR) ?? numberFormat.NumberDecimalSeparator;
             ThousandsSeparator = (string)AppManager.GetMetaOptionFromCacheExt(IdRepository.META_METAAPPLICATIONOPTIONS_THOUSANDSSEPARATOR) ?? numberFormat.NumberGroupSeparator;
+            numberFormat.NumberDecimalSeparator = DecimalSeparator;
+            numberFormat.NumberGroupSeparator = ThousandsSeparator;
         }
 
         private static string GetOption(DataTable options, Guid optionId)
