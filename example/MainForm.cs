@@ -88,6 +88,7 @@ namespace CybeVel.Example
                         CountWizard wizard = new CountWizard();
                         XtraForm child = Child(wizard, "Process wizard");
                         wizard.WizardControlCancelClick += (o, a) => child.Close();
+                        wizard.WizardControlFinishClick += (o, a) => child.Close();
                     }),
                     Item("&Start page", (s, e) => Open(new StartPage { aURL = "about:blank" })),
                     Item("Code &generator", (s, e) => Open(new CodeGeneratorForm())),

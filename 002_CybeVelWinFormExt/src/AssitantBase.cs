@@ -12,7 +12,7 @@ namespace CybeVel.WinFormExt
 {
     /// <summary>
     /// Wizard control with welcome, step, progress and completion pages. StartProcess runs
-    /// DoProcess over and over on a background task until the cancel button stops it.
+    /// DoProcess over and over on a background task until the cancel or finish button stops it.
     /// </summary>
     public class AssitantBase : DevExpress.XtraEditors.XtraUserControl, IAssitant
     {
@@ -93,13 +93,14 @@ namespace CybeVel.WinFormExt
         }
 
         /// <summary>
-        /// Forwards the wizard's finish click to WizardControlFinishClick subscribers with the same
-        /// sender and CancelEventArgs.
+        /// Stops the process as Cancel does, then forwards the wizard's finish click to
+        /// WizardControlFinishClick subscribers with the same sender and CancelEventArgs.
         /// </summary>
         public virtual void WizardControl_FinishClick(object sender, System.ComponentModel.CancelEventArgs e)
         {
             try
             {
+                StopThread();
                 if (WizardControlFinishClickEvent != null)
                     WizardControlFinishClickEvent(sender, e);
             }

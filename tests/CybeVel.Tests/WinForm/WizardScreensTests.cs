@@ -164,6 +164,28 @@ namespace CybeVel.Tests.WinForm
             }
         }
 
+        // W8: in the example, Finish on the process wizard stops its step and closes its window.
+        [Fact]
+        public void TheExampleProcessWizardStopsItsStepAndClosesOnFinish()
+        {
+            using (var main = new CybeVel.Example.MainForm())
+            {
+                main.Show();
+                var tools = main.MainMenuStrip.Items.OfType<ToolStripMenuItem>().Single(m => m.Text == "&Tools");
+                tools.DropDownItems.OfType<ToolStripMenuItem>().Single(i => i.Text == "&Process wizard").PerformClick();
+                Form child = main.MdiChildren.Single(f => f.Text == "Process wizard");
+                var wizard = (AssitantBase)child.Controls[0];
+                wizard.WizardControl.SelectedPage = wizard.ProgessPage;
+                var task = (System.Threading.Tasks.Task)typeof(AssitantBase).GetField("task", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(wizard);
+                Assert.False(task.IsCompleted);
+
+                wizard.WizardControl.SelectedPage = wizard.CompletionPage;
+                wizard.WizardControl.Controls.Cast<Control>().SelectMany(c => c.Controls.OfType<Button>()).Single(b => b.Text == "Finish").PerformClick();
+                Assert.True(task.IsCompleted);
+                Assert.True(child.IsDisposed);
+            }
+        }
+
         [Fact]
         public void TheStartPageTakesALocalFileOrAnEmptyAddressAndRejectsARelativeOne()
         {
