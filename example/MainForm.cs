@@ -287,13 +287,25 @@ namespace CybeVel.Example
             // Appointments are edited with the custom-field controller.
             scheduler.EditAppointmentFormShowing += (s, a) =>
             {
-                using (AppointmentForm form = new AppointmentForm(new MyAppointmentFormController(scheduler, a.Appointment)))
+                using (AppointmentForm form = EditAppointmentForm(scheduler, a.Appointment))
                 {
                     form.ShowDialog(this);
                 }
                 a.Handled = true;
             };
             Child(scheduler, "Scheduler");
+        }
+
+        /// <summary>
+        /// The appointment form on the custom-field controller, with the controller in a property
+        /// grid to edit its custom fields; OK applies them with the rest.
+        /// </summary>
+        public static AppointmentForm EditAppointmentForm(SchedulerControl scheduler, Appointment appointment)
+        {
+            AppointmentForm form = new AppointmentForm(new MyAppointmentFormController(scheduler, appointment));
+            form.Height += 250;
+            form.Controls.Add(new PropertyGrid { SelectedObject = form.Controller, Dock = DockStyle.Bottom, Height = 250 });
+            return form;
         }
         #endregion
 

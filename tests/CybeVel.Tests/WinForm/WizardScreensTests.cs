@@ -306,5 +306,28 @@ namespace CybeVel.Tests.WinForm
             Assert.Equal(status, apt.CustomFields["CustomStatusId"]);
             scheduler.Dispose();
         }
+
+        // W12: the example's appointment form shows the controller's custom fields; one set there reaches
+        // the appointment on OK.
+        [Fact]
+        public void TheExampleAppointmentFormEditsTheCustomFieldsAndOkAppliesThem()
+        {
+            Guid status = Guid.NewGuid();
+            var scheduler = new SchedulerControl();
+            var apt = new Appointment { Subject = "Stock count", Start = DateTime.Today.AddHours(9), End = DateTime.Today.AddHours(10) };
+            scheduler.Appointments.Add(apt);
+            using (AppointmentForm form = CybeVel.Example.MainForm.EditAppointmentForm(scheduler, apt))
+            {
+                form.Show();
+                PropertyGrid grid = form.Controls.OfType<PropertyGrid>().Single();
+                GridItem root = grid.SelectedGridItem;
+                while (root.Parent != null) root = root.Parent;
+                GridItem item = root.GridItems.Cast<GridItem>().SelectMany(c => c.GridItems.Cast<GridItem>().Concat(new[] { c })).Single(i => i.Label == "CustomStatusId");
+                item.PropertyDescriptor.SetValue(grid.SelectedObject, status);
+                ((Button)form.AcceptButton).PerformClick();
+            }
+            Assert.Equal(status, apt.CustomFields["CustomStatusId"]);
+            scheduler.Dispose();
+        }
     }
 }
