@@ -20,6 +20,7 @@ dotnet build stubs/SqlServer/SqlServerStandIn.csproj -nologo -v q -clp:ErrorsOnl
 export SQLSTANDIN_PORT=${SQLSTANDIN_PORT:-1433}
 export SQLSTANDIN_LOGIN=sbxadmin SQLSTANDIN_PASSWORD='Cybe!Vel2026'
 export SQLSTANDIN_SCRIPTS="$ROOT/001_CybeVel/sql"
+export SQLSTANDIN_CATALOGS=CybeVelDB,CybeVelMaster
 export SQLSTANDIN_DATA="$ROOT/sqlstandin-data"
 mkdir -p "$SQLSTANDIN_DATA"
 dotnet stubs/SqlServer/bin/Debug/net10.0/SqlServerStandIn.dll > "$SQLSTANDIN_DATA/server.log" 2>&1 &
@@ -37,6 +38,9 @@ export PATH="$ROOT/stubs:$PATH" MONO_IOMAP=all
 OUT="$ROOT/example/bin/Debug/net48"
 EXE="$OUT/CybeVel.Example.exe"
 for image in folder folder_closed; do cp "$ROOT/example/Resources/$image.png" "$OUT/Resources\\$image.png"; done
+# the log-in's server list c:\ServerList.xml, when put there: Mono's File.Exists takes the name as it is, while its
+# file reads (MONO_IOMAP=all) take c:/ServerList.xml, linked here to that file
+mkdir -p "$OUT/c:"; ln -sfn '../c:\ServerList.xml' "$OUT/c:/ServerList.xml"
 cd "$OUT"
 if [ -z "${DISPLAY:-}" ]; then
   xvfb-run -a mono "$EXE"

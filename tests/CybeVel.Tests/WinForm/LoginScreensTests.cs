@@ -219,6 +219,24 @@ namespace CybeVel.Tests.WinForm
             }
         }
 
+        // W1: with the server and the log-in filled, the Database list offers the server's catalogs.
+        [Fact]
+        public void DatabaseListOffersTheCatalogsOfTheServer()
+        {
+            using (LoginForm login = Program.CreateLoginForm())
+            {
+                login.Show();
+                Field<ComboBoxEdit>(login, "cmbServer").Text = DatabaseFixture.Server;
+                Field<ComboBoxEdit>(login, "cmbAuth").SelectedIndex = 1; // SQL
+                Field<TextEdit>(login, "txtUsername").Text = DatabaseFixture.Login;
+                Field<TextEdit>(login, "txtPassword").Text = DatabaseFixture.Pwd;
+                var database = Field<ComboBoxEdit>(login, "cmbDataBase");
+                Invoke(login, "cmbDataBase_ButtonPressed", database, null);
+                database.ClosePopup();
+                Assert.Empty(new[] { "CybeVelDB", "CybeVelMaster" }.Except(database.Properties.Items.Cast<string>()));
+            }
+        }
+
         // W1: Del removes the selected recent connection from the list shown; the link clears the list.
         [Fact]
         public void DelRemovesTheSelectedRecentConnectionAndTheLinkClearsTheList()
@@ -285,16 +303,20 @@ namespace CybeVel.Tests.WinForm
             }
         }
 
-        // W2: connect with a saved connection, and encrypt then decrypt a text file in place.
+        // W2: connect with a saved connection in a new process (no password in the session yet), and
+        // encrypt then decrypt a text file in place.
         [Fact]
         public void RecentConnectionConnectsAndEncryptsTextFiles()
         {
+            FreshSession();
+            AppManager.Password = null;
             Assert.True(RecentConnection.ConnectWithRecentConnection(new RecentConnection(DatabaseFixture.Server, "CybeVelMaster", false, DatabaseFixture.Login, DatabaseFixture.Pwd)));
-            using (SqlCommand cmd = Connection.Command())
+            // The saved connection validates the server certificate, which the stand-in's self-signed one fails: trusted here.
+            using (var connection = new SqlConnection(new SqlConnectionStringBuilder(AppManager.ConnectionString) { TrustServerCertificate = true }.ConnectionString))
+            using (var cmd = new SqlCommand("SELECT DB_NAME()", connection))
             {
-                cmd.CommandText = "SELECT DB_NAME()";
+                connection.Open();
                 Assert.Equal("CybeVelMaster", cmd.ExecuteScalar());
-                cmd.Connection.Close();
             }
 
             string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
@@ -417,6 +439,29 @@ namespace CybeVel.Tests.WinForm
             }
         }
 
+        /// <summary>Shows the dialog and presses one of its buttons; a dialog still open a moment later is ended with Abort.</summary>
+        static DialogResult Press(Form dialog, string button)
+        {
+            using (dialog)
+            using (var timer = new System.Windows.Forms.Timer { Interval = 200 })
+            {
+                int ticks = 0;
+                timer.Tick += (s, e) => { if (++ticks == 1) Field<SimpleButton>(dialog, button).PerformClick(); else dialog.DialogResult = DialogResult.Abort; };
+                timer.Start();
+                return dialog.ShowDialog();
+            }
+        }
+
+        // W4, W5: the server manager and the connection options dialogs close with OK and with Cancel.
+        [Fact]
+        public void ServerManagerAndOptionsDialogsCloseWithOkAndCancel()
+        {
+            Assert.Equal(DialogResult.OK, Press(new ServerManagerForm(), "SimpleButton2"));
+            Assert.Equal(DialogResult.Cancel, Press(new ServerManagerForm(), "SimpleButton1"));
+            Assert.Equal(DialogResult.OK, Press(new OptionsForm(), "btnOK"));
+            Assert.Equal(DialogResult.Cancel, Press(new OptionsForm(), "btnCancel"));
+        }
+
         // W6: the option lists filled from their meta queries; Save writes the options through
         // bsp_MetaUserOptions_Save and re-reads culture and separators; Reset cache; Regenerate the
         // security profile files (read back) and copy them to another user.
@@ -430,7 +475,8 @@ namespace CybeVel.Tests.WinForm
             SecurityProfiler_PL.WriteSecurityProfile(DeskTopManager.SecurityFileNameUserColumnSecurity, DeskTopManager.SecurityFileNameDataFieldSecurity,
                 DeskTopManager.SecurityFileNameDataSubjectSecurity, DeskTopManager.SecurityFileNameSiteSecurity,
                 DeskTopManager.SecurityFileNameSocietySecurity, DeskTopManager.SecurityFileNameGroupListSecurity);
-            AppOption.GetSeparator(); // as the log-in does
+            Thread.CurrentThread.CurrentCulture = new CultureInfo(AppManager.ApplicationOption.Culture); // as the log-in does
+            AppOption.GetSeparator();
             var form = new AppOptionForm();
             var tabs = Field<DevExpress.XtraTab.XtraTabControl>(form, "OptionTabControl");
             string dec = Field<TextEdit>(form, "TextEditDecimalSeparator").Text, thousands = Field<TextEdit>(form, "TextEditThousandsSeparator").Text;
@@ -446,6 +492,8 @@ namespace CybeVel.Tests.WinForm
                 Field<SimpleButton>(form, "SaveButton").PerformClick();
                 Assert.Equal(",", AppOption.DecimalSeparator);
                 Assert.Equal(" ", AppOption.ThousandsSeparator);
+                Assert.Equal(",", Thread.CurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator);
+                Assert.Equal(" ", Thread.CurrentThread.CurrentCulture.NumberFormat.NumberGroupSeparator);
                 Assert.Equal(AppManager.ApplicationOption.Culture, Thread.CurrentThread.CurrentCulture.Name);
                 Assert.Equal(1, Count("SELECT COUNT(*) FROM MetaUserOptions WHERE UserID_FK = @ID AND OptionValue = ','", AppManager.UserID.Value));
 

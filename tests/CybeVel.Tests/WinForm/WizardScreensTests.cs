@@ -164,6 +164,28 @@ namespace CybeVel.Tests.WinForm
             }
         }
 
+        // W8: in the example, Finish on the process wizard stops its step and closes its window.
+        [Fact]
+        public void TheExampleProcessWizardStopsItsStepAndClosesOnFinish()
+        {
+            using (var main = new CybeVel.Example.MainForm())
+            {
+                main.Show();
+                var tools = main.MainMenuStrip.Items.OfType<ToolStripMenuItem>().Single(m => m.Text == "&Tools");
+                tools.DropDownItems.OfType<ToolStripMenuItem>().Single(i => i.Text == "&Process wizard").PerformClick();
+                Form child = main.MdiChildren.Single(f => f.Text == "Process wizard");
+                var wizard = (AssitantBase)child.Controls[0];
+                wizard.WizardControl.SelectedPage = wizard.ProgessPage;
+                var task = (System.Threading.Tasks.Task)typeof(AssitantBase).GetField("task", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(wizard);
+                Assert.False(task.IsCompleted);
+
+                wizard.WizardControl.SelectedPage = wizard.CompletionPage;
+                wizard.WizardControl.Controls.Cast<Control>().SelectMany(c => c.Controls.OfType<Button>()).Single(b => b.Text == "Finish").PerformClick();
+                Assert.True(task.IsCompleted);
+                Assert.True(child.IsDisposed);
+            }
+        }
+
         [Fact]
         public void TheStartPageTakesALocalFileOrAnEmptyAddressAndRejectsARelativeOne()
         {
@@ -281,6 +303,29 @@ namespace CybeVel.Tests.WinForm
             Assert.Equal(classId, apt.CustomFields["CustomClassId"]);
             Assert.Null(apt.CustomFields["CustomCategoryId"]);
             Assert.Null(apt.CustomFields["CustomTypeId"]);
+            Assert.Equal(status, apt.CustomFields["CustomStatusId"]);
+            scheduler.Dispose();
+        }
+
+        // W12: the example's appointment form shows the controller's custom fields; one set there reaches
+        // the appointment on OK.
+        [Fact]
+        public void TheExampleAppointmentFormEditsTheCustomFieldsAndOkAppliesThem()
+        {
+            Guid status = Guid.NewGuid();
+            var scheduler = new SchedulerControl();
+            var apt = new Appointment { Subject = "Stock count", Start = DateTime.Today.AddHours(9), End = DateTime.Today.AddHours(10) };
+            scheduler.Appointments.Add(apt);
+            using (AppointmentForm form = CybeVel.Example.MainForm.EditAppointmentForm(scheduler, apt))
+            {
+                form.Show();
+                PropertyGrid grid = form.Controls.OfType<PropertyGrid>().Single();
+                GridItem root = grid.SelectedGridItem;
+                while (root.Parent != null) root = root.Parent;
+                GridItem item = root.GridItems.Cast<GridItem>().SelectMany(c => c.GridItems.Cast<GridItem>().Concat(new[] { c })).Single(i => i.Label == "CustomStatusId");
+                item.PropertyDescriptor.SetValue(grid.SelectedObject, status);
+                ((Button)form.AcceptButton).PerformClick();
+            }
             Assert.Equal(status, apt.CustomFields["CustomStatusId"]);
             scheduler.Dispose();
         }
