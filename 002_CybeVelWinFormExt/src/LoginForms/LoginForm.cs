@@ -1086,6 +1086,7 @@ namespace CybeVel.WinFormExt.LoginForms
             this.linkOptions.Properties.Mask.UseMaskAsDisplayFormat = ((bool)(resources.GetObject("linkOptions.Properties.Mask.UseMaskAsDisplayFormat")));
             this.linkOptions.Properties.NullValuePrompt = resources.GetString("linkOptions.Properties.NullValuePrompt");
             this.linkOptions.Properties.NullValuePromptShowForEmptyValue = ((bool)(resources.GetObject("linkOptions.Properties.NullValuePromptShowForEmptyValue")));
+            this.linkOptions.OpenLink += new DevExpress.XtraEditors.Controls.OpenLinkEventHandler(this.linkOptions_OpenLink);
             // 
             // txtPassword
             // 

@@ -460,6 +460,18 @@ namespace CybeVel.Tests.WinForm
             Assert.Equal(DialogResult.Cancel, Press(new ServerManagerForm(), "SimpleButton1"));
             Assert.Equal(DialogResult.OK, Press(new OptionsForm(), "btnOK"));
             Assert.Equal(DialogResult.Cancel, Press(new OptionsForm(), "btnCancel"));
+
+            // The log-in's "Options..." link opens the server manager.
+            using (LoginForm login = Program.CreateLoginForm())
+            {
+                login.Show();
+                ServerManagerForm shown = null;
+                var timer = new System.Windows.Forms.Timer { Interval = 200 };
+                timer.Tick += (s, e) => { shown = Application.OpenForms.OfType<ServerManagerForm>().FirstOrDefault(); if (shown != null) { timer.Dispose(); Field<SimpleButton>(shown, "SimpleButton1").PerformClick(); } };
+                timer.Start();
+                Invoke(Field<HyperLinkEdit>(login, "linkOptions"), "OnClick", EventArgs.Empty);
+                Assert.NotNull(shown);
+            }
         }
 
         // W6: the option lists filled from their meta queries; Save writes the options through
