@@ -314,12 +314,12 @@ namespace CybeVel.WinFormExt
                 // the Value PL, because the later assignment wins.
                 if (desc.Contains("Revision") )
                 {
-                    pl = new SpecificationRevision_PL("SpecificationRevision");
+                    pl = new SpecificationRevision_PL("SpecificationRevision") { SpecificationId_FK = new Guid(ParentId) };
                     pl.SQLWhere =string.Format("SpecificationId_FK = \'{0}\'",SqlLiteral(ParentId));
                 }
                 if (desc.Contains("Value") )
                 {
-                    pl = new SpecificationValue_PL("SpecificationValue");
+                    pl = new SpecificationValue_PL("SpecificationValue") { SpecID_FK = new Guid(ParentId) };
                     pl.SQLWhere =string.Format("SpecID_FK = \'{0}\'",SqlLiteral(ParentId));
                 }
             }
@@ -327,13 +327,13 @@ namespace CybeVel.WinFormExt
             {
                  if (desc.Contains("SpecAtt") )
                 {
-                    pl = new SpecificationAttribute_PL("SpecificationAttribute");
+                    pl = new SpecificationAttribute_PL("SpecificationAttribute") { SpecificationRevId_FK = new Guid(ParentId) };
                     pl.SQLWhere =string.Format("SpecificationRevId_FK = \'{0}\'",SqlLiteral(ParentId));
                 }
                 // As at level 1, "Test" overrides "SpecAtt" when a description contains both.
                 if (desc.Contains("Test") )
                 {
-                    pl = new SpecificationTestRevision_PL("SpecTestRevTest");
+                    pl = new SpecificationTestRevision_PL("SpecTestRevTest") { SpecificationRevId_FK = new Guid(ParentId) };
                     pl.SQLWhere = string.Format("SpecificationRevId_FK = \'{0}\'", SqlLiteral(ParentId));
                 }
             }
@@ -345,6 +345,7 @@ namespace CybeVel.WinFormExt
             aGridControl.Name = "Specification";  
             aGridControl.FormCtrlCD = "";
             aGridControl.SecureGrid =true;
+            aGridControl.InitNewMasterRow += new GridExtPL.InitNewMasterRowEventHandler(this.InitNewMasterRow);
             // Needs a parent form that has MDI children. Only children whose Name equals PanelName
             // receive the grid, but every child is refreshed. A control can have only one parent,
             // so if several children match, the grid ends up in the last one.
@@ -359,6 +360,15 @@ namespace CybeVel.WinFormExt
                 }
                 form.Refresh();
             }                        
+        }
+
+        /// <summary>
+        /// The focused row is the row just added, which the PL fills with its key and its parent's key.
+        /// </summary>
+        private void InitNewMasterRow(object sender, DevExpress.XtraGrid.Views.Grid.InitNewRowEventArgs e)
+        {
+            DevExpress.XtraGrid.Views.Grid.GridView gv = (DevExpress.XtraGrid.Views.Grid.GridView)sender;
+            pl.NewRecord(gv.GetFocusedDataRow());
         }
 
         [System.Diagnostics.DebuggerNonUserCode]

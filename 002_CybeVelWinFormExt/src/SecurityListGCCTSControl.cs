@@ -312,7 +312,7 @@ namespace CybeVel.WinFormExt
             {
                 pl = new ListValues_PL("SecurityGCCTSListValues")
                 { 
-                  
+                    ListID_FK = aValue,
                     SQLWhere = string.Format("ListID_FK = '{0}'", aValue)
                 };
             }
@@ -326,6 +326,8 @@ namespace CybeVel.WinFormExt
             aGridControl.SecureGrid = true;
             aGridControl.InitGridActionOptionList += new GridExtPL.InitGridActionOptionListEventHandler(this.Init_GridActionOptionList);
             aGridControl.DetailCellValueChanged += DetailCellValueChanged;
+            aGridControl.InitNewMasterRow += InitNewRow;
+            aGridControl.InitNewDetailRow += InitNewRow;
 
             // Throws if the control has no parent form. Every MDI child is refreshed, but only the
             // one named PanelName gets the grid.
@@ -432,6 +434,16 @@ namespace CybeVel.WinFormExt
 
                 }
             }
+        }
+
+        /// <summary>
+        /// A new list value (master) or user right (detail): the focused row is the row just added,
+        /// which the PL fills with its defaults.
+        /// </summary>
+        private void InitNewRow(object sender, InitNewRowEventArgs e)
+        {
+            GridView View = (GridView)sender;
+            pl.NewRecord(View.GetFocusedDataRow());
         }
 
         private void MenuExportExportListValuesGCCTSToMaster(object sender, EventArgs e)

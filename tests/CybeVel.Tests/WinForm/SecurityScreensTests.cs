@@ -194,6 +194,43 @@ namespace CybeVel.Tests.WinForm
         }
 
         [Fact]
+        public void ANewListValueBelongsToItsListAndANewUserRightGrantsOnlyWhatIsTicked()
+        {
+            var tree = Host(new SecurityListGCCTSControl("SecurityGCCTSListTree") { KeyFieldName = "ListID", ParentFieldName = "ParentListID", PanelName = Panel });
+            tree.TreeList1_MouseClick(tree.TreeList1, ClickOn(tree.TreeList1, tree.TreeList1.Nodes[0]));
+            GridExtPL grid = Detail();
+            GridView values = grid.GridView1;
+            Assert.Equal(values.Columns.Select(c => c.FieldName).Distinct(), values.Columns.Select(c => c.FieldName));
+            try
+            {
+                // The administrator's right on ACTIVE, with only AllowRead ticked.
+                values.ExpandMasterRow(0);
+                GridView rights = (GridView)values.GetDetailView(0, 0);
+                grid.GridControl1.FocusedView = rights;
+                rights.AddNewRow();
+                DataRow right = rights.GetFocusedDataRow();
+                Assert.Equal(new object[] { false, false, false, false, false }, new[] { "AllowAll", "AllowCreate", "AllowRead", "AllowUpdate", "AllowDelete" }.Select(c => right[c]));
+                rights.SetRowCellValue(rights.FocusedRowHandle, "UserID_FK", IdRepository.USER_SQL_SYSTEMBOXADMIN);
+                rights.SetRowCellValue(rights.FocusedRowHandle, "AllowRead", true);
+                rights.UpdateCurrentRow();
+
+                grid.GridControl1.FocusedView = values;
+                values.AddNewRow();
+                values.SetRowCellValue(values.FocusedRowHandle, "ValueCd", "E2E");
+                Assert.True(grid.SaveCommand());
+
+                Assert.Equal(StatusList, Query(AppManager.ConnectionString, "SELECT ListID_FK FROM ListValues WHERE ValueCd = 'E2E'").Rows[0][0]);
+                DataRow saved = Query(AppManager.ConnectionString, "SELECT AllowAll, AllowCreate, AllowRead, AllowUpdate, AllowDelete FROM MetaUserListValues WHERE ListValueID_FK = '" + Active + "' AND UserID_FK = '" + IdRepository.USER_SQL_SYSTEMBOXADMIN + "'").Rows[0];
+                Assert.Equal(new object[] { false, false, true, false, false }, saved.ItemArray);
+            }
+            finally
+            {
+                Execute("DELETE FROM ListValues WHERE ValueCd = 'E2E'");
+                Execute("DELETE FROM MetaUserListValues WHERE ListValueID_FK = '" + Active + "' AND UserID_FK = '" + IdRepository.USER_SQL_SYSTEMBOXADMIN + "'");
+            }
+        }
+
+        [Fact]
         public void ANewSocietyRightGetsItsDefaultsAndAllowAllFollowsTheFourRights()
         {
             var tree = Host(new SecuritySocietyControl("SecuritySocietyTree") { KeyFieldName = "SocietyId", ParentFieldName = "ParentSocietyId", PanelName = Panel });
@@ -264,6 +301,28 @@ namespace CybeVel.Tests.WinForm
         }
 
         [Fact]
+        public void ANewSpecificationValueIsSavedUnderItsSpecificationAndShownAgain()
+        {
+            var tree = Host(new SecurityListControl("SecuritySpecificationTree") { KeyFieldName = "SpecKey", ParentFieldName = "ParentKey", PanelName = Panel });
+            TreeListNode values = Node(tree.TreeList1, "SpecCD", "VALUES");
+            tree.TreeList1_MouseClick(tree.TreeList1, ClickOn(tree.TreeList1, values));
+            GridView view = Detail().GridView1;
+            try
+            {
+                view.AddNewRow();
+                view.SetRowCellValue(view.FocusedRowHandle, "Value", "E2E value");
+                Assert.True(Detail().SaveCommand());
+
+                tree.TreeList1_MouseClick(tree.TreeList1, ClickOn(tree.TreeList1, values));
+                Assert.Contains("E2E value", Detail().PL.MetaDataTable.Rows.Cast<DataRow>().Select(r => r["Value"]));
+            }
+            finally
+            {
+                Execute("DELETE FROM SpecificationValues WHERE Value = 'E2E value'");
+            }
+        }
+
+        [Fact]
         public void ANodeWithoutDetailGivesAGridWithoutData()
         {
             // The list-value editor over a tree with levels: only root nodes have a detail query.
@@ -279,15 +338,21 @@ namespace CybeVel.Tests.WinForm
         {
             string file = Path.Combine(Path.GetTempPath(), "bad-" + Guid.NewGuid() + ".xml");
             File.WriteAllText(file, "MetaControlProps");
+            string xls = Path.ChangeExtension(file, ".xls");
             try
             {
                 int before = Query(AppManager.ConnectionString, "SELECT ControlPropID FROM MetaControlProperties").Rows.Count;
                 Assert.ThrowsAny<System.Xml.XmlException>(() => MetaControlProps_PL.ImportMetaControlProps(file));
                 Assert.Equal(before, Query(AppManager.ConnectionString, "SELECT ControlPropID FROM MetaControlProperties").Rows.Count);
+
+                // The list-value tree's Excel export is XML too, but no list values: the import says it did nothing.
+                Host(new SecurityListGCCTSControl("SecurityGCCTSListTree") { KeyFieldName = "ListID", ParentFieldName = "ParentListID", PanelName = Panel }).TreeList1.ExportToXls(xls);
+                Assert.False(ListValues_PL.ImportListValuesGCCTS(xls));
             }
             finally
             {
                 File.Delete(file);
+                File.Delete(xls);
             }
         }
 

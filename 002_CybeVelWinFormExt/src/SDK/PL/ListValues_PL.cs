@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 
 namespace SystemBOXSDK.PL.CoreSDK
 {
@@ -14,6 +15,27 @@ namespace SystemBOXSDK.PL.CoreSDK
         {
         }
 
+        /// <summary>The list shown; new list values belong to it.</summary>
+        public Guid ListID_FK { get; set; }
+
+        /// <summary>A new list value belongs to the list shown; a new user right grants nothing until it is ticked.</summary>
+        public override void NewRecord(DataRow row)
+        {
+            base.NewRecord(row);
+            if (row.Table == MetaDataTable)
+            {
+                row["ListID_FK"] = ListID_FK;
+                return;
+            }
+            foreach (string right in new[] { "AllowAll", "AllowCreate", "AllowRead", "AllowUpdate", "AllowDelete" })
+            {
+                if (row.Table.Columns.Contains(right) && row.IsNull(right))
+                {
+                    row[right] = false;
+                }
+            }
+        }
+
         /// <summary>Copies one list value and its user rights to the master database.</summary>
         public static bool ExportListValuesGCCTSToMaster(Guid listValueID)
         {
@@ -26,14 +48,16 @@ namespace SystemBOXSDK.PL.CoreSDK
             return ExportToFile(new ListValues_PL(GCCTSQuery), listValueID, fileName);
         }
 
-        /// <summary>Adds or updates the list values and rights of a file written by ExportListValuesGCCTS.</summary>
+        /// <summary>
+        /// Adds or updates the list values and rights of a file written by ExportListValuesGCCTS;
+        /// false when the file held none to write.
+        /// </summary>
         public static bool ImportListValuesGCCTS(string fileName)
         {
             using (ListValues_PL pl = new ListValues_PL(GCCTSQuery))
             {
-                ImportFromFile(pl, fileName);
+                return ImportFromFile(pl, fileName) > 0;
             }
-            return true;
         }
     }
 }

@@ -107,12 +107,12 @@ namespace SystemBOXSDK.PL
         }
 
         /// <summary>
-        /// Defaults of a new row: a new key when the key column is empty. The audit columns get
-        /// their defaults from the table itself.
+        /// Defaults of a new row (of the main table or of a child table): a new key when the key
+        /// column is empty. The audit columns get their defaults from the table itself.
         /// </summary>
         public virtual void NewRecord(DataRow row)
         {
-            string keyField = MetaDataTable?.GUIDField;
+            string keyField = (row.Table as MetaDataTable ?? MetaDataTable)?.GUIDField;
             if (!string.IsNullOrEmpty(keyField) && row.Table.Columns.Contains(keyField) && row.IsNull(keyField))
             {
                 row[keyField] = Guid.NewGuid();
