@@ -105,12 +105,13 @@ namespace CybeVel.Example
 
         ToolStripMenuItem Item(string text, EventHandler click, Keys keys = Keys.None)
         {
-            // A failing screen reports its error and leaves the main form running.
+            // A failing screen reports its error and leaves the main form running. The shortcut is set
+            // through its property: Mono's constructor drops it.
             return new ToolStripMenuItem(text, null, (s, e) =>
             {
                 try { click(s, e); }
                 catch (Exception ex) { MessageWindow.ShowMessage(ex, MessageBoxButtons.OK, MessageBoxIcon.Error); }
-            }, keys);
+            }) { ShortcutKeys = keys };
         }
         #endregion
 
@@ -255,7 +256,58 @@ namespace CybeVel.Example
             XtraForm child = Child(new Panel(), "Report designer");
             XRDesignMdiController designer = new XRDesignMdiController { ContainerControl = child };
             designer.AddCommandHandler(new CustomOpenHandler(designer));
-            designer.OpenReport(RptNotification.GetReportFromDB(StockReport) ?? new XtraReport { Name = StockReport });
+            designer.AddCommandHandler(new SaveInDBHandler(designer));
+            XtraReport report = RptNotification.GetReportFromDB(StockReport) ?? new XtraReport { Name = StockReport };
+            report.Tag = StoredReport(StockReport);
+            designer.OpenReport(report);
+        }
+
+        /// <summary>The template and query of the stored report of that name (a new template when none is stored).</summary>
+        static MyXtraReport StoredReport(string name)
+        {
+            MyXtraReport stored = new MyXtraReport { DocumentTemplateID = Guid.NewGuid(), DocumentTemplateName = name };
+            using (MetaCommand reports = MetaCommand.GetMetaQueryByName("ReadReportFromDocTemplate"))
+            {
+                reports.SQLWhere = string.Format("Name = '{0}'", name);
+                reports.FillResultQuery(CommandBehavior.CloseConnection);
+                foreach (DataRow row in reports.ResultQuery.Rows)
+                {
+                    stored.DocumentTemplateID = (Guid)row["DocumentTemplateId"];
+                    stored.QueryID_FK = row["QueryID_FK"] as Guid? ?? Guid.Empty;
+                }
+            }
+            return stored;
+        }
+
+        /// <summary>
+        /// The report designer's Save: the layout goes back to the stored report's row, under the
+        /// template and query its Tag names (CustomOpenHandler keeps the Tag when a file is opened).
+        /// </summary>
+        class SaveInDBHandler : ICommandHandler
+        {
+            readonly XRDesignMdiController designer;
+
+            public SaveInDBHandler(XRDesignMdiController designer)
+            {
+                this.designer = designer;
+            }
+
+            public bool CanHandleCommand(ReportCommand command, ref bool useNextHandler)
+            {
+                useNextHandler = !(command == ReportCommand.SaveFile && designer.ActiveDesignPanel.Report?.Tag is MyXtraReport);
+                return !useNextHandler;
+            }
+
+            public void HandleCommand(ReportCommand command, object[] args)
+            {
+                XtraReport report = designer.ActiveDesignPanel.Report;
+                MyXtraReport stored = (MyXtraReport)report.Tag;
+                try
+                {
+                    RptNotification.SaveReportInDB(report, stored.DocumentTemplateID, stored.CategoryID, stored.TypeID, stored.ClassID, stored.DataFormatID, stored.QueryID_FK);
+                }
+                catch (Exception ex) { MessageWindow.ShowMessage(ex, MessageBoxButtons.OK, MessageBoxIcon.Error); }
+            }
         }
 
         void OpenRichText(object sender, EventArgs e)

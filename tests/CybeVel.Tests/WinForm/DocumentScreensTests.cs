@@ -450,6 +450,41 @@ namespace CybeVel.Tests.WinForm
                 File.Delete(file);
             }
         }
+
+        static Form MenuChild(Form main, string menu, string entry)
+        {
+            main.MainMenuStrip.Items.OfType<ToolStripMenuItem>().Single(m => m.Text.Replace("&", "") == menu)
+                .DropDownItems.OfType<ToolStripMenuItem>().Single(i => i.Text.Replace("&", "") == entry).PerformClick();
+            return main.MdiChildren.Single(f => f.Text == entry);
+        }
+
+        [Fact]
+        public void TheExamplesReportDesignerSavesTheLayoutInTheStoredReportsRow()
+        {
+            Guid stored = new Guid("D15AA5C5-E931-5333-930D-22AF50D89B40"); // ProductStock
+            try
+            {
+                using (var main = new CybeVel.Example.MainForm())
+                {
+                    main.Show();
+                    Form child = MenuChild(main, "Documents", "Report designer");
+                    var designer = All(child).OfType<DevExpress.XtraReports.UserDesigner.XRDesignPanel>().Single();
+                    designer.Report.Bands.Add(new DevExpress.XtraReports.UI.DetailBand { Name = "detailBand1" });
+                    // A save to a .repx file would ask for its name: that dialog is cancelled.
+                    WhenShown(f => f.GetType().FullName.Contains("DialogForm") && FileButton(f) != null, f => Click(f, "Cancel"));
+                    designer.ExecCommand(DevExpress.XtraReports.UserDesigner.ReportCommand.SaveFile);
+                    child.Dispose();
+
+                    child = MenuChild(main, "Documents", "Report designer");
+                    Assert.Equal(new[] { "detailBand1" }, All(child).OfType<DevExpress.XtraReports.UserDesigner.XRDesignPanel>().Single().Report.Bands.Select(b => b.Name));
+                }
+                Assert.Equal(Seed.ProductStockQuery, Scalar("SELECT QueryID_FK FROM DocumentTemplates WHERE DocumentTemplateId = @id", stored));
+            }
+            finally
+            {
+                Scalar("UPDATE DocumentTemplates SET BinaryData = NULL, Description = 'Product stock' WHERE DocumentTemplateId = @id", stored);
+            }
+        }
         #endregion
 
         #region W27 document templates, W28 labels
@@ -482,6 +517,31 @@ namespace CybeVel.Tests.WinForm
                     Assert.Null(again.CategoryId);
                 }
                 Assert.Empty(messages);
+            }
+            finally
+            {
+                Scalar("UPDATE DocumentTemplates SET DocumentData = @value WHERE DocumentTemplateId = @id", WelcomeDocument, original);
+            }
+        }
+
+        [Fact]
+        public void CtrlSSavesTheExamplesDocumentTemplate()
+        {
+            object original = Scalar("SELECT DocumentData FROM DocumentTemplates WHERE DocumentTemplateId = @id", WelcomeDocument);
+            try
+            {
+                using (var main = new CybeVel.Example.MainForm())
+                {
+                    main.Show();
+                    var document = (MetaXtraDocument)MenuChild(main, "Documents", "Document template").Controls[0];
+                    document.AppendText("Saved by its key.");
+                    document.Focus();
+                    // The key as WinForms hands it to the focused control, which passes on what it does not use.
+                    var key = Message.Create(document.Handle, 0x100, (IntPtr)(int)Keys.S, IntPtr.Zero);
+                    typeof(Control).GetMethod("ProcessCmdKey", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                        .Invoke(document, new object[] { key, Keys.Control | Keys.S });
+                }
+                Assert.Contains("Saved by its key.", (string)Scalar("SELECT DocumentData FROM DocumentTemplates WHERE DocumentTemplateId = @id", WelcomeDocument));
             }
             finally
             {
