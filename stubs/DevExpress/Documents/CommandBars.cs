@@ -36,7 +36,7 @@ namespace DevExpress.XtraPrinting.Preview
                 var p = i as IPrintPreviewItem;
                 if (p == null) continue;
                 bool can = p.Command == PrintingSystemCommand.ClosePreview || (printControl.PrintingSystem ?? new PrintingSystemBase()).CanExecCommand(p.Command)
-                    || i is PrintPreviewSubItem && (p.Command == PrintingSystemCommand.ExportFile || p.Command == PrintingSystemCommand.SendFile);
+                    || (i is PrintPreviewSubItem || i is PrintPreviewBarItem b && b.ButtonStyle == BarButtonStyle.DropDown) && (p.Command == PrintingSystemCommand.ExportFile || p.Command == PrintingSystemCommand.SendFile);
                 if (can) i.Enabled = true;
             }
         }
@@ -47,7 +47,21 @@ namespace DevExpress.XtraPrinting.Preview
         }
     }
     public class PreviewBar : Bar { }
-    public class PrintPreviewBarItem : BarButtonItem, IPrintPreviewItem { public PrintingSystemCommand Command { get; set; } }
+    public class PrintPreviewBarItem : BarButtonItem, IPrintPreviewItem
+    {
+        public PrintingSystemCommand Command { get; set; }
+        /// <summary>A drop-down Export/Send item drops down the manager's format items of its kind (ExportPdf, ... or SendPdf, ...).</summary>
+        internal override ToolStripItem CreateToolStripItem(BarItemPaintStyle paintStyle, bool inMenu)
+        {
+            string kind = Command == PrintingSystemCommand.ExportFile ? "Export" : Command == PrintingSystemCommand.SendFile ? "Send" : null;
+            if (ButtonStyle != BarButtonStyle.DropDown || kind == null || Manager == null) return base.CreateToolStripItem(paintStyle, inMenu);
+            ToolStripDropDownItem t = inMenu ? (ToolStripDropDownItem)new ToolStripMenuItem() : new ToolStripDropDownButton();
+            ApplyLook(t, paintStyle, inMenu);
+            foreach (BarItem i in Manager.Items)
+                if (i is PrintPreviewBarCheckItem f && f.Command.ToString().StartsWith(kind) && f.Command != Command) t.DropDownItems.Add(f.CreateToolStripItem(BarItemPaintStyle.Standard, true));
+            return t;
+        }
+    }
     public class PrintPreviewBarCheckItem : BarCheckItem, IPrintPreviewItem { public PrintingSystemCommand Command { get; set; } }
     public class PrintPreviewSubItem : BarSubItem, IPrintPreviewItem { public PrintingSystemCommand Command { get; set; } }
     /// <summary>A status-bar field; Type names what it shows ("PageOfPages", "ZoomFactor").</summary>

@@ -133,10 +133,16 @@ namespace DevExpress.XtraPrinting
         }
 
         /// <summary>Prints the text lines on the default printer.</summary>
-        public void Print() { using (var pd = CreatePrintDocument()) pd.Print(); }
+        public void Print() { using (var pd = CreatePrintDocument()) Send(pd); }
         public void Print(string printerName)
         {
-            using (var pd = CreatePrintDocument()) { pd.PrinterSettings.PrinterName = printerName; pd.Print(); }
+            using (var pd = CreatePrintDocument()) { pd.PrinterSettings.PrinterName = printerName; Send(pd); }
+        }
+        /// <summary>Sends the document to its printer; with no printer there, tells the user so and prints nothing.</summary>
+        static void Send(PrintDocument pd)
+        {
+            try { pd.Print(); }
+            catch (InvalidPrinterException ex) { MessageBox.Show(ex.Message, "Print", MessageBoxButtons.OK, MessageBoxIcon.Warning); }
         }
         public void PrintDlg()
         {
@@ -144,7 +150,7 @@ namespace DevExpress.XtraPrinting
             using (var dlg = new PrintDialog { Document = pd, UseEXDialog = true })
             {
                 if (dlg.ShowDialog() != DialogResult.OK) return;
-                if (!pd.PrinterSettings.PrintToFile) { pd.Print(); return; }
+                if (!pd.PrinterSettings.PrintToFile) { Send(pd); return; }
                 // "Print to file" (the choice where no printer is): the text lines go to a file the user names.
                 using (var d = new SaveFileDialog { Title = "Print to file", Filter = "Printer files (*.prn)|*.prn", FileName = Document.Title ?? "Document" })
                     if (d.ShowDialog() == DialogResult.OK) ExportToText(d.FileName);

@@ -440,10 +440,13 @@ namespace DevExpress.XtraGrid.Views.Base
             };
             grid.CellMouseClick += (s, e) => OnCellClick(e);
             grid.CellMouseDoubleClick += (s, e) => OnCellClick(e);
-            grid.RowHeaderMouseDoubleClick += (s, e) =>
+            grid.MouseClick += (s, e) =>
             {
-                if (e.RowIndex >= view.RowCount || view.GetRelationCount(e.RowIndex) == 0) return;
-                if (view.GetMasterRowExpanded(e.RowIndex)) view.CollapseMasterRow(e.RowIndex); else view.ExpandMasterRow(e.RowIndex);
+                // A click on a master row's indicator opens or closes its detail, as the real grid's expand button
+                // does (Mono raises no row-header events, only the grid's MouseClick).
+                var ht = grid.HitTest(e.X, e.Y);
+                if (e.Button != MouseButtons.Left || ht.Type != DataGridViewHitTestType.RowHeader || ht.RowIndex < 0 || ht.RowIndex >= view.RowCount || view.GetRelationCount(ht.RowIndex) == 0) return;
+                if (view.GetMasterRowExpanded(ht.RowIndex)) view.CollapseMasterRow(ht.RowIndex); else view.ExpandMasterRow(ht.RowIndex);
             };
             grid.MouseDown += (s, e) => { view.RaiseMouseDown(ToOwner(e)); Owner?.ForwardMouseDown(ToOwner(e)); };
             grid.MouseMove += (s, e) => view.RaiseMouseMove(ToOwner(e));

@@ -553,7 +553,13 @@ namespace DevExpress.XtraTreeList
             {
                 if (e.Button == MouseButtons.Right && e.Node != null) tree.SelectedNode = e.Node;
             };
-            tree.MouseDown += (s, e) => OnMouseDown(Outer(e));
+            tree.MouseDown += (s, e) =>
+            {
+                // The clicked node is focused before the click events, as the real control does (Mono's TreeView selects after them).
+                var h = tree.HitTest(e.Location);
+                if (h.Node != null && h.Location != TreeViewHitTestLocations.PlusMinus) tree.SelectedNode = h.Node;
+                OnMouseDown(Outer(e));
+            };
             tree.MouseUp += (s, e) =>
             {
                 var oe = Outer(e);
