@@ -267,14 +267,17 @@ namespace CybeVel.Example
         static MyXtraReport StoredReport(string name)
         {
             MyXtraReport stored = new MyXtraReport { DocumentTemplateID = Guid.NewGuid(), DocumentTemplateName = name };
-            using (MetaCommand reports = MetaCommand.GetMetaQueryByName("ReadReportFromDocTemplate"))
+            using (SqlCommand cmd = Connection.CommandWithNewConnection())
             {
-                reports.SQLWhere = string.Format("Name = '{0}'", name);
-                reports.FillResultQuery(CommandBehavior.CloseConnection);
-                foreach (DataRow row in reports.ResultQuery.Rows)
+                cmd.CommandText = "SELECT DocumentTemplateId, QueryID_FK FROM DocumentTemplates WHERE Name = @Name";
+                cmd.Parameters.AddWithValue("@Name", name);
+                using (SqlDataReader reader = cmd.ExecuteReader(CommandBehavior.CloseConnection))
                 {
-                    stored.DocumentTemplateID = (Guid)row["DocumentTemplateId"];
-                    stored.QueryID_FK = row["QueryID_FK"] as Guid? ?? Guid.Empty;
+                    if (reader.Read())
+                    {
+                        stored.DocumentTemplateID = reader.GetGuid(0);
+                        stored.QueryID_FK = reader.IsDBNull(1) ? Guid.Empty : reader.GetGuid(1);
+                    }
                 }
             }
             return stored;
