@@ -348,6 +348,7 @@ namespace CybeVel.Tests.WinForm
                 // The list-value tree's Excel export is XML too, but no list values: the import says it did nothing.
                 Host(new SecurityListGCCTSControl("SecurityGCCTSListTree") { KeyFieldName = "ListID", ParentFieldName = "ParentListID", PanelName = Panel }).TreeList1.ExportToXls(xls);
                 Assert.False(ListValues_PL.ImportListValuesGCCTS(xls));
+                Assert.False(MetaControlProps_PL.ImportMetaControlProps(xls));
             }
             finally
             {

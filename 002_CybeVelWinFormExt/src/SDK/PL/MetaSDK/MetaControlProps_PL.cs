@@ -37,9 +37,8 @@ namespace SystemBOXSDK.PL.MetaSDK
         {
             using (MetaControlProps_PL pl = new MetaControlProps_PL(ControlPropsQuery))
             {
-                ImportFromFile(pl, fileName);
+                return ImportFromFile(pl, fileName) > 0;
             }
-            return true;
         }
     }
 }
