@@ -314,12 +314,12 @@ namespace CybeVel.WinFormExt
                 // the Value PL, because the later assignment wins.
                 if (desc.Contains("Revision") )
                 {
-                    pl = new SpecificationRevision_PL("SpecificationRevision") { SpecificationId_FK = new Guid(ParentId) };
+                    pl = new SpecificationRevision_PL("SpecificationRevision") { ParentID = new Guid(ParentId) };
                     pl.SQLWhere =string.Format("SpecificationId_FK = \'{0}\'",SqlLiteral(ParentId));
                 }
                 if (desc.Contains("Value") )
                 {
-                    pl = new SpecificationValue_PL("SpecificationValue") { SpecID_FK = new Guid(ParentId) };
+                    pl = new SpecificationValue_PL("SpecificationValue") { ParentID = new Guid(ParentId) };
                     pl.SQLWhere =string.Format("SpecID_FK = \'{0}\'",SqlLiteral(ParentId));
                 }
             }
@@ -327,13 +327,13 @@ namespace CybeVel.WinFormExt
             {
                  if (desc.Contains("SpecAtt") )
                 {
-                    pl = new SpecificationAttribute_PL("SpecificationAttribute") { SpecificationRevId_FK = new Guid(ParentId) };
+                    pl = new SpecificationAttribute_PL("SpecificationAttribute") { ParentID = new Guid(ParentId) };
                     pl.SQLWhere =string.Format("SpecificationRevId_FK = \'{0}\'",SqlLiteral(ParentId));
                 }
                 // As at level 1, "Test" overrides "SpecAtt" when a description contains both.
                 if (desc.Contains("Test") )
                 {
-                    pl = new SpecificationTestRevision_PL("SpecTestRevTest") { SpecificationRevId_FK = new Guid(ParentId) };
+                    pl = new SpecificationTestRevision_PL("SpecTestRevTest") { ParentID = new Guid(ParentId) };
                     pl.SQLWhere = string.Format("SpecificationRevId_FK = \'{0}\'", SqlLiteral(ParentId));
                 }
             }

@@ -27,13 +27,7 @@ namespace SystemBOXSDK.PL.CoreSDK
                 row["ListID_FK"] = ListID_FK;
                 return;
             }
-            foreach (string right in new[] { "AllowAll", "AllowCreate", "AllowRead", "AllowUpdate", "AllowDelete" })
-            {
-                if (row.Table.Columns.Contains(right) && row.IsNull(right))
-                {
-                    row[right] = false;
-                }
-            }
+            NoRights(row);
         }
 
         /// <summary>Copies one list value and its user rights to the master database.</summary>

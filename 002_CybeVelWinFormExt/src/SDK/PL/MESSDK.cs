@@ -9,59 +9,43 @@ namespace SystemBOXSDK.PL.MESSDK
         public Specification_PL(string queryName) : base(queryName) { }
     }
 
-    public class SpecificationRevision_PL : PLBase
+    /// <summary>PL of one part of a specification: new rows belong to the specification or revision shown.</summary>
+    public abstract class SpecificationPart_PL : PLBase
     {
-        public SpecificationRevision_PL(string queryName) : base(queryName) { }
+        readonly string parentColumn;
 
-        /// <summary>The specification shown; new revisions belong to it.</summary>
-        public Guid SpecificationId_FK { get; set; }
+        protected SpecificationPart_PL(string queryName, string parentColumn) : base(queryName)
+        {
+            this.parentColumn = parentColumn;
+        }
+
+        /// <summary>The specification or revision shown, written into the parent column of new rows.</summary>
+        public Guid ParentID { get; set; }
 
         public override void NewRecord(DataRow row)
         {
             base.NewRecord(row);
-            row["SpecificationId_FK"] = SpecificationId_FK;
+            row[parentColumn] = ParentID;
         }
     }
 
-    public class SpecificationValue_PL : PLBase
+    public class SpecificationRevision_PL : SpecificationPart_PL
     {
-        public SpecificationValue_PL(string queryName) : base(queryName) { }
-
-        /// <summary>The specification shown; new values belong to it.</summary>
-        public Guid SpecID_FK { get; set; }
-
-        public override void NewRecord(DataRow row)
-        {
-            base.NewRecord(row);
-            row["SpecID_FK"] = SpecID_FK;
-        }
+        public SpecificationRevision_PL(string queryName) : base(queryName, "SpecificationId_FK") { }
     }
 
-    public class SpecificationAttribute_PL : PLBase
+    public class SpecificationValue_PL : SpecificationPart_PL
     {
-        public SpecificationAttribute_PL(string queryName) : base(queryName) { }
-
-        /// <summary>The revision shown; new attributes belong to it.</summary>
-        public Guid SpecificationRevId_FK { get; set; }
-
-        public override void NewRecord(DataRow row)
-        {
-            base.NewRecord(row);
-            row["SpecificationRevId_FK"] = SpecificationRevId_FK;
-        }
+        public SpecificationValue_PL(string queryName) : base(queryName, "SpecID_FK") { }
     }
 
-    public class SpecificationTestRevision_PL : PLBase
+    public class SpecificationAttribute_PL : SpecificationPart_PL
     {
-        public SpecificationTestRevision_PL(string queryName) : base(queryName) { }
+        public SpecificationAttribute_PL(string queryName) : base(queryName, "SpecificationRevId_FK") { }
+    }
 
-        /// <summary>The revision shown; new tests belong to it.</summary>
-        public Guid SpecificationRevId_FK { get; set; }
-
-        public override void NewRecord(DataRow row)
-        {
-            base.NewRecord(row);
-            row["SpecificationRevId_FK"] = SpecificationRevId_FK;
-        }
+    public class SpecificationTestRevision_PL : SpecificationPart_PL
+    {
+        public SpecificationTestRevision_PL(string queryName) : base(queryName, "SpecificationRevId_FK") { }
     }
 }

@@ -119,6 +119,18 @@ namespace SystemBOXSDK.PL
             }
         }
 
+        /// <summary>A new right grants nothing until it is ticked: the empty rights of the row become false.</summary>
+        protected static void NoRights(DataRow row)
+        {
+            foreach (string right in new[] { "AllowAll", "AllowCreate", "AllowRead", "AllowUpdate", "AllowDelete" })
+            {
+                if (row.Table.Columns.Contains(right) && row.IsNull(right))
+                {
+                    row[right] = false;
+                }
+            }
+        }
+
         /// <summary>
         /// Marks each required column (not AllowDBNull) that is empty, and clears that mark once
         /// the column has a value. Errors set by others stay.

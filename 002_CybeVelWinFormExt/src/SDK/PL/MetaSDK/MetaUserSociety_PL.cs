@@ -19,14 +19,7 @@ namespace SystemBOXSDK.PL.MetaSDK
         {
             base.NewRecord(row);
             row["SocietyID_FK"] = SocietyID_FK;
-            // A new right grants nothing until it is ticked.
-            foreach (string right in new[] { "AllowAll", "AllowCreate", "AllowRead", "AllowUpdate", "AllowDelete" })
-            {
-                if (row.Table.Columns.Contains(right) && row.IsNull(right))
-                {
-                    row[right] = false;
-                }
-            }
+            NoRights(row);
         }
     }
 }
