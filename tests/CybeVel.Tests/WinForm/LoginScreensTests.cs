@@ -475,8 +475,8 @@ namespace CybeVel.Tests.WinForm
         }
 
         // W6: the option lists filled from their meta queries; Save writes the options through
-        // bsp_MetaUserOptions_Save and re-reads culture and separators; Reset cache; Regenerate the
-        // security profile files (read back) and copy them to another user.
+        // bsp_MetaUserOptions_Save and re-reads culture and separators (kept by a grid built afterwards);
+        // Reset cache; Regenerate the security profile files (read back) and copy them to another user.
         [Fact]
         public void UserOptionsAreSavedAndTheSecurityProfileIsRegeneratedAndCopied()
         {
@@ -507,6 +507,11 @@ namespace CybeVel.Tests.WinForm
                 Assert.Equal(",", Thread.CurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator);
                 Assert.Equal(" ", Thread.CurrentThread.CurrentCulture.NumberFormat.NumberGroupSeparator);
                 Assert.Equal(AppManager.ApplicationOption.Culture, Thread.CurrentThread.CurrentCulture.Name);
+                using (var grid = new GridExtPL()) // a grid loaded afterwards keeps the user's separators
+                {
+                    grid.GridLoadOption();
+                    Assert.Equal(",", Thread.CurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator);
+                }
                 Assert.Equal(1, Count("SELECT COUNT(*) FROM MetaUserOptions WHERE UserID_FK = @ID AND OptionValue = ','", AppManager.UserID.Value));
 
                 tabs.SelectedTabPage = Field<DevExpress.XtraTab.XtraTabPage>(form, "SysAdminTab");

@@ -117,7 +117,7 @@ namespace CybeVel.CommonExt.Base
         /// <summary>
         /// Reads the decimal and thousands separators from the cached options. An option with no
         /// row takes the separator of the current thread culture; a stored empty value stays empty.
-        /// Both are then applied to the current thread culture.
+        /// Both are then applied to the current thread culture and to the settings the grids read.
         /// </summary>
         public static void GetSeparator()
         {
@@ -126,6 +126,8 @@ namespace CybeVel.CommonExt.Base
             ThousandsSeparator = (string)AppManager.GetMetaOptionFromCacheExt(IdRepository.META_METAAPPLICATIONOPTIONS_THOUSANDSSEPARATOR) ?? numberFormat.NumberGroupSeparator;
             numberFormat.NumberDecimalSeparator = DecimalSeparator;
             numberFormat.NumberGroupSeparator = ThousandsSeparator;
+            Properties.Settings.Default.decimalSeparator = DecimalSeparator;
+            Properties.Settings.Default.thousandsSeparator = ThousandsSeparator;
         }
 
         private static string GetOption(DataTable options, Guid optionId)
