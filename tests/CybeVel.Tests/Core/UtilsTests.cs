@@ -31,6 +31,7 @@ namespace CybeVel.Tests.Core
             byte[] cipher = crypt.Encrypt("Hello, CybeVel");
 
             Assert.Equal("Hello, CybeVel", new Cryptography("pass phrase 1").Decrypt(cipher));
+            Assert.Equal("", crypt.Decrypt(crypt.Encrypt("")));
             Assert.Equal(cipher, crypt.Base64ToBytes(crypt.BytesToBase64(cipher)));
             Assert.Equal(cipher, crypt.HexStringToBytes(crypt.BytesToHexString(cipher)));
             // SHA-256 of the UTF-16LE text "abc".

@@ -221,6 +221,10 @@ namespace CybeVel.CommonExt.Utils
                             input_string = input_string.Substring(0, i + 1);
                             break;
                         }
+                        if (i == 0)
+                        {
+                            input_string = "";
+                        }
                     }
                 }
             }
