@@ -121,6 +121,10 @@ namespace CybeVel.Tests.Core
                 Assert.Contains("Hello from EmailExt", printed);
                 Assert.Contains(Path.GetFileName(attachment), printed);
                 Assert.Contains("application/octet-stream", printed);
+
+                // A list that ends with its separator still sends.
+                new EmailExt("127.0.0.1", _server.Port) { From = "support@example.com", To = "third@example.com;", Subject = "Trailing separator", Body = "x" }.SendMessage();
+                Assert.Contains("third@example.com", _server.WaitForOutput("Subject: Trailing separator"));
             }
             finally
             {

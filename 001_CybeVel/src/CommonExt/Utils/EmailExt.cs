@@ -188,7 +188,8 @@ namespace CybeVel.CommonExt.Utils
                     string[] sList = this._to.Split(';');
                     foreach (string s in sList)
                     {
-                        this.Message.To.Add(s);
+                        if (!string.IsNullOrWhiteSpace(s))
+                            this.Message.To.Add(s);
                     }
                 }
                 this.Message.Subject = this.Subject;
@@ -203,6 +204,10 @@ namespace CybeVel.CommonExt.Utils
             catch(Exception exp)
             {
                 throw new Exception(string.Format("Error in Sendmessage with subject {0}, using server {1}{2}{2}{2}{3}", this.Subject, this.Server, "\r\n", exp.Message), exp);
+            }
+            finally
+            {
+                smptpClient?.Dispose();
             }
         }
 
