@@ -10,13 +10,13 @@ public class MetaContext
     {
         var env = Environment.GetEnvironmentVariable("ASPNETCORE_ENVIRONMENT");
         // Later sources override earlier ones: environment variables win over
-        // appsettings{env}.json, which wins over appsettings.json. There is no separator, so env
-        // "Production" gives appsettingsProduction.json. An unset variable makes env null, and the
+        // appsettings.{env}.json, which wins over appsettings.json. A dot separates the parts, so env
+        // "Production" gives appsettings.Production.json. An unset variable makes env null, and the
         // name becomes appsettings.json again.
         var builder = new ConfigurationBuilder()
             .SetBasePath(AppContext.BaseDirectory)
             .AddJsonFile($"appsettings.json", optional: true, reloadOnChange: false)
-            .AddJsonFile($"appsettings{env}.json", optional: true, reloadOnChange: false)
+            .AddJsonFile($"appsettings{(String.IsNullOrEmpty(env) ? "" : "." + env)}.json", optional: true, reloadOnChange: false)
             .AddEnvironmentVariables();
 
         ConfigRoot = builder.Build();
