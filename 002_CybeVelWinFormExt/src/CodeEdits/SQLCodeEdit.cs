@@ -126,8 +126,8 @@ namespace CybeVel.WinFormExt.CodeEdits
                     // Token positions come from Fofo, so this split only sees the tokens that the
                     // replaced highlight service produced.
                     Aword = SDoc.GetText(SDoc.CreateRange(Convert.ToInt32(Fofo.AllTokens[i].Start), Convert.ToInt32(Fofo.AllTokens[i].Length)));
-                    Aword.TrimEnd(" ".ToCharArray());
-                    Aword.TrimStart(" ".ToCharArray());
+                    Aword = Aword.TrimEnd(" ".ToCharArray());
+                    Aword = Aword.TrimStart(" ".ToCharArray());
                     Aword = Aword.Replace("\r\n", "");
                     // A keyword token switches the active section and is not itself stored. Other
                     // tokens go to the active section, and tokens before the first keyword are

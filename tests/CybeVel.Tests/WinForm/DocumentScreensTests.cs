@@ -690,7 +690,7 @@ namespace CybeVel.Tests.WinForm
                 }
                 using (MetaCommand query = MetaCommand.GetMetaQueryById(ProductPrices))
                 {
-                    Assert.Equal("ProductID, ProductCD, ProductName", query.SQLSelect.Trim());
+                    Assert.Equal("ProductID, ProductCD, ProductName", query.SQLSelect);
                 }
                 Assert.Equal(3, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM MetaColumns WHERE QueryID_FK = @id", ProductPrices)));
             }
