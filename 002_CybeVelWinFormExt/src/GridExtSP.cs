@@ -296,6 +296,7 @@ namespace CybeVel.WinFormExt
 		}
 		public bool SaveCommand()
 		{
+			bool aResult = true;
 			try
 			{
 				Cursor = Cursors.WaitCursor;
@@ -303,17 +304,18 @@ namespace CybeVel.WinFormExt
 				// cell value reaches MetaDataTable before SaveCMD sees it.
 				GridControl1.FocusedView.CloseEditor();
 				GridControl1.FocusedView.UpdateCurrentRow();
-				SaveCMD?.Invoke(MetaDataTable);
+				aResult = SaveCMD?.Invoke(MetaDataTable) ?? true;
 			}
 			catch (Exception ex)
 			{
 				MessageWindow.ShowMessage(ex, MessageBoxButtons.OKCancel, MessageBoxIcon.Information, false);
+				aResult = false;
 			}
 			finally
 			{
 				Cursor = Cursors.Default;
 			}
-			return true;
+			return aResult;
 		}
 		
 		private void GridControl1_EmbeddedNavigator_ButtonClick(object sender, NavigatorButtonClickEventArgs e)
