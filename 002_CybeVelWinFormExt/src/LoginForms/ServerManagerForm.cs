@@ -207,12 +207,12 @@ namespace CybeVel.WinFormExt.LoginForms
                     Cursor = Cursors.Default;
                     MessageWindow.ShowMessage(stbReport.ToString(), MessageBoxButtons.OK, MessageBoxIcon.Asterisk, false);
                 }
-                // Runs even when the folder does not exist. Then tempFilePath is still empty and
-                // the log path becomes "\importlog.txt", which is the root of the current drive.
-                using (StreamWriter file = new StreamWriter(tempFilePath + "\\importlog.txt"))
-                {
-                    file.WriteLine(stbReport.ToString());
-                }
+                // Runs only when the folder exists, so tempFilePath holds that folder's path.
+                if (tempFilePath != "")
+                    using (StreamWriter file = new StreamWriter(tempFilePath + "\\importlog.txt"))
+                    {
+                        file.WriteLine(stbReport.ToString());
+                    }
             }
             catch (Exception ex)
             {
