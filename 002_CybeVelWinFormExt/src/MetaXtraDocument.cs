@@ -178,8 +178,8 @@ namespace CybeVel.WinFormExt
         }
 
         /// <summary>
-        /// Writes the current RTF and metadata through DocumentBuilder_Save. A null nullable id is
-        /// passed as a null .NET value.
+        /// Writes the current RTF and metadata through DocumentBuilder_Save. A null category, type
+        /// or class id is passed as a database null.
         /// </summary>
         public void SaveMetaDocument()
         {
@@ -194,9 +194,9 @@ namespace CybeVel.WinFormExt
                     cmd = Client.MetaCommand.GetSPCmdByMetaName("DocumentBuilder_Save");
 
                     cmd.Parameters["@DocumentTemplateId"].Value = DocumentTemplateID;
-                    cmd.Parameters["@CategoryId_FK"].Value = CategoryId;
-                    cmd.Parameters["@TypeId_FK"].Value = TypeId;
-                    cmd.Parameters["@ClassId_FK"].Value = ClassId;
+                    cmd.Parameters["@CategoryId_FK"].Value = (object)CategoryId ?? DBNull.Value;
+                    cmd.Parameters["@TypeId_FK"].Value = (object)TypeId ?? DBNull.Value;
+                    cmd.Parameters["@ClassId_FK"].Value = (object)ClassId ?? DBNull.Value;
                     cmd.Parameters["@Name"].Value = DocumentName;
                     cmd.Parameters["@Description"].Value = DocumentDesc;
                     cmd.Parameters["@Description_ALT"].Value = DocumentDescALT;
