@@ -149,6 +149,7 @@ namespace CybeVel.WinFormExt
                             // reads from a stream.
                             data = encoding.GetBytes(aXml);
                             ms.Write(data, 0, data.Length);
+                            ms.Position = 0;
                             LoadLayoutFromXml(ms, false);
 
                             if (String.IsNullOrWhiteSpace(QueryName))
