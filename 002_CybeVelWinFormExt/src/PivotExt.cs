@@ -121,7 +121,7 @@ namespace CybeVel.WinFormExt
             _aQueryName = ((DevExpress.XtraEditors.LookUpEdit)sender).Text;
             // The ControlCD of the selected row is kept so that the later load can check the
             // user's read level against that query.
-            _mqCtrlCode = (lookUp.GetColumnValue("ControlCD"))!.ToString()!;
+            _mqCtrlCode = lookUp.GetColumnValue("ControlCD")?.ToString() ?? string.Empty;
 
             //Clear Fields so that it does not append
             PivotGridControl1.Fields.Clear();
@@ -136,8 +136,8 @@ namespace CybeVel.WinFormExt
 
         /// <summary>
         /// Runs the named query and binds it to the grid. A stored procedure that has parameters
-        /// first asks the user for them through MqParamForm. Every return path ends with EndUpdate
-        /// to balance the BeginUpdate below, and the metaquery is disposed in the finally block.
+        /// first asks the user for them through MqParamForm. The finally block calls EndUpdate
+        /// to balance the BeginUpdate below, and disposes the metaquery.
         /// </summary>
         private void LoadPivotTableBySQLStatement(string ametaqueryname)
         {
@@ -145,13 +145,13 @@ namespace CybeVel.WinFormExt
             MqParamForm MqParamForm = null!;
             DialogResult aresult = DialogResult.OK;
             MetaQueryAccess aMetaqueryaccess;
-            PivotGridControl1.BeginUpdate();
 
             // aUserId stays null unless the access level is 2. It is assigned but not read later
             // in this method.
             Guid? aUserId = null; //by default, user view all data from metaquery
 
             MetaCommand? aMetaquery = MetaCommand.GetMetaQueryByName(ametaqueryname, null);
+            PivotGridControl1.BeginUpdate();
             try
             {
                 SqlDataReader aReader = null!;
@@ -206,9 +206,7 @@ namespace CybeVel.WinFormExt
                     }
                     else if (aresult == DialogResult.Cancel)
                     {
-                        // This early return skips the EndUpdate that follows the finally block, so
-                        // it must be called here. The finally block still disposes the metaquery.
-                        PivotGridControl1.EndUpdate();
+                        // The finally block calls EndUpdate and disposes the metaquery.
                         return;
                     }
 
@@ -274,9 +272,9 @@ namespace CybeVel.WinFormExt
             }
             finally
             {
+                PivotGridControl1.EndUpdate();
                 if (aMetaquery != null) aMetaquery.Dispose(); //makesure the datsource is explicity closed
             }
-            PivotGridControl1.EndUpdate();
         }
 
         #endregion
