@@ -141,7 +141,7 @@ namespace CybeVel.WinFormExt
             // A null or zero-length array skips the prompt.
             if (BinaryString != null && BinaryString.Length != 0)
             {
-                dialogResult = CybeVel.WinFormExt.Forms.MessageWindow.ShowMessage("Save will overwrite current print.", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information, false);
+                dialogResult = CybeVel.WinFormExt.Forms.MessageWindow.ShowMessage("Save will overwrite current print.", System.Windows.Forms.MessageBoxButtons.OKCancel, System.Windows.Forms.MessageBoxIcon.Information, false);
             }
             // Saving runs only when the message window returns OK.
             if (dialogResult == System.Windows.Forms.DialogResult.OK)
