@@ -54,8 +54,14 @@ namespace CybeVel.WinFormExt
         {
             Cursor = Cursors.WaitCursor;
             TreeList1.DataSource = null;
-            InitData();
-            Cursor = Cursors.Default;
+            try
+            {
+                InitData();
+            }
+            finally
+            {
+                Cursor = Cursors.Default;
+            }
         }
 
         private void ContextMenuExportToExcel(object sender, EventArgs e)
@@ -122,53 +128,59 @@ namespace CybeVel.WinFormExt
             // Batches the data source and column rebuild into one repaint; EndUpdate below must
             // always pair with this call.
             TreeList1.BeginUpdate();
-            this._businessData = MetaCommand.GetMetaQueryByName(QueryName, null);
-            this._businessData.FillResultQuery(System.Data.CommandBehavior.Default, null);
-            TreeList1.KeyFieldName = KeyFieldName;
-            TreeList1.ParentFieldName = ParentFieldName;
-            TreeList1.DataSource = _businessData.ResultQuery;
-            TreeList1.OptionsBehavior.EnableFiltering = true;
-            TreeList1.Columns.Clear();
-            TreeListColumn lxcField = null;
-            bool visible = false;
-            foreach ( DataRow aRow in _businessData.MetaColumns.Rows )
+            try
             {
-                strGridCaption = aRow["ColumnName"].ToString();
-                bfound = false;
-                // When the description column index is 2, columns ending in _ALT are hidden from
-                // the tree. Otherwise columns ending in _PRM are hidden.
-                if(AppOption.DescriptionColumnIndex == 2)
+                this._businessData = MetaCommand.GetMetaQueryByName(QueryName, null);
+                this._businessData.FillResultQuery(System.Data.CommandBehavior.Default, null);
+                TreeList1.KeyFieldName = KeyFieldName;
+                TreeList1.ParentFieldName = ParentFieldName;
+                TreeList1.DataSource = _businessData.ResultQuery;
+                TreeList1.OptionsBehavior.EnableFiltering = true;
+                TreeList1.Columns.Clear();
+                TreeListColumn lxcField = null;
+                bool visible = false;
+                foreach ( DataRow aRow in _businessData.MetaColumns.Rows )
                 {
-                    if ( strGridCaption.EndsWith("_ALT") )
+                    strGridCaption = aRow["ColumnName"].ToString();
+                    bfound = false;
+                    // When the description column index is 2, columns ending in _ALT are hidden from
+                    // the tree. Otherwise columns ending in _PRM are hidden.
+                    if(AppOption.DescriptionColumnIndex == 2)
                     {
-                        bfound = true;
-                    }
+                        if ( strGridCaption.EndsWith("_ALT") )
+                        {
+                            bfound = true;
+                        }
 
-                }
-                else
-                {
-                    if ( strGridCaption.EndsWith("_PRM") )
-                    {
-                        bfound = true;
                     }
-                }
-                if ( !bfound )
-                {
-                    // A pVisible of 0 hides the column; any other number shows it.
-                    visible = Convert.ToInt32(aRow["pVisible"]) == 0 ? false : true;
-                    lxcField = TreeList1.Columns.AddField(strGridCaption);
-                    lxcField.VisibleIndex = Convert.ToInt32(aRow["pOrder"]);
-                    lxcField.Caption = aRow["pCaption"].ToString();
-                    lxcField.Visible = visible;
-                    lxcField.Width = Convert.ToInt32(aRow["pWidth"]);
-                    lxcField.AllowIncrementalSearch = true;
-                    lxcField.OptionsColumn.AllowEdit = false;
-                    lxcField.OptionsColumn.ShowInCustomizationForm = true;
-                    lxcField.Format.FormatType = GetFormatType(aRow);
-                    lxcField.Format.FormatString = aRow["pNumberFormat"].ToString();
+                    else
+                    {
+                        if ( strGridCaption.EndsWith("_PRM") )
+                        {
+                            bfound = true;
+                        }
+                    }
+                    if ( !bfound )
+                    {
+                        // A pVisible of 0 hides the column; any other number shows it.
+                        visible = Convert.ToInt32(aRow["pVisible"]) == 0 ? false : true;
+                        lxcField = TreeList1.Columns.AddField(strGridCaption);
+                        lxcField.VisibleIndex = Convert.ToInt32(aRow["pOrder"]);
+                        lxcField.Caption = aRow["pCaption"].ToString();
+                        lxcField.Visible = visible;
+                        lxcField.Width = Convert.ToInt32(aRow["pWidth"]);
+                        lxcField.AllowIncrementalSearch = true;
+                        lxcField.OptionsColumn.AllowEdit = false;
+                        lxcField.OptionsColumn.ShowInCustomizationForm = true;
+                        lxcField.Format.FormatType = GetFormatType(aRow);
+                        lxcField.Format.FormatString = aRow["pNumberFormat"].ToString();
+                    }
                 }
             }
-            TreeList1.EndUpdate();
+            finally
+            {
+                TreeList1.EndUpdate();
+            }
         }
 
         void DoShowMainViewMenu(TreeListHitInfo hi)
