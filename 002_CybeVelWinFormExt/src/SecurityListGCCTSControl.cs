@@ -66,8 +66,14 @@ namespace CybeVel.WinFormExt
         {
             Cursor = Cursors.WaitCursor;
             TreeList1.DataSource = null;
-            InitData();
-            Cursor = Cursors.Default;
+            try
+            {
+                InitData();
+            }
+            finally
+            {
+                Cursor = Cursors.Default;
+            }
         }
         private void ContextMenuExportToExcel(object sender, EventArgs e)
         {
@@ -142,65 +148,71 @@ namespace CybeVel.WinFormExt
             bool lHide;
             string lColumnName = "";
             TreeList1.BeginUpdate();
-            
-            _businessData = MetaCommand.GetMetaQueryByName(QueryName);
-            _businessData.FillResultQuery(CommandBehavior.Default);
-
-
-            TreeList1.KeyFieldName = KeyFieldName;
-            TreeList1.ParentFieldName = ParentFieldName;
-            TreeList1.DataSource = _businessData.ResultQuery;
-
-            TreeList1.OptionsBehavior.EnableFiltering = true;
-
-            // Columns are cleared so a reload does not stack duplicates on top of the previous
-            // set.
-            TreeList1.Columns.Clear();
-
-            bool columnVisible = false;
-            foreach (DataRow vRow in _businessData.MetaColumns.Rows)
+            try
             {
-                lColumnName = vRow["ColumnName"].ToString();
-                lHide = false;
+            
+                _businessData = MetaCommand.GetMetaQueryByName(QueryName);
+                _businessData.FillResultQuery(CommandBehavior.Default);
 
-                // Only one description column variant is shown: with option 2 the _ALT columns are
-                // dropped, otherwise the _PRM ones.
-                if (AppOption.DescriptionColumnIndex == 2)
+
+                TreeList1.KeyFieldName = KeyFieldName;
+                TreeList1.ParentFieldName = ParentFieldName;
+                TreeList1.DataSource = _businessData.ResultQuery;
+
+                TreeList1.OptionsBehavior.EnableFiltering = true;
+
+                // Columns are cleared so a reload does not stack duplicates on top of the previous
+                // set.
+                TreeList1.Columns.Clear();
+
+                bool columnVisible = false;
+                foreach (DataRow vRow in _businessData.MetaColumns.Rows)
                 {
-                    if (lColumnName.EndsWith("_ALT"))
+                    lColumnName = vRow["ColumnName"].ToString();
+                    lHide = false;
+
+                    // Only one description column variant is shown: with option 2 the _ALT columns are
+                    // dropped, otherwise the _PRM ones.
+                    if (AppOption.DescriptionColumnIndex == 2)
                     {
-                        lHide = true;
+                        if (lColumnName.EndsWith("_ALT"))
+                        {
+                            lHide = true;
+                        }
                     }
-                }
-                else
-                {
-                    if (lColumnName.EndsWith("_PRM"))
+                    else
                     {
-                        lHide = true;
+                        if (lColumnName.EndsWith("_PRM"))
+                        {
+                            lHide = true;
+                        }
                     }
-                }
-                if (!lHide)
-                {
-                    // A pVisible of 0 hides the column, but it stays available in the
-                    // customization form.
-                    columnVisible = (Convert.ToInt32(vRow["pVisible"]) == 0) ? false : true;
-                    DevExpress.XtraTreeList.Columns.TreeListColumn vColumn = TreeList1.Columns.AddField(lColumnName);
+                    if (!lHide)
+                    {
+                        // A pVisible of 0 hides the column, but it stays available in the
+                        // customization form.
+                        columnVisible = (Convert.ToInt32(vRow["pVisible"]) == 0) ? false : true;
+                        DevExpress.XtraTreeList.Columns.TreeListColumn vColumn = TreeList1.Columns.AddField(lColumnName);
 
-                    vColumn.VisibleIndex = Convert.ToInt32(vRow["pOrder"]);
-                    vColumn.Caption = vRow["pCaption"].ToString();
-                    vColumn.Visible = columnVisible;
-                    vColumn.Width = Convert.ToInt32(vRow["pWidth"]);
+                        vColumn.VisibleIndex = Convert.ToInt32(vRow["pOrder"]);
+                        vColumn.Caption = vRow["pCaption"].ToString();
+                        vColumn.Visible = columnVisible;
+                        vColumn.Width = Convert.ToInt32(vRow["pWidth"]);
 
-                    vColumn.AllowIncrementalSearch = true;
-                    vColumn.OptionsColumn.AllowEdit = false;
-                    vColumn.OptionsColumn.ShowInCustomizationForm = true;
-                    vColumn.Format.FormatType = GetFormatType(vRow);
-                    vColumn.Format.FormatString = vRow["pNumberFormat"].ToString();
+                        vColumn.AllowIncrementalSearch = true;
+                        vColumn.OptionsColumn.AllowEdit = false;
+                        vColumn.OptionsColumn.ShowInCustomizationForm = true;
+                        vColumn.Format.FormatType = GetFormatType(vRow);
+                        vColumn.Format.FormatString = vRow["pNumberFormat"].ToString();
 
                     
+                    }
                 }
             }
-            TreeList1.EndUpdate();
+            finally
+            {
+                TreeList1.EndUpdate();
+            }
 
         }
         /// <summary>

@@ -72,8 +72,14 @@ namespace CybeVel.WinFormExt
             // Dropping the data source first makes InitData rebind from a fresh query result
             // instead of the old rows.
             TreeList1.DataSource = null;
-            InitData();
-            this.Cursor = System.Windows.Forms.Cursors.Default;
+            try
+            {
+                InitData();
+            }
+            finally
+            {
+                this.Cursor = System.Windows.Forms.Cursors.Default;
+            }
         }
 
         private void ContextMenuExportToExcel(object sender, System.EventArgs e)
@@ -170,44 +176,50 @@ namespace CybeVel.WinFormExt
             DevExpress.XtraTreeList.Columns.TreeListColumn cCol;
 
             TreeList1.BeginUpdate();
-            // The query name stored in Tag becomes the default file name for the Excel export.
-            TreeList1.Tag = QueryName;
-
-            //--load column info
-            _businessData = MetaCommand.GetMetaQueryByName(QueryName, null);
-            //--load data
-            _businessData.FillResultQuery(CommandBehavior.Default, null);
-
-            TreeList1.KeyFieldName = KeyFieldName;
-            TreeList1.ParentFieldName = ParentFieldName;
-            TreeList1.DataSource = _businessData.ResultQuery;
-            TreeList1.ExpandAll();
-
-            // add incremental search on all fields
-            TreeList1.OptionsBehavior.EnableFiltering = true;
-            // Columns are rebuilt from the metadata each time, so a reload does not duplicate
-            // them.
-            TreeList1.Columns.Clear();
-            foreach (DataRow aRow in _businessData.MetaColumns.Rows)
+            try
             {
-                aFieldname = aRow["ColumnName"].ToString();
+                // The query name stored in Tag becomes the default file name for the Excel export.
+                TreeList1.Tag = QueryName;
 
-                // A pVisible of zero hides the column, and any other number shows it.
-                bVisible = (System.Convert.ToInt32(aRow["pVisible"]) == 0 ? false : true);
-                cCol = TreeList1.Columns.AddField(aFieldname);
-                // pOrder sets the column's display position, and pWidth sets its width in pixels.
-                cCol.VisibleIndex = System.Convert.ToInt32(aRow["pOrder"]);
-                cCol.Caption = aRow["pCaption"].ToString();
-                cCol.Visible = bVisible;
-                cCol.Width = System.Convert.ToInt32(aRow["pWidth"]);
-                cCol.AllowIncrementalSearch = true;
-                cCol.OptionsColumn.AllowEdit = false; //--Read Only
-                cCol.OptionsColumn.ShowInCustomizationForm = true;
-                // The format type and the format string both come from the same metadata row.
-                cCol.Format.FormatType = GetFormatType(aRow);
-                cCol.Format.FormatString = aRow["pNumberFormat"].ToString();
+                //--load column info
+                _businessData = MetaCommand.GetMetaQueryByName(QueryName, null);
+                //--load data
+                _businessData.FillResultQuery(CommandBehavior.Default, null);
+
+                TreeList1.KeyFieldName = KeyFieldName;
+                TreeList1.ParentFieldName = ParentFieldName;
+                TreeList1.DataSource = _businessData.ResultQuery;
+                TreeList1.ExpandAll();
+
+                // add incremental search on all fields
+                TreeList1.OptionsBehavior.EnableFiltering = true;
+                // Columns are rebuilt from the metadata each time, so a reload does not duplicate
+                // them.
+                TreeList1.Columns.Clear();
+                foreach (DataRow aRow in _businessData.MetaColumns.Rows)
+                {
+                    aFieldname = aRow["ColumnName"].ToString();
+
+                    // A pVisible of zero hides the column, and any other number shows it.
+                    bVisible = (System.Convert.ToInt32(aRow["pVisible"]) == 0 ? false : true);
+                    cCol = TreeList1.Columns.AddField(aFieldname);
+                    // pOrder sets the column's display position, and pWidth sets its width in pixels.
+                    cCol.VisibleIndex = System.Convert.ToInt32(aRow["pOrder"]);
+                    cCol.Caption = aRow["pCaption"].ToString();
+                    cCol.Visible = bVisible;
+                    cCol.Width = System.Convert.ToInt32(aRow["pWidth"]);
+                    cCol.AllowIncrementalSearch = true;
+                    cCol.OptionsColumn.AllowEdit = false; //--Read Only
+                    cCol.OptionsColumn.ShowInCustomizationForm = true;
+                    // The format type and the format string both come from the same metadata row.
+                    cCol.Format.FormatType = GetFormatType(aRow);
+                    cCol.Format.FormatString = aRow["pNumberFormat"].ToString();
+                }
             }
-            TreeList1.EndUpdate();
+            finally
+            {
+                TreeList1.EndUpdate();
+            }
         }
         #endregion
 

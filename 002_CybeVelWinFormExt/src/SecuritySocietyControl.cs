@@ -184,53 +184,59 @@ namespace CybeVel.WinFormExt
 
 			bool vIsVisible;
 			TreeList1.BeginUpdate();
-			// KeyFieldName and ParentFieldName must name columns of this query's result, or the
-			// tree cannot build its hierarchy.
-			_businessData = MetaCommand.GetMetaQueryByName(QueryName);
-			_businessData.FillResultQuery();
-			TreeList1.KeyFieldName = KeyFieldName;
-			TreeList1.ParentFieldName = ParentFieldName;
-			TreeList1.DataSource = _businessData.ResultQuery;
-			TreeList1.OptionsBehavior.EnableFiltering = true;
-			// Columns are rebuilt from the query's column metadata on every load, so a reload
-			// picks up changes to order, caption, width and format.
-			TreeList1.Columns.Clear();
-			foreach (System.Data.DataRow _dr in _businessData.MetaColumns.Rows)
+			try
 			{
-				_caption = _dr["ColumnName"].ToString();
-				isEmpty = false;
-				// With DescriptionColumnIndex 2 the "_ALT" columns are skipped, otherwise the
-				// "_PRM" ones, so only one of each description pair becomes a tree column.
-				if (AppOption.DescriptionColumnIndex == 2)
+				// KeyFieldName and ParentFieldName must name columns of this query's result, or the
+				// tree cannot build its hierarchy.
+				_businessData = MetaCommand.GetMetaQueryByName(QueryName);
+				_businessData.FillResultQuery();
+				TreeList1.KeyFieldName = KeyFieldName;
+				TreeList1.ParentFieldName = ParentFieldName;
+				TreeList1.DataSource = _businessData.ResultQuery;
+				TreeList1.OptionsBehavior.EnableFiltering = true;
+				// Columns are rebuilt from the query's column metadata on every load, so a reload
+				// picks up changes to order, caption, width and format.
+				TreeList1.Columns.Clear();
+				foreach (System.Data.DataRow _dr in _businessData.MetaColumns.Rows)
 				{
-					if (_caption.EndsWith("_ALT"))
+					_caption = _dr["ColumnName"].ToString();
+					isEmpty = false;
+					// With DescriptionColumnIndex 2 the "_ALT" columns are skipped, otherwise the
+					// "_PRM" ones, so only one of each description pair becomes a tree column.
+					if (AppOption.DescriptionColumnIndex == 2)
 					{
-						isEmpty = true;
+						if (_caption.EndsWith("_ALT"))
+						{
+							isEmpty = true;
+						}
 					}
-				}
-				else
-				{
-					if (_caption.EndsWith("_PRM"))
+					else
 					{
-						isEmpty = true;
+						if (_caption.EndsWith("_PRM"))
+						{
+							isEmpty = true;
+						}
 					}
-				}
-				if (!isEmpty)
-				{
-					vIsVisible = Convert.ToInt32(_dr["pVisible"]) == 0 ? false : true;
-					NewCol = TreeList1.Columns.AddField(_caption);
-					NewCol.VisibleIndex = Convert.ToInt32(_dr["pOrder"]);
-					NewCol.Caption = _dr["pCaption"].ToString();
-					NewCol.Visible = vIsVisible;
-					NewCol.Width = Convert.ToInt32(_dr["pWidth"]);
-					NewCol.AllowIncrementalSearch = true;
-					NewCol.OptionsColumn.AllowEdit = false;
-					NewCol.OptionsColumn.ShowInCustomizationForm = true;
-					NewCol.Format.FormatType = GetFormatType(_dr);
-					NewCol.Format.FormatString = _dr["pNumberFormat"].ToString();
+					if (!isEmpty)
+					{
+						vIsVisible = Convert.ToInt32(_dr["pVisible"]) == 0 ? false : true;
+						NewCol = TreeList1.Columns.AddField(_caption);
+						NewCol.VisibleIndex = Convert.ToInt32(_dr["pOrder"]);
+						NewCol.Caption = _dr["pCaption"].ToString();
+						NewCol.Visible = vIsVisible;
+						NewCol.Width = Convert.ToInt32(_dr["pWidth"]);
+						NewCol.AllowIncrementalSearch = true;
+						NewCol.OptionsColumn.AllowEdit = false;
+						NewCol.OptionsColumn.ShowInCustomizationForm = true;
+						NewCol.Format.FormatType = GetFormatType(_dr);
+						NewCol.Format.FormatString = _dr["pNumberFormat"].ToString();
+					}
 				}
 			}
-			TreeList1.EndUpdate();
+			finally
+			{
+				TreeList1.EndUpdate();
+			}
 		}
 
 		public void ReloadTree()
@@ -239,8 +245,14 @@ namespace CybeVel.WinFormExt
 			// The data source is detached first so InitData binds a freshly filled result instead
 			// of the previous one.
 			TreeList1.DataSource = null;
-			InitData();
-			this.Cursor = Cursors.Default;
+			try
+			{
+				InitData();
+			}
+			finally
+			{
+				this.Cursor = Cursors.Default;
+			}
 		}
 
 		private void ContextMenuReload(object sender, EventArgs e)
