@@ -21,7 +21,7 @@ using SystemBOXSDK.PL;
 namespace CybeVel.Example
 {
     /// <summary>
-    /// MDI main form: one menu entry per screen or control of the library (JOBS.md W1-W31), each
+    /// MDI main form: one menu entry per screen or control of the library, each
     /// opened the way its callers must open it, on the seeded metadata. Controls open docked in an
     /// MDI child; the tree controls sit in a dock panel of this form and put their detail grid in
     /// the MDI child named like their PanelName.

@@ -1,4 +1,4 @@
--- Documents (issue 12: W7, W25-W31): what the spreadsheet entry forms, reports and document
+-- Documents: what the spreadsheet entry forms, reports and document
 -- templates read beyond 03_seed.sql.
 -- The entry-form sheet's status id cell (defined name EFStatusID_FK, B4) is locked, so a user
 -- cannot fill it, and WBookExt saves it with Guid.Parse: the template and the seeded form carry

@@ -1,4 +1,4 @@
-// Stand-in for SQL Server: a small TDS server on 127.0.0.1 that does its work on SQLite (see README / DESIGN.md).
+// Stand-in for SQL Server: a small TDS server on 127.0.0.1 that does its work on SQLite (see README).
 using System.Net;
 using System.Net.Sockets;
 using System.Security.Cryptography;

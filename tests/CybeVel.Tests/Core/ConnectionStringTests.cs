@@ -3,7 +3,7 @@ using Xunit;
 
 namespace CybeVel.Tests.Core
 {
-    // C2: connection strings: a full string split into its parts, the bypass switch, and the
+    // Connection strings: a full string split into its parts, the bypass switch, and the
     // App.config entry named by ConnectionConfigName.
     public class ConnectionStringTests
     {

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace CybeVel.Tests.Core
 {
-    // C16 DataRow to object, C17 compressed table/data set round trips.
+    // DataRow to object, compressed table/data set round trips.
     public class DataTests
     {
         public class Item

@@ -84,7 +84,7 @@ namespace CybeVel.Tests.Core
         }
     }
 
-    // C20: e-mail with To, Cc, Bcc, subject, body and an attachment.
+    // E-mail with To, Cc, Bcc, subject, body and an attachment.
     public class EmailTests : IClassFixture<SmtpDebugServer>
     {
         private readonly SmtpDebugServer _server;

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace CybeVel.Tests.Core
 {
-    // C23: self-update from a file:// update folder, installed through the msiexec stand-in (stubs/msiexec).
+    // Self-update from a file:// update folder, installed through the msiexec stand-in (stubs/msiexec).
     public class SbucTests : IDisposable
     {
         // SBUC reads AppOption.UpdateURI once, when the class is first used, so one folder serves every test.

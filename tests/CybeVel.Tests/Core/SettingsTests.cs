@@ -5,7 +5,7 @@ using Xunit;
 
 namespace CybeVel.Tests.Core
 {
-    // C1: settings from appsettings.json (copied to the test output) and the environment.
+    // Settings from appsettings.json (copied to the test output) and the environment.
     public class SettingsTests
     {
         [Fact]

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace CybeVel.Tests.Core
 {
-    // C18 Cryptography, C19 FileExt, C21 StrExtention, C24 mathstuff.
+    // Cryptography, FileExt, StrExtention, mathstuff.
     public class UtilsTests : IDisposable
     {
         private readonly string _dir = Path.Combine(Path.GetTempPath(), "cybevel-core-" + Guid.NewGuid().ToString("N"));

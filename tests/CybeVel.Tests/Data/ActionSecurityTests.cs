@@ -4,7 +4,7 @@ using Xunit;
 
 namespace CybeVel.Tests.Data
 {
-    // C15: menu actions shown, enabled, captioned and bound to a command by the security profile.
+    // Menu actions shown, enabled, captioned and bound to a command by the security profile.
     [Collection("Database")]
     public class ActionSecurityTests
     {

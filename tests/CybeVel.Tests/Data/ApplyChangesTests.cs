@@ -5,7 +5,7 @@ using Xunit;
 
 namespace CybeVel.Tests.Data
 {
-    // C10: saving a table back, through SqlCommandBuilder commands (Products, CUD child) and
+    // Saving a table back, through SqlCommandBuilder commands (Products, CUD child) and
     // through the CREATE/UPDATE/DELETE procedures (ProductLots); a stale row version is refused.
     [Collection("Database")]
     public class ApplyChangesTests

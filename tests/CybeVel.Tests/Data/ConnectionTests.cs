@@ -5,7 +5,7 @@ using Xunit;
 
 namespace CybeVel.Tests.Data
 {
-    // C3: connections and commands on the session's connection string; a refused SQL login.
+    // Connections and commands on the session's connection string; a refused SQL login.
     [Collection("Database")]
     public class ConnectionTests
     {

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace CybeVel.Tests.Data
 {
-    // C4: loading a query definition by name, id, control id and control code; the cached
+    // Loading a query definition by name, id, control id and control code; the cached
     // definition served on the second load.
     [Collection("Database")]
     public class DefinitionTests

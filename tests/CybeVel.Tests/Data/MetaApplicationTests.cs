@@ -5,7 +5,7 @@ using Xunit;
 
 namespace CybeVel.Tests.Data
 {
-    // C12: an application record and its options, loaded by application name.
+    // An application record and its options, loaded by application name.
     [Collection("Database")]
     public class MetaApplicationTests
     {

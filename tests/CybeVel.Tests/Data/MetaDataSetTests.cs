@@ -6,7 +6,7 @@ using Xunit;
 
 namespace CybeVel.Tests.Data
 {
-    // C11: a master-detail data set built from a definition and its child definitions, within the
+    // A master-detail data set built from a definition and its child definitions, within the
     // user's rights (MetaQueryAccess over the security profile).
     [Collection("Database")]
     public class MetaDataSetTests

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace CybeVel.Tests.Data
 {
-    // C9: a bindable table filled from a definition, with its key, audit defaults and LOVs.
+    // A bindable table filled from a definition, with its key, audit defaults and LOVs.
     [Collection("Database")]
     public class MetaDataTableTests
     {

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace CybeVel.Tests.Data
 {
-    // C8: column, parameter, LOV and child metadata of a definition.
+    // Column, parameter, LOV and child metadata of a definition.
     [Collection("Database")]
     public class MetadataTests
     {

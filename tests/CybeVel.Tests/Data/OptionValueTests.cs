@@ -3,7 +3,7 @@ using Xunit;
 
 namespace CybeVel.Tests.Data
 {
-    // C14: option values from the cached option table and from MetaValue rows.
+    // Option values from the cached option table and from MetaValue rows.
     [Collection("Database")]
     public class OptionValueTests
     {

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace CybeVel.Tests.Data
 {
-    // C6: a stored-procedure definition turned into a command with the server's parameters, and
+    // A stored-procedure definition turned into a command with the server's parameters, and
     // into one with the parameters of its metadata.
     [Collection("Database")]
     public class ProcedureCommandTests

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace CybeVel.Tests.Data
 {
-    // C5: running a definition with a SQLWhere, a text command, and the single-row reads.
+    // Running a definition with a SQLWhere, a text command, and the single-row reads.
     [Collection("Database")]
     public class QueryRunTests
     {

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace CybeVel.Tests.Data
 {
-    // C7: the column schema of a statement and the parameter schema of a procedure.
+    // The column schema of a statement and the parameter schema of a procedure.
     [Collection("Database")]
     public class SchemaInfoTests
     {

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace CybeVel.Tests.Data
 {
-    // C22: the database list of a server, a parse-only check of a statement, and the
+    // The database list of a server, a parse-only check of a statement, and the
     // sc_customize extended property of a procedure.
     [Collection("Database")]
     public class SqlToolsTests

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace CybeVel.Tests.Data
 {
-    // C13: the user of the session, serial keys, session options and the security look-ups.
+    // The user of the session, serial keys, session options and the security look-ups.
     [Collection("Database")]
     public class UserSessionTests
     {

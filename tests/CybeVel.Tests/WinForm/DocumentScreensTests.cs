@@ -16,7 +16,7 @@ using Xunit;
 
 namespace CybeVel.Tests.WinForm
 {
-    // Issue 12: spreadsheet entry forms, reports, document templates, labels, rich text and the SQL
+    // Spreadsheet entry forms, reports, document templates, labels, rich text and the SQL
     // editors, on the seeded templates (001_CybeVel/sql/03_seed.sql, 50_documents.sql).
     [Collection("Database")]
     public class DocumentScreensTests : IDisposable
@@ -100,7 +100,7 @@ namespace CybeVel.Tests.WinForm
         }
         #endregion
 
-        #region W7 entry forms
+        #region Entry forms
         // An entry form of the application: it checks and stores its own data.
         class StockCountForm : WBookExt
         {
@@ -299,7 +299,7 @@ namespace CybeVel.Tests.WinForm
         }
         #endregion
 
-        #region W25, W26 reports
+        #region Reports
         static T Field<T>(object owner, string name)
         {
             return (T)owner.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).GetValue(owner);
@@ -487,7 +487,7 @@ namespace CybeVel.Tests.WinForm
         }
         #endregion
 
-        #region W27 document templates, W28 labels
+        #region Document templates, labels
         static readonly Guid WelcomeDocument = new Guid("371A61E2-7734-5422-85F6-C329B90D7AA2");
 
         [Fact]
@@ -586,7 +586,7 @@ namespace CybeVel.Tests.WinForm
         }
         #endregion
 
-        #region W29 rich text editors
+        #region Rich text editors
         /// <summary>When the rich text dialog opens, adds text to it and presses OK.</summary>
         static void EditInRichTextDialog(string added)
         {
@@ -651,7 +651,7 @@ namespace CybeVel.Tests.WinForm
         }
         #endregion
 
-        #region W30 SQL editor, W31 code editor
+        #region SQL editor, code editor
         static readonly Guid ProductPrices = new Guid("0975D8D6-5E19-58F6-AC41-11F760A5DF74");
 
         /// <summary>The editor on the ProductPrices row of the "MetaQueries" query, its SQL shown as its caller shows it.</summary>

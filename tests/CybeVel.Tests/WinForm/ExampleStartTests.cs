@@ -13,11 +13,11 @@ using Xunit;
 
 namespace CybeVel.Tests.WinForm
 {
-    // Issue 8, the start: the example logs in through the library's dialog, then opens its main form.
+    // The start: the example logs in through the library's dialog, then opens its main form.
     public class ExampleStartTests
     {
-        // The menu entry of each screen or control (JOBS.md); W1 is the log-in itself, W2 (RecentConnection)
-        // and W13 (Util) are used by it.
+        // The menu entry of each screen or control; the log-in is the start itself, which uses RecentConnection
+        // and Util.
         static readonly string[] Entries =
         {
             "Session/Bypass (master) connection...", "Session/Servers and meta import...", "Session/Connection options...", "Session/User options...",

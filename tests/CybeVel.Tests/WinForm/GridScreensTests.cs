@@ -24,7 +24,7 @@ using Xunit;
 
 namespace CybeVel.Tests.WinForm
 {
-    // Issue 10: the grid, card, pivot, parameter and lookup screens (W14-W22) on the seeded Products
+    // The grid, card, pivot, parameter and lookup screens on the seeded Products
     // queries of 03_seed.sql and 30_grids.sql, signed in as the administrator with his security profile.
     [Collection("Database")]
     public class GridScreensTests : IDisposable

@@ -24,7 +24,7 @@ using Xunit;
 
 namespace CybeVel.Tests.WinForm
 {
-    // Issue 9: log-in, connection and option screens (W1-W6, W13), on the seeded data.
+    // Log-in, connection and option screens, on the seeded data.
     [Collection("Database")]
     public class LoginScreensTests : IDisposable
     {
@@ -116,7 +116,7 @@ namespace CybeVel.Tests.WinForm
             }
         }
 
-        // W1: log in with SQL authentication, the session set up, the recent connection saved with its
+        // Log in with SQL authentication, the session set up, the recent connection saved with its
         // password protected, read back, and a double-click on it fills the page to connect again.
         [Fact]
         public void SqlLoginSetsUpTheSessionAndTheRecentConnectionIsSavedAndReadBack()
@@ -157,7 +157,7 @@ namespace CybeVel.Tests.WinForm
             }
         }
 
-        // W1: a wrong password is refused (the password box shows the error) and the form stays open;
+        // A wrong password is refused (the password box shows the error) and the form stays open;
         // the corrected password then connects.
         [Fact]
         public void WrongPasswordIsRefusedAndTheCorrectedPasswordConnects()
@@ -177,7 +177,7 @@ namespace CybeVel.Tests.WinForm
             }
         }
 
-        // W1: with SQL authentication and no password the form shows its message and does not connect.
+        // With SQL authentication and no password the form shows its message and does not connect.
         [Fact]
         public void EmptyPasswordShowsTheMessageAndDoesNotConnect()
         {
@@ -193,7 +193,7 @@ namespace CybeVel.Tests.WinForm
             }
         }
 
-        // W1: the server list comes from the server list file when there is one (c:\ServerList.xml,
+        // The server list comes from the server list file when there is one (c:\ServerList.xml,
         // pointed here at a temporary file), without the "No server found" text.
         [Fact]
         public void ServerListFileFillsTheServerList()
@@ -219,7 +219,7 @@ namespace CybeVel.Tests.WinForm
             }
         }
 
-        // W1: with the server and the log-in filled, the Database list offers the server's catalogs.
+        // With the server and the log-in filled, the Database list offers the server's catalogs.
         [Fact]
         public void DatabaseListOffersTheCatalogsOfTheServer()
         {
@@ -237,7 +237,7 @@ namespace CybeVel.Tests.WinForm
             }
         }
 
-        // W1: Del removes the selected recent connection from the list shown; the link clears the list.
+        // Del removes the selected recent connection from the list shown; the link clears the list.
         [Fact]
         public void DelRemovesTheSelectedRecentConnectionAndTheLinkClearsTheList()
         {
@@ -257,7 +257,7 @@ namespace CybeVel.Tests.WinForm
             }
         }
 
-        // W1, W13: the licence delay stays in force. Inside the delay no key is asked; once passed, a
+        // The licence delay stays in force. Inside the delay no key is asked; once passed, a
         // user needs a client key (no client SDK here, so it is refused), and the system
         // administrator still logs in.
         [Fact]
@@ -289,7 +289,7 @@ namespace CybeVel.Tests.WinForm
             }
         }
 
-        // W13: the hex date form and the control lookup.
+        // The hex date form and the control lookup.
         [Fact]
         public void HexDatesRoundTripAndControlsAreFoundByName()
         {
@@ -303,7 +303,7 @@ namespace CybeVel.Tests.WinForm
             }
         }
 
-        // W2: connect with a saved connection in a new process (no password in the session yet), and
+        // Connect with a saved connection in a new process (no password in the session yet), and
         // encrypt then decrypt a text file in place.
         [Fact]
         public void RecentConnectionConnectsAndEncryptsTextFiles()
@@ -335,7 +335,7 @@ namespace CybeVel.Tests.WinForm
             }
         }
 
-        // W3: the bypass string split into the fields, Test Connection with a good and a bad
+        // The bypass string split into the fields, Test Connection with a good and a bad
         // password, OK storing the new string.
         [Fact]
         public void BypassFormTestsTheConnectionAndStoresTheNewString()
@@ -375,7 +375,7 @@ namespace CybeVel.Tests.WinForm
             return Path.Combine(Path.GetDirectoryName(here), "Branch");
         }
 
-        // W4: selecting a server lists its databases; "Process Branch" imports a folder of meta files
+        // Selecting a server lists its databases; "Process Branch" imports a folder of meta files
         // into the meta tables, reports each file and writes importlog.txt; a second run finds the data
         // up to date. (The server lists come from SMO's enumeration, which finds nothing under Mono:
         // the server entry is put in the list as it would.)
@@ -426,7 +426,7 @@ namespace CybeVel.Tests.WinForm
             }
         }
 
-        // W5: the connection options dialog opens with its fields.
+        // The connection options dialog opens with its fields.
         [Fact]
         public void OptionsFormOpensWithItsFields()
         {
@@ -452,7 +452,7 @@ namespace CybeVel.Tests.WinForm
             }
         }
 
-        // W4, W5: the server manager and the connection options dialogs close with OK and with Cancel.
+        // The server manager and the connection options dialogs close with OK and with Cancel.
         [Fact]
         public void ServerManagerAndOptionsDialogsCloseWithOkAndCancel()
         {
@@ -474,7 +474,7 @@ namespace CybeVel.Tests.WinForm
             }
         }
 
-        // W6: the option lists filled from their meta queries; Save writes the options through
+        // The option lists filled from their meta queries; Save writes the options through
         // bsp_MetaUserOptions_Save and re-reads culture and separators (kept by a grid built afterwards);
         // Reset cache; Regenerate the security profile files (read back) and copy them to another user.
         [Fact]

@@ -16,7 +16,7 @@ using Xunit;
 
 namespace CybeVel.Tests.WinForm
 {
-    // Issue 6, data and SDK part: PLs over the meta queries, the security profile, export/import of
+    // Data and SDK part: PLs over the meta queries, the security profile, export/import of
     // metadata, meta strings and the message window.
     [Collection("Database")]
     public class ProductTests

@@ -11,7 +11,7 @@ using Xunit;
 
 namespace CybeVel.Tests.WinForm
 {
-    // Issue 7: every form and control that reads its .resx builds from it (a missing resource set
+    // Every form and control that reads its .resx builds from it (a missing resource set
     // or a missing typed key throws while the designer code runs).
     [Collection("Database")]
     public class ResourceTests

@@ -23,7 +23,7 @@ using Xunit;
 
 namespace CybeVel.Tests.WinForm
 {
-    // Issue 11 (W23, W24): the security editors and the explorer tree, hosted as the example hosts them: the tree in
+    // The security editors and the explorer tree, hosted as the example hosts them: the tree in
     // an MDI parent form, its detail grid put into the MDI child named like PanelName. Seed: 001_CybeVel/sql/40_security.sql.
     [Collection("Database")]
     public class SecurityScreensTests : IDisposable

@@ -17,7 +17,7 @@ using Xunit;
 
 namespace CybeVel.Tests.WinForm
 {
-    // Issue 6, UI support: grid and tree state, SQL highlighting, the entry form's save command (the rich
+    // UI support: grid and tree state, SQL highlighting, the entry form's save command (the rich
     // text dialog is in RichTextDialogTests below).
     public class UiSupportTests
     {

@@ -18,7 +18,7 @@ using Xunit;
 
 namespace CybeVel.Tests.WinForm
 {
-    // Issue 13: the wizards, start page, code generator, meta-query test form and scheduler controller (W8-W12),
+    // The wizards, start page, code generator, meta-query test form and scheduler controller,
     // on the seeded metadata (001_CybeVel/sql/03_seed.sql: AssitantExt's TabPage properties, Products and its lots).
     [Collection("Database")]
     public class WizardScreensTests : IDisposable
@@ -164,7 +164,7 @@ namespace CybeVel.Tests.WinForm
             }
         }
 
-        // W8: in the example, Finish on the process wizard stops its step and closes its window.
+        // In the example, Finish on the process wizard stops its step and closes its window.
         [Fact]
         public void TheExampleProcessWizardStopsItsStepAndClosesOnFinish()
         {
@@ -307,7 +307,7 @@ namespace CybeVel.Tests.WinForm
             scheduler.Dispose();
         }
 
-        // W12: the example's appointment form shows the controller's custom fields; one set there reaches
+        // The example's appointment form shows the controller's custom fields; one set there reaches
         // the appointment on OK.
         [Fact]
         public void TheExampleAppointmentFormEditsTheCustomFieldsAndOkAppliesThem()
