@@ -19,7 +19,7 @@ dotnet build stubs/SqlServer/SqlServerStandIn.csproj -nologo -v q -clp:ErrorsOnl
 # --- the SQL Server stand-in; its data stays in ./sqlstandin-data between runs
 export SQLSTANDIN_PORT=${SQLSTANDIN_PORT:-1433}
 export SQLSTANDIN_LOGIN=sbxadmin SQLSTANDIN_PASSWORD='Cybe!Vel2026'
-export SQLSTANDIN_SCRIPTS="$ROOT/001_CybeVel/sql"
+export SQLSTANDIN_SCRIPTS="$ROOT/CybeVel.CommonExt/sql"
 export SQLSTANDIN_CATALOGS=CybeVelDB,CybeVelMaster
 export SQLSTANDIN_DATA="$ROOT/sqlstandin-data"
 mkdir -p "$SQLSTANDIN_DATA"

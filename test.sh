@@ -18,7 +18,7 @@ dotnet build stubs/SqlServer/SqlServerStandIn.csproj -nologo -v q -clp:ErrorsOnl
 # --- the SQL Server stand-in, on a fresh data folder
 export SQLSTANDIN_PORT=${SQLSTANDIN_PORT:-14333}
 export SQLSTANDIN_LOGIN=sbxadmin SQLSTANDIN_PASSWORD='Cybe!Vel2026'
-export SQLSTANDIN_SCRIPTS="$ROOT/001_CybeVel/sql"
+export SQLSTANDIN_SCRIPTS="$ROOT/CybeVel.CommonExt/sql"
 export SQLSTANDIN_CATALOGS=CybeVelDB,CybeVelMaster
 export SQLSTANDIN_DATA=$(mktemp -d /tmp/sqlstandin-test.XXXXXX)
 dotnet stubs/SqlServer/bin/Debug/net10.0/SqlServerStandIn.dll > "$SQLSTANDIN_DATA/server.log" 2>&1 &

@@ -28,7 +28,7 @@ namespace CybeVel.Example
     /// </summary>
     public class MainForm : Form
     {
-        // Seeded metadata (001_CybeVel/sql/03_seed.sql): the form that groups the Products queries,
+        // Seeded metadata (CybeVel.CommonExt/sql/03_seed.sql): the form that groups the Products queries,
         // the stored report, the document template and the entry-form template and form.
         const string ProductsForm = "FRM_00072";
         const string StockReport = "ProductStock";

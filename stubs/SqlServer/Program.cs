@@ -13,12 +13,12 @@ string Arg(string name, string env, string dflt)
     return string.IsNullOrEmpty(e) ? dflt : e;
 }
 
-// the scripts folder by default: 001_CybeVel/sql found by walking up from the current folder
+// the scripts folder by default: CybeVel.CommonExt/sql found by walking up from the current folder
 string FindScripts()
 {
     for (var d = new DirectoryInfo(Directory.GetCurrentDirectory()); d != null; d = d.Parent)
     {
-        var p = Path.Combine(d.FullName, "001_CybeVel", "sql");
+        var p = Path.Combine(d.FullName, "CybeVel.CommonExt", "sql");
         if (Directory.Exists(p)) return p;
     }
     return null;

@@ -69,7 +69,7 @@ namespace CybeVel.Tests.Data
     }
 
     /// <summary>
-    /// Ids of seed rows (001_CybeVel/sql/03_seed.sql).
+    /// Ids of seed rows (CybeVel.CommonExt/sql/03_seed.sql).
     /// </summary>
     public static class Seed
     {

@@ -17,7 +17,7 @@ using Xunit;
 namespace CybeVel.Tests.WinForm
 {
     // Spreadsheet entry forms, reports, document templates, labels, rich text and the SQL
-    // editors, on the seeded templates (001_CybeVel/sql/03_seed.sql, 50_documents.sql).
+    // editors, on the seeded templates (CybeVel.CommonExt/sql/03_seed.sql, 50_documents.sql).
     [Collection("Database")]
     public class DocumentScreensTests : IDisposable
     {

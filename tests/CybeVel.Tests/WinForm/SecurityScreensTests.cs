@@ -24,7 +24,7 @@ using Xunit;
 namespace CybeVel.Tests.WinForm
 {
     // The security editors and the explorer tree, hosted as the example hosts them: the tree in
-    // an MDI parent form, its detail grid put into the MDI child named like PanelName. Seed: 001_CybeVel/sql/40_security.sql.
+    // an MDI parent form, its detail grid put into the MDI child named like PanelName. Seed: CybeVel.CommonExt/sql/40_security.sql.
     [Collection("Database")]
     public class SecurityScreensTests : IDisposable
     {

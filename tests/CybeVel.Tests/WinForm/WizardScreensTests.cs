@@ -19,7 +19,7 @@ using Xunit;
 namespace CybeVel.Tests.WinForm
 {
     // The wizards, start page, code generator, meta-query test form and scheduler controller,
-    // on the seeded metadata (001_CybeVel/sql/03_seed.sql: AssitantExt's TabPage properties, Products and its lots).
+    // on the seeded metadata (CybeVel.CommonExt/sql/03_seed.sql: AssitantExt's TabPage properties, Products and its lots).
     [Collection("Database")]
     public class WizardScreensTests : IDisposable
     {
@@ -206,7 +206,7 @@ namespace CybeVel.Tests.WinForm
         public void TheCodeGeneratorWritesTheClassesOfTheChosenTableThroughTheTemplates()
         {
             // The template boxes name D:\VB\...\CodeGen\Template*.xslt; with MONO_IOMAP=all (test.sh) Mono reads them
-            // below the working directory, where the build copies them (002_CybeVelWinFormExt/CodeGen).
+            // below the working directory, where the build copies them (CybeVel.WinFormExt/CodeGen).
             string cwd = Environment.CurrentDirectory;
             string output = Path.Combine(Path.GetTempPath(), "wizard-codegen-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(output);

@@ -1,5 +1,5 @@
 -- Seed rows. GUIDs the code compares with are those of
--- 001_CybeVel/src/CommonExt/Base/IdRepository.cs (named in the comments); the others are this
+-- CybeVel.CommonExt/src/CommonExt/Base/IdRepository.cs (named in the comments); the others are this
 -- seed's own.
 --   command types  SELECT BD232AA0-..., SP 8A6E0E00-...
 --   command classes READ 76BB3EDB-..., CUD 8DDA2A44-..., CREATE AC8B1DFB-..., UPDATE 9EBD357B-..., DELETE 563E7CE3-...

@@ -1,4 +1,4 @@
--- Views and stored procedures called by 001_CybeVel and 002_CybeVelWinFormExt.
+-- Views and stored procedures called by CybeVel.CommonExt and CybeVel.WinFormExt.
 -- Bodies are plain statements. Parameters the callers may leave unset default to NULL.
 
 -- One query definition in the row shape read by MetaCommand.GetMetaQueryProperties.

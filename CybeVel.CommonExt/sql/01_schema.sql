@@ -1,4 +1,4 @@
--- Tables read by 001_CybeVel and 002_CybeVelWinFormExt: query and column metadata, strings,
+-- Tables read by CybeVel.CommonExt and CybeVel.WinFormExt: query and column metadata, strings,
 -- controls and their security properties, users and their options, application options,
 -- meta values, list values, societies and sites, document templates, entry forms, and one
 -- small business master-detail pair (Products / ProductLots) used by the grid and save paths.
