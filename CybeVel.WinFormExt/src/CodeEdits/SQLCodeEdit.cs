@@ -15,7 +15,7 @@ namespace CybeVel.WinFormExt.CodeEdits
 {
     public partial class SQLCodeEdit : DevExpress.XtraEditors.XtraForm
     {
-        public CustomSyntaxHighlightService Fofo { get; set; }
+        public CustomSyntaxHighlightService HighlightService { get; set; }
         public DataRow Ametaqueryrow { get; set; }
 
         public bool SQLParse { get; set; } = new bool();
@@ -28,8 +28,8 @@ namespace CybeVel.WinFormExt.CodeEdits
 
             // BarButtonItem2_ItemClick reads AllTokens from this service, so it must stay
             // installed.
-            Fofo = new CustomSyntaxHighlightService(RichEditControl1.Document);
-            RichEditControl1.ReplaceService<DevExpress.XtraRichEdit.Services.ISyntaxHighlightService>(Fofo);
+            HighlightService = new CustomSyntaxHighlightService(RichEditControl1.Document);
+            RichEditControl1.ReplaceService<DevExpress.XtraRichEdit.Services.ISyntaxHighlightService>(HighlightService);
 
         }
 
@@ -37,8 +37,8 @@ namespace CybeVel.WinFormExt.CodeEdits
         {
             InitializeComponent();
             RichEditControl1.ActiveView.AllowDisplayLineNumbers = true;
-            Fofo = new CustomSyntaxHighlightService(RichEditControl1.Document);
-            RichEditControl1.ReplaceService<DevExpress.XtraRichEdit.Services.ISyntaxHighlightService>(Fofo);
+            HighlightService = new CustomSyntaxHighlightService(RichEditControl1.Document);
+            RichEditControl1.ReplaceService<DevExpress.XtraRichEdit.Services.ISyntaxHighlightService>(HighlightService);
 
             Ametaqueryrow = arow;
 
@@ -121,11 +121,11 @@ namespace CybeVel.WinFormExt.CodeEdits
             string outError = "";
             if (SQLParse)
             {
-                for (int i = 0; i <= Fofo.AllTokens.Count - 1; i++)
+                for (int i = 0; i <= HighlightService.AllTokens.Count - 1; i++)
                 {
-                    // Token positions come from Fofo, so this split only sees the tokens that the
+                    // Token positions come from HighlightService, so this split only sees the tokens that the
                     // replaced highlight service produced.
-                    Aword = SDoc.GetText(SDoc.CreateRange(Convert.ToInt32(Fofo.AllTokens[i].Start), Convert.ToInt32(Fofo.AllTokens[i].Length)));
+                    Aword = SDoc.GetText(SDoc.CreateRange(Convert.ToInt32(HighlightService.AllTokens[i].Start), Convert.ToInt32(HighlightService.AllTokens[i].Length)));
                     Aword = Aword.TrimEnd(" ".ToCharArray());
                     Aword = Aword.TrimStart(" ".ToCharArray());
                     Aword = Aword.Replace("\r\n", "");
