@@ -29,6 +29,7 @@ using DevExpress.XtraEditors;
 using DevExpress.Utils;
 using DevExpress.Utils.Extensions;
 using DevExpress.Data.PivotGrid;
+using CybeVel.CommonExt.Scripting;
 
 namespace CybeVel.WinFormExt
 {
@@ -315,7 +316,7 @@ namespace CybeVel.WinFormExt
                             // Column suffix rules. When DescriptionColumnIndex is 2, columns
                             // ending in "_ALT" are left out of the popup entirely. Otherwise,
                             // columns ending in "_PRM" are left out.
-                            if (AppOption.DescriptionColumnIndex == 2)
+                            if (AppOption.DescriptionColumnIndex == PropertyColIdx.PRM)
                             {
                                 if (Colname.EndsWith("_ALT"))
                                 {
@@ -497,7 +498,7 @@ namespace CybeVel.WinFormExt
                     {
                         Colname = lovrow["ColumnName"].ToString();
                         ExcludeIgnore = false;
-                        if (AppOption.DescriptionColumnIndex == 2)
+                        if (AppOption.DescriptionColumnIndex == PropertyColIdx.PRM)
                         {
                             if (Colname.EndsWith("_ALT")) { ExcludeIgnore = true; }
                         }
@@ -586,7 +587,7 @@ namespace CybeVel.WinFormExt
             {
                 Colname = row["ColumnName"].ToString();
                 ExcludeIgnore = false;
-                if (AppOption.DescriptionColumnIndex == 2)
+                if (AppOption.DescriptionColumnIndex == PropertyColIdx.PRM)
                 {
                     if (Colname.EndsWith("_ALT")) { ExcludeIgnore = true; }
                 }
@@ -703,7 +704,7 @@ namespace CybeVel.WinFormExt
                         // holds the requested column name.
                         colName = row["ColumnName"].ToString();
                         ExcludeIgnore = false;
-                        if (AppOption.DescriptionColumnIndex == 2)
+                        if (AppOption.DescriptionColumnIndex == PropertyColIdx.PRM)
                         {
                             if (colName.EndsWith("_ALT"))
                             {

@@ -25,6 +25,7 @@ using CybeVel.CommonExt.Utils;
 using SystemBOXSDK;
 using SystemBOXSDK.PL.MetaSDK;
 using CybeVel.CommonExt;
+using CybeVel.CommonExt.Scripting;
 
 namespace CybeVel.WinFormExt
 {
@@ -684,7 +685,7 @@ namespace CybeVel.WinFormExt
                         // Only one description variant is shown. When DescriptionColumnIndex is 2,
                         // columns ending in "_ALT" are skipped; otherwise columns ending in "_PRM"
                         // are skipped.
-                        if (AppOption.DescriptionColumnIndex == 2)
+                        if (AppOption.DescriptionColumnIndex == PropertyColIdx.PRM)
                         {
                             if (colname.EndsWith("_ALT"))
                             {

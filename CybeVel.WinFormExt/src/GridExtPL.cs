@@ -33,6 +33,7 @@ using System.Globalization;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
+using CybeVel.CommonExt.Scripting;
 using static CybeVel.WinFormExt.Controls.GridExt.GridControlState;
 using ColumnSortOrder = DevExpress.Data.ColumnSortOrder;
 using PopupMenuShowingEventArgs = DevExpress.XtraGrid.Views.Grid.PopupMenuShowingEventArgs;
@@ -792,7 +793,7 @@ namespace CybeVel.WinFormExt
 
                     case 2:
                         b = false;
-                        if (AppOption.DescriptionColumnIndex == 3)
+                        if (AppOption.DescriptionColumnIndex == PropertyColIdx.ALT)
                         {
                             if (columnName.EndsWith("_ALT"))
                             {
@@ -1056,7 +1057,7 @@ namespace CybeVel.WinFormExt
                     case 2:
                         b = false;
 
-                        if (AppOption.DescriptionColumnIndex == 3)
+                        if (AppOption.DescriptionColumnIndex == PropertyColIdx.ALT)
                         {
                             if (columnName.EndsWith("_ALT"))
                             {

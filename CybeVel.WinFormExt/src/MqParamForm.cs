@@ -21,6 +21,7 @@ using CellValueChangedEventHandler = DevExpress.XtraVerticalGrid.Events.CellValu
 using DevExpress.XtraVerticalGrid.Rows;
 using DevExpress.XtraVerticalGrid.Events;
 using DevExpress.XtraGrid.Views.Grid;
+using CybeVel.CommonExt.Scripting;
 
 
 namespace CybeVel.WinFormExt
@@ -261,7 +262,7 @@ namespace CybeVel.WinFormExt
 						case 2:
 							isVisible = false;
 
-							if (Base.AppOption.DescriptionColumnIndex == 3)
+							if (Base.AppOption.DescriptionColumnIndex == PropertyColIdx.ALT)
 							{
 								if (columnName.EndsWith("_ALT"))
 								{
@@ -384,7 +385,7 @@ namespace CybeVel.WinFormExt
 
 				// Columns with the description suffix for the current index (_ALT when the index
 				// is 2, _PRM otherwise) are left out of the popup grid's columns.
-				if (Base.AppOption.DescriptionColumnIndex == 2)
+				if (Base.AppOption.DescriptionColumnIndex == PropertyColIdx.PRM)
 				{
 					if (columnName.EndsWith("_ALT"))
 					{

@@ -11,6 +11,7 @@ using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Menu;
 using DevExpress.XtraTreeList.Nodes;
 using SystemBOXSDK.PL.MESSDK;
+using CybeVel.CommonExt.Scripting;
 
 namespace CybeVel.WinFormExt
 {
@@ -145,7 +146,7 @@ namespace CybeVel.WinFormExt
                     bfound = false;
                     // When the description column index is 2, columns ending in _ALT are hidden from
                     // the tree. Otherwise columns ending in _PRM are hidden.
-                    if(AppOption.DescriptionColumnIndex == 2)
+                    if(AppOption.DescriptionColumnIndex == PropertyColIdx.PRM)
                     {
                         if ( strGridCaption.EndsWith("_ALT") )
                         {

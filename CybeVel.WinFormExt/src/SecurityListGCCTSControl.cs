@@ -16,6 +16,7 @@ using System.Windows.Forms;
 using SystemBOXSDK.CS;
 using SystemBOXSDK.PL;
 using SystemBOXSDK.PL.CoreSDK;
+using CybeVel.CommonExt.Scripting;
 
 namespace CybeVel.WinFormExt
 {
@@ -173,7 +174,7 @@ namespace CybeVel.WinFormExt
 
                     // Only one description column variant is shown: with option 2 the _ALT columns are
                     // dropped, otherwise the _PRM ones.
-                    if (AppOption.DescriptionColumnIndex == 2)
+                    if (AppOption.DescriptionColumnIndex == PropertyColIdx.PRM)
                     {
                         if (lColumnName.EndsWith("_ALT"))
                         {

@@ -16,6 +16,7 @@ using DevExpress.XtraTreeList.Nodes;
 using DevExpress.Utils.Menu;
 using System.ComponentModel;
 using CybeVel.WinFormExt.Forms;
+using CybeVel.CommonExt.Scripting;
 
 namespace CybeVel.WinFormExt
 {
@@ -203,7 +204,7 @@ namespace CybeVel.WinFormExt
 					isEmpty = false;
 					// With DescriptionColumnIndex 2 the "_ALT" columns are skipped, otherwise the
 					// "_PRM" ones, so only one of each description pair becomes a tree column.
-					if (AppOption.DescriptionColumnIndex == 2)
+					if (AppOption.DescriptionColumnIndex == PropertyColIdx.PRM)
 					{
 						if (_caption.EndsWith("_ALT"))
 						{

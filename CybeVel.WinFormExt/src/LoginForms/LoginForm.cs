@@ -399,7 +399,7 @@ namespace CybeVel.WinFormExt.LoginForms
             SqlException myex = ex as SqlException;
             if (myex != null)
             {
-                if (myex.Number == (int)SQLErrorEnum.InvalidServer || myex.Number == -1)
+                if (myex.Number == (int)SQLErrorEnum.InvalidServer || myex.Number == (int)SQLErrorEnum.InvalidInstance)
                 {
                     ErrorProvider.SetError(cmbServer, "Invalid server");
                     return true;

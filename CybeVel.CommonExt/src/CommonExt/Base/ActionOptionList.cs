@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Text;
+using CybeVel.CommonExt.Scripting;
 
 namespace CybeVel.CommonExt.Base
 {
@@ -55,12 +56,12 @@ namespace CybeVel.CommonExt.Base
                         default:
                             switch (AppOption.DescriptionColumnIndex)
                             {
-                                case 2:// Principal
+                                case PropertyColIdx.PRM:// Principal
 
                                     action.OptionTitle = Convert.ToString(view[0].Row["ControlDescr_PRM"].ToString());
                                     break;
 
-                                case 3:// Alternative 1
+                                case PropertyColIdx.ALT:// Alternative 1
 
                                     action.OptionTitle = Convert.ToString(view[0].Row["ControlDescr_ALT"].ToString());
                                     break;

@@ -3,6 +3,7 @@ using System.Data;
 using System.Globalization;
 using System.Threading;
 using CybeVel.CommonExt.Cache;
+using CybeVel.CommonExt.Scripting;
 
 namespace CybeVel.CommonExt.Base
 {
@@ -26,7 +27,7 @@ namespace CybeVel.CommonExt.Base
         #region Session options (static)
         public static string UpdateURI { get; set; }
         /// <summary>Index of the description column in LOV results: 2 principal (_PRM), 3 alternative (_ALT).</summary>
-        public static int DescriptionColumnIndex { get; set; } = 2;
+        public static int DescriptionColumnIndex { get; set; } = PropertyColIdx.PRM;
         public static string ClientSDK { get; set; }
         public static string DefaultSDK { get; set; }
         public static Guid UnLockKey { get; set; }
