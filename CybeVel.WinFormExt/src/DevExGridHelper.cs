@@ -177,7 +177,7 @@ namespace CybeVel.WinFormExt
         {
             try
             {
-                MetaCommand aetaCommand = null;
+                MetaCommand aMetaCommand = null;
                 bool LOVcolumnVisible;
                 ColumnView LOVLView;
                 GridColumn LOVcolumn;
@@ -209,42 +209,42 @@ namespace CybeVel.WinFormExt
                         lovCachObj = CacheExt.GetCacheObject(Convert.ToString(aLOVID.ToString()));
                         if (lovCachObj == null)
                         {
-                            aetaCommand = MetaCommand.GetMetaQueryById(MLov.LOVID);
-                            aetaCommand.FillResultQuery();
+                            aMetaCommand = MetaCommand.GetMetaQueryById(MLov.LOVID);
+                            aMetaCommand.FillResultQuery();
 
                             // A primary key on GUIDField is set for every category except CFLOV.
                             // Result tables of CFLOV commands therefore carry no key.
-                            if (!(aetaCommand.CommandCategoryID.Equals(IdRepository.METALIST_METACOMMANDCATEGORIE_CFLOV)))
+                            if (!(aMetaCommand.CommandCategoryID.Equals(IdRepository.METALIST_METACOMMANDCATEGORIE_CFLOV)))
                             {
-                                aetaCommand.ResultQuery.PrimaryKey = new DataColumn[] { aetaCommand.ResultQuery.Columns[aetaCommand.GUIDField] };
+                                aMetaCommand.ResultQuery.PrimaryKey = new DataColumn[] { aMetaCommand.ResultQuery.Columns[aMetaCommand.GUIDField] };
                             }
 
                             // These listed LOVs are cached with no expiry. All other LOVs go
                             // through AddCacheObject60. Keep this list in step with the one in the
                             // LayoutView overload, which omits LOV_SpecTest and
                             // LOV_SpecificationAll.
-                            if (aetaCommand.QueryID == IdRepository.LOV_Lot ||
-                                aetaCommand.QueryID == IdRepository.LOV_LotStatus ||
-                                aetaCommand.QueryID == IdRepository.LOV_Product ||
-                                aetaCommand.QueryID == IdRepository.LOV_SiteSection ||
-                                aetaCommand.QueryID == IdRepository.LOV_SpecTest ||
-                                aetaCommand.QueryID == IdRepository.LOV_SpecificationAll ||
-                                aetaCommand.QueryID == IdRepository.LOV_TranType ||
-                                aetaCommand.QueryID == IdRepository.LOV_Units ||
-                                aetaCommand.QueryID == IdRepository.LOV_ParentQuery ||
-                                aetaCommand.QueryID == IdRepository.MetaLOVCaptions ||
-                                aetaCommand.QueryID == IdRepository.MetaLOVToolTip
+                            if (aMetaCommand.QueryID == IdRepository.LOV_Lot ||
+                                aMetaCommand.QueryID == IdRepository.LOV_LotStatus ||
+                                aMetaCommand.QueryID == IdRepository.LOV_Product ||
+                                aMetaCommand.QueryID == IdRepository.LOV_SiteSection ||
+                                aMetaCommand.QueryID == IdRepository.LOV_SpecTest ||
+                                aMetaCommand.QueryID == IdRepository.LOV_SpecificationAll ||
+                                aMetaCommand.QueryID == IdRepository.LOV_TranType ||
+                                aMetaCommand.QueryID == IdRepository.LOV_Units ||
+                                aMetaCommand.QueryID == IdRepository.LOV_ParentQuery ||
+                                aMetaCommand.QueryID == IdRepository.MetaLOVCaptions ||
+                                aMetaCommand.QueryID == IdRepository.MetaLOVToolTip
                                 )
                             {
-                                CacheExt.AddInfiniteCacheObject(aLOVID.ToString() + "R", aetaCommand.ResultQuery);
-                                CacheExt.AddInfiniteCacheObject(aLOVID.ToString() + "M", aetaCommand.MetaColumns);
-                                CacheExt.AddInfiniteCacheObject(Convert.ToString(aLOVID.ToString()), aetaCommand);
+                                CacheExt.AddInfiniteCacheObject(aLOVID.ToString() + "R", aMetaCommand.ResultQuery);
+                                CacheExt.AddInfiniteCacheObject(aLOVID.ToString() + "M", aMetaCommand.MetaColumns);
+                                CacheExt.AddInfiniteCacheObject(Convert.ToString(aLOVID.ToString()), aMetaCommand);
                             }
                             else
                             {
-                                CacheExt.AddCacheObject60(aLOVID.ToString() + "R", aetaCommand.ResultQuery);
-                                CacheExt.AddCacheObject60(aLOVID.ToString() + "M", aetaCommand.MetaColumns);
-                                CacheExt.AddCacheObject60(Convert.ToString(aLOVID.ToString()), aetaCommand);
+                                CacheExt.AddCacheObject60(aLOVID.ToString() + "R", aMetaCommand.ResultQuery);
+                                CacheExt.AddCacheObject60(aLOVID.ToString() + "M", aMetaCommand.MetaColumns);
+                                CacheExt.AddCacheObject60(Convert.ToString(aLOVID.ToString()), aMetaCommand);
                             }
 
                         }
@@ -253,14 +253,14 @@ namespace CybeVel.WinFormExt
                             // The cached command gets its result and meta-column tables reattached
                             // from the "R" and "M" entries. If either entry has been evicted, the
                             // cast of null yields a null table.
-                            aetaCommand = (MetaCommand)lovCachObj;
+                            aMetaCommand = (MetaCommand)lovCachObj;
                             aLOVID = MLov.LOVID;
                             lovCachObj = CacheExt.GetCacheObject(aLOVID.ToString() + "R");
-                            aetaCommand.ResultQuery = (DataTable)(lovCachObj);
+                            aMetaCommand.ResultQuery = (DataTable)(lovCachObj);
 
                             aLOVID = MLov.LOVID;
                             lovCachObj = CacheExt.GetCacheObject(aLOVID.ToString() + "M");
-                            aetaCommand.MetaColumns = (DataTable)lovCachObj;
+                            aMetaCommand.MetaColumns = (DataTable)lovCachObj;
                             lovCachObj = null;
                         }
 
@@ -268,7 +268,7 @@ namespace CybeVel.WinFormExt
                         // For example, with DescriptionColumnIndex = 2, an LKP list displays
                         // column 1 and any other list displays column 2. DescriptionColumnIndex
                         // must be at least 1 for the LKP case to stay in range.
-                        if (aetaCommand.CommandCategoryID == IdRepository.METALIST_METACOMMANDCATEGORIE_LKP)
+                        if (aMetaCommand.CommandCategoryID == IdRepository.METALIST_METACOMMANDCATEGORIE_LKP)
                         {
                             displayIndex = AppOption.DescriptionColumnIndex - 1;
 
@@ -281,12 +281,12 @@ namespace CybeVel.WinFormExt
 
                         RepositoryItemGridLookUpEdit ediVisibleColumn = new RepositoryItemGridLookUpEdit()
                         {
-                            DataSource = aetaCommand.ResultQuery,
-                            DisplayMember = aetaCommand.ResultQuery.Columns[displayIndex].ToString(),
-                            ValueMember = aetaCommand.GUIDField,
+                            DataSource = aMetaCommand.ResultQuery,
+                            DisplayMember = aMetaCommand.ResultQuery.Columns[displayIndex].ToString(),
+                            ValueMember = aMetaCommand.GUIDField,
                             PopupFormSize = new Size(800, 300),
                             NullText = "(none)",
-                            Name = aetaCommand.QueryName
+                            Name = aMetaCommand.QueryName
                         };
 
                         LOVediVisibleColumn = ediVisibleColumn;
@@ -309,7 +309,7 @@ namespace CybeVel.WinFormExt
                         LOVLView = LOVediVisibleColumn.View;
                         LOVLView.Columns.Clear();
 
-                        foreach (DataRow row in aetaCommand.MetaColumns.Rows)
+                        foreach (DataRow row in aMetaCommand.MetaColumns.Rows)
                         {
                             Colname = row["ColumnName"].ToString();
                             ExcludeIgnore = false;
@@ -374,7 +374,7 @@ namespace CybeVel.WinFormExt
                         // When the view has no column named MetaColumnNameRef, the editor is still
                         // registered on the grid control but bound to no column.
                         if (aView.Columns[MLov.MetaColumnNameRef] != null)  aView.Columns[MLov.MetaColumnNameRef].ColumnEdit = LOVediVisibleColumn;
-                        aetaCommand.Dispose();
+                        aMetaCommand.Dispose();
                     }
                     else
                     {
@@ -396,7 +396,7 @@ namespace CybeVel.WinFormExt
         public static void AssignLKP(LayoutView aView, MetaDataTable aMetaDataTable, GridControl gridControl)
         {
 
-            MetaCommand aetaCommand = null;
+            MetaCommand aMetaCommand = null;
             bool LOVcolumnVisible;
             ColumnView LOVLView;
             GridColumn LOVcolumn;
@@ -422,44 +422,44 @@ namespace CybeVel.WinFormExt
                     lovCachObj = CacheExt.GetCacheObject(Convert.ToString(row.Value.ToString()));
                     if (lovCachObj == null)
                     {
-                        aetaCommand = MetaCommand.GetMetaQueryById(row.Value);
-                        aetaCommand.FillResultQuery();
+                        aMetaCommand = MetaCommand.GetMetaQueryById(row.Value);
+                        aMetaCommand.FillResultQuery();
 
-                        if (aetaCommand.QueryID == IdRepository.LOV_Lot ||
-                                aetaCommand.QueryID == IdRepository.LOV_LotStatus ||
-                                aetaCommand.QueryID == IdRepository.LOV_Product ||
-                                aetaCommand.QueryID == IdRepository.LOV_SiteSection ||
-                                aetaCommand.QueryID == IdRepository.LOV_TranType ||
-                                aetaCommand.QueryID == IdRepository.LOV_Units ||
-                                aetaCommand.QueryID == IdRepository.LOV_ParentQuery||
-                                aetaCommand.QueryID == IdRepository.MetaLOVCaptions||
-                                aetaCommand.QueryID == IdRepository.MetaLOVToolTip
+                        if (aMetaCommand.QueryID == IdRepository.LOV_Lot ||
+                                aMetaCommand.QueryID == IdRepository.LOV_LotStatus ||
+                                aMetaCommand.QueryID == IdRepository.LOV_Product ||
+                                aMetaCommand.QueryID == IdRepository.LOV_SiteSection ||
+                                aMetaCommand.QueryID == IdRepository.LOV_TranType ||
+                                aMetaCommand.QueryID == IdRepository.LOV_Units ||
+                                aMetaCommand.QueryID == IdRepository.LOV_ParentQuery||
+                                aMetaCommand.QueryID == IdRepository.MetaLOVCaptions||
+                                aMetaCommand.QueryID == IdRepository.MetaLOVToolTip
                                 )
                         {
-                            CacheExt.AddInfiniteCacheObject(row.Value.ToString() + "R", aetaCommand.ResultQuery);
-                            CacheExt.AddInfiniteCacheObject(row.Value.ToString() + "M", aetaCommand.MetaColumns);
-                            CacheExt.AddInfiniteCacheObject(Convert.ToString(row.Value.ToString()), aetaCommand);
+                            CacheExt.AddInfiniteCacheObject(row.Value.ToString() + "R", aMetaCommand.ResultQuery);
+                            CacheExt.AddInfiniteCacheObject(row.Value.ToString() + "M", aMetaCommand.MetaColumns);
+                            CacheExt.AddInfiniteCacheObject(Convert.ToString(row.Value.ToString()), aMetaCommand);
                         }
                         else
                         {
-                            CacheExt.AddCacheObject60(row.Value.ToString() + "R", aetaCommand.ResultQuery);
-                            CacheExt.AddCacheObject60(row.Value.ToString() + "M", aetaCommand.MetaColumns);
-                            CacheExt.AddCacheObject60(Convert.ToString(row.Value.ToString()), aetaCommand);
+                            CacheExt.AddCacheObject60(row.Value.ToString() + "R", aMetaCommand.ResultQuery);
+                            CacheExt.AddCacheObject60(row.Value.ToString() + "M", aMetaCommand.MetaColumns);
+                            CacheExt.AddCacheObject60(Convert.ToString(row.Value.ToString()), aMetaCommand);
                         }
 
                     }
                     else
                     {
-                        aetaCommand = (MetaCommand)lovCachObj;
+                        aMetaCommand = (MetaCommand)lovCachObj;
                         lovCachObj = CacheExt.GetCacheObject(row.Value.ToString() + "R");
-                        aetaCommand.ResultQuery = (DataTable)(lovCachObj);
+                        aMetaCommand.ResultQuery = (DataTable)(lovCachObj);
 
                         lovCachObj = CacheExt.GetCacheObject(row.Value.ToString() + "M");
-                        aetaCommand.MetaColumns = (DataTable)lovCachObj;
+                        aMetaCommand.MetaColumns = (DataTable)lovCachObj;
                         lovCachObj = null;
                     }
 
-                    if (aetaCommand.CommandCategoryID == IdRepository.METALIST_METACOMMANDCATEGORIE_LKP)
+                    if (aMetaCommand.CommandCategoryID == IdRepository.METALIST_METACOMMANDCATEGORIE_LKP)
                     {
                         displayIndex = AppOption.DescriptionColumnIndex - 1;
 
@@ -472,9 +472,9 @@ namespace CybeVel.WinFormExt
 
                     RepositoryItemGridLookUpEdit ediVisibleColumn = new RepositoryItemGridLookUpEdit()
                     {
-                        DataSource = aetaCommand.ResultQuery,
-                        DisplayMember = aetaCommand.ResultQuery.Columns[displayIndex].ToString(),
-                        ValueMember = aetaCommand.GUIDField,
+                        DataSource = aMetaCommand.ResultQuery,
+                        DisplayMember = aMetaCommand.ResultQuery.Columns[displayIndex].ToString(),
+                        ValueMember = aMetaCommand.GUIDField,
                         PopupFormSize = new Size(800, 300),
                         NullText = "(none)"
                     };
@@ -494,7 +494,7 @@ namespace CybeVel.WinFormExt
                     LOVLView = LOVediVisibleColumn.View;
                     LOVLView.Columns.Clear();
 
-                    foreach (DataRow lovrow in aetaCommand.MetaColumns.Rows)
+                    foreach (DataRow lovrow in aMetaCommand.MetaColumns.Rows)
                     {
                         Colname = lovrow["ColumnName"].ToString();
                         ExcludeIgnore = false;
@@ -525,8 +525,8 @@ namespace CybeVel.WinFormExt
                     gridControl.RepositoryItems.Add(LOVediVisibleColumn);
                     aView.Columns[row.Key].ColumnEdit = LOVediVisibleColumn;
                     // The query name is recorded as ColumnEditName alongside the editor instance.
-                    aView.Columns[row.Key].ColumnEditName = aetaCommand.QueryName;
-                    aetaCommand.Dispose();
+                    aView.Columns[row.Key].ColumnEditName = aMetaCommand.QueryName;
+                    aMetaCommand.Dispose();
                 }
                 else
                 {
@@ -544,7 +544,7 @@ namespace CybeVel.WinFormExt
         /// </summary>
         private static void AssignLOV(Guid lOVID, string LOVName, Guid chainLOVID, string ChangingLOVName, GridControl gridControl)
         {
-            MetaCommand aetaCommand = null;
+            MetaCommand aMetaCommand = null;
             bool LOVcolumnVisible;
             ColumnView LOVLView;
             GridColumn LOVcolumn;
@@ -556,19 +556,19 @@ namespace CybeVel.WinFormExt
             metaLov.ChainingLOVID = chainLOVID;
             metaLov.ChangingLOVName = ChangingLOVName;
 
-            aetaCommand = MetaCommand.GetMetaQueryById(lOVID);
-            aetaCommand.FillResultQuery(CommandBehavior.Default);
+            aMetaCommand = MetaCommand.GetMetaQueryById(lOVID);
+            aMetaCommand.FillResultQuery(CommandBehavior.Default);
 
             // Without a GUIDField there is no ValueMember to store, so the editor is not built.
-            if (string.IsNullOrEmpty(aetaCommand.GUIDField.ToString()))
+            if (string.IsNullOrEmpty(aMetaCommand.GUIDField.ToString()))
             {
                 throw new Exception("No GUIDFIELD on LOV");
             }
             RepositoryItemSearchLookUpEdit ediVisibleColumn = new RepositoryItemSearchLookUpEdit()
             {
-                DataSource = aetaCommand.ResultQuery,
-                DisplayMember = aetaCommand.ResultQuery.Columns[AppOption.DescriptionColumnIndex].ToString(),
-                ValueMember = aetaCommand.GUIDField,
+                DataSource = aMetaCommand.ResultQuery,
+                DisplayMember = aMetaCommand.ResultQuery.Columns[AppOption.DescriptionColumnIndex].ToString(),
+                ValueMember = aMetaCommand.GUIDField,
                 PopupFormSize = new Size(800, 300),
                 NullText = "(none)"
             };
@@ -583,7 +583,7 @@ namespace CybeVel.WinFormExt
             LOVLView = LOVediVisibleColumn.View;
             LOVLView.Columns.Clear();
 
-            foreach (DataRow row in aetaCommand.MetaColumns.Rows)
+            foreach (DataRow row in aMetaCommand.MetaColumns.Rows)
             {
                 Colname = row["ColumnName"].ToString();
                 ExcludeIgnore = false;
@@ -634,7 +634,7 @@ namespace CybeVel.WinFormExt
         /// </summary>
         public static RepositoryItemGridLookUpEdit BuildLOV(GridView aView, MetaDataTable aMetaDataTable, GridControl gridControl, string colName)
         {
-            MetaCommand aetaCommand = null;
+            MetaCommand aMetaCommand = null;
             RepositoryItemGridLookUpEdit LOVediVisibleColumn = null;
             Guid lOVid = System.Guid.Empty;
             bool LOVcolumnVisible;
@@ -661,10 +661,10 @@ namespace CybeVel.WinFormExt
                 }
                 if (LOVediVisibleColumn == null)
                 {
-                    aetaCommand = MetaCommand.GetMetaQueryById(lOVid);
-                    aetaCommand.FillResultQuery();
+                    aMetaCommand = MetaCommand.GetMetaQueryById(lOVid);
+                    aMetaCommand.FillResultQuery();
 
-                    if (aetaCommand.CommandCategoryID == IdRepository.METALIST_METACOMMANDCATEGORIE_LKP)
+                    if (aMetaCommand.CommandCategoryID == IdRepository.METALIST_METACOMMANDCATEGORIE_LKP)
                     {
                         displayIndex = AppOption.DescriptionColumnIndex - 1;
 
@@ -677,9 +677,9 @@ namespace CybeVel.WinFormExt
 
                     RepositoryItemGridLookUpEdit ediVisibleColumn = new RepositoryItemGridLookUpEdit()
                     {
-                        DataSource = aetaCommand.ResultQuery,
-                        DisplayMember = aetaCommand.ResultQuery.Columns[displayIndex].ToString(),
-                        ValueMember = aetaCommand.GUIDField,
+                        DataSource = aMetaCommand.ResultQuery,
+                        DisplayMember = aMetaCommand.ResultQuery.Columns[displayIndex].ToString(),
+                        ValueMember = aMetaCommand.GUIDField,
                         PopupFormSize = new Size(800, 300),
                         NullText = "(none)"
                     };
@@ -698,7 +698,7 @@ namespace CybeVel.WinFormExt
                     LOVLView = LOVediVisibleColumn.View;
                     LOVLView.Columns.Clear();
 
-                    foreach (DataRow row in aetaCommand.MetaColumns.Rows)
+                    foreach (DataRow row in aMetaCommand.MetaColumns.Rows)
                     {
                         // colName is reused as the loop variable here. After the loop it no longer
                         // holds the requested column name.
@@ -736,7 +736,7 @@ namespace CybeVel.WinFormExt
 
                     gridControl.RepositoryItems.Add(LOVediVisibleColumn);
 
-                    aetaCommand.Dispose();
+                    aMetaCommand.Dispose();
                 }
             }
 
@@ -757,22 +757,22 @@ namespace CybeVel.WinFormExt
 
             GridView gridView1 = (GridView)((GridControl)gridlookUpEdit.Parent).FocusedView;
 
-            MetaLOV gridexpl = (MetaLOV)((RepositoryItem)gridlookUpEdit.Tag).Tag;
-            if (gridexpl.ChainingLOVID != System.Guid.Empty)
+            MetaLOV aMetaLOV = (MetaLOV)((RepositoryItem)gridlookUpEdit.Tag).Tag;
+            if (aMetaLOV.ChainingLOVID != System.Guid.Empty)
             {
-                if (gridexpl.Is_Chained == true)
+                if (aMetaLOV.Is_Chained == true)
                 {
                     // The master grid holds the chaining value in a column whose name is
                     // ChangingColumnName prefixed with "@". Stripping "@" gives the popup column
                     // to filter on.
-                    string MasterLOVColumnName = "@" + gridexpl.ChangingColumnName;
+                    string MasterLOVColumnName = "@" + aMetaLOV.ChangingColumnName;
                     string ChanginglookUpEditColumnName = MasterLOVColumnName.Replace("@", "");
                     GridView detailView = gridlookUpEdit.Properties.View.GridControl.FocusedView as GridView;
                     // The filter text is built as Column = 'value'. For example,
                     // ChangingColumnName "SiteID" with a master value of 42 gives "SiteID = '42'".
                     string filterText = string.Format("{0} = '{1}'", ChanginglookUpEditColumnName, gridView1.GetDataRow(gridView1.FocusedRowHandle)[MasterLOVColumnName]);
                     detailView.ActiveFilterString = filterText;
-                    if (gridexpl.ShowFilter == false)
+                    if (aMetaLOV.ShowFilter == false)
                     {
                         detailView.OptionsView.ShowFilterPanelMode = ShowFilterPanelMode.Never;
                     }
@@ -816,12 +816,12 @@ namespace CybeVel.WinFormExt
 
             GridView gridView1 = (GridView)((GridControl)gridlookUpEdit.Parent).FocusedView;
 
-            MetaLOV gridexpl = (MetaLOV)((RepositoryItem)gridlookUpEdit.Tag).Tag;
+            MetaLOV aMetaLOV = (MetaLOV)((RepositoryItem)gridlookUpEdit.Tag).Tag;
 
-            if (gridexpl.ChainingLOVID != System.Guid.Empty)
+            if (aMetaLOV.ChainingLOVID != System.Guid.Empty)
             {
                 GridView detailView = gridlookUpEdit.Properties.View.GridControl.FocusedView as GridView;
-                if (gridexpl.ShowFilter == false)
+                if (aMetaLOV.ShowFilter == false)
                 {
                     detailView.OptionsView.ShowFilterPanelMode = ShowFilterPanelMode.Never;
                 }
@@ -831,15 +831,15 @@ namespace CybeVel.WinFormExt
                     // SQLWhereContext and re-run from the database on every popup. The popup then
                     // lists the unrestricted result.
                     detailView.OptionsView.ShowFilterPanelMode = ShowFilterPanelMode.ShowAlways;
-                    gridexpl.LOVMetaQuery.SQLWhereContext = string.Empty;
-                    gridexpl.LOVMetaQuery.BuildSQLstatement();
+                    aMetaLOV.LOVMetaQuery.SQLWhereContext = string.Empty;
+                    aMetaLOV.LOVMetaQuery.BuildSQLstatement();
 
-                    gridexpl.LOVMetaQuery.FillResultQuery(CommandBehavior.Default);
-                    gridlookUpEdit.Properties.DataSource = gridexpl.LOVMetaQuery.ResultQuery;
+                    aMetaLOV.LOVMetaQuery.FillResultQuery(CommandBehavior.Default);
+                    gridlookUpEdit.Properties.DataSource = aMetaLOV.LOVMetaQuery.ResultQuery;
                 }
-                if (gridexpl.Is_Chained == true)
+                if (aMetaLOV.Is_Chained == true)
                 {
-                    string MasterLOVColumnName = "@" + gridexpl.ChangingColumnName;
+                    string MasterLOVColumnName = "@" + aMetaLOV.ChangingColumnName;
                     string ChanginglookUpEditColumnName = MasterLOVColumnName.Replace("@", "");
 
                     // The focused row can be the new-item row or a group row, for which GetDataRow
@@ -1192,10 +1192,10 @@ namespace CybeVel.WinFormExt
             ColumnView view = (ColumnView)sender;
             if (e.RowHandle >= 0 && view.Columns["Color"] != null)
             {
-                string QueryTypeType = view.GetRowCellValue(e.RowHandle, "Color").ToString();
-                if (!string.IsNullOrEmpty(QueryTypeType))
+                string colorText = view.GetRowCellValue(e.RowHandle, "Color").ToString();
+                if (!string.IsNullOrEmpty(colorText))
                 {
-                    e.Appearance.BackColor = ColorTranslator.FromHtml(QueryTypeType);
+                    e.Appearance.BackColor = ColorTranslator.FromHtml(colorText);
                     e.Appearance.ForeColor = System.Drawing.Color.Black;
 
                 }

@@ -147,7 +147,7 @@ namespace CybeVel.WinFormExt
         /// </summary>
         public void InitGridView()
         {
-            bool isSystemLookup = false;
+            bool columnVisible = false;
             GridColumn c;
             DevExpress.Utils.FormatType fmt = DevExpress.Utils.FormatType.None;
             bool skipDuplicateAltColumn;
@@ -194,7 +194,7 @@ namespace CybeVel.WinFormExt
                 {
                     // Any non-zero pVisible counts as visible. A DBNull here makes Convert.ToInt32
                     // return 0, which means hidden.
-                    isSystemLookup = (Convert.ToInt32(row["pVisible"]) == 0 ? false : true);
+                    columnVisible = (Convert.ToInt32(row["pVisible"]) == 0 ? false : true);
 
 
                     c = View.Columns.AddField(columnName);
@@ -202,7 +202,7 @@ namespace CybeVel.WinFormExt
                     // the Visible assignment below.
                     c.VisibleIndex = Convert.ToInt32(row["pOrder"]);
                     c.Caption = row["pCaption"].ToString();
-                    c.Visible = isSystemLookup;
+                    c.Visible = columnVisible;
                     c.Width = Convert.ToInt32(row["pWidth"]);
                     c.ToolTip = row["pToolTip"].ToString();
 

@@ -93,7 +93,7 @@ namespace CybeVel.WinFormExt
         /// </summary>
         public void InitGridView()
         {
-            bool isSystemLookup = false;
+            bool columnVisible = false;
             GridColumn c;
             FormatType fmt = FormatType.None;
             bool skipAltColumn;
@@ -137,12 +137,12 @@ namespace CybeVel.WinFormExt
                 if (!skipAltColumn)
                 {
                     // Non-zero pVisible means shown. A DBNull converts to 0 and hides the column.
-                    isSystemLookup = (Convert.ToInt32(row["pVisible"]) == 0 ? false : true);
+                    columnVisible = (Convert.ToInt32(row["pVisible"]) == 0 ? false : true);
 
                     c = Properties.View.Columns.AddField(columnName);
                     c.VisibleIndex = Convert.ToInt32(row["pOrder"]);
                     c.Caption = row["pCaption"].ToString();
-                    c.Visible = isSystemLookup;
+                    c.Visible = columnVisible;
                     c.Width = Convert.ToInt32(row["pWidth"]);
                     c.ToolTip = row["pToolTip"].ToString();
 

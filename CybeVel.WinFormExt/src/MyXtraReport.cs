@@ -63,10 +63,10 @@ public class CustomOpenHandler : ICommandHandler
                     // The report's Tag is read before the close, because CloseFile discards this
                     // report; it is reassigned to the newly opened one so attached data carries
                     // over.
-                    object deleteMe = ((XRControl)controller.ActiveDesignPanel.Report).Tag;
+                    object reportTag = controller.ActiveDesignPanel.Report.Tag;
                     controller.ActiveDesignPanel.ExecCommand(ReportCommand.CloseFile);
                     OpenReport(filePath);
-                    ((XRControl)controller.ActiveDesignPanel.Report).Tag = deleteMe;
+                    controller.ActiveDesignPanel.Report.Tag = reportTag;
                 }
             }
             else

@@ -108,19 +108,19 @@ namespace CybeVel.WinFormExt
                     else if (!String.IsNullOrEmpty(binaryData_txt))
                     {
                         byte[] bytes;
-                        UTF8Encoding utfe8 = null;
+                        UTF8Encoding utf8 = null;
 
                         binaryData_txt = CmdReadReport.ResultQuery.Rows[0]["Data"].ToString();
 
                         using (MemoryStream inStream = new MemoryStream())
                         {
-                            utfe8 = new UTF8Encoding();
+                            utf8 = new UTF8Encoding();
 
                             result = new XtraReport();
 
                             // The text is encoded to UTF-8 bytes before the layout is read from
                             // them.
-                            bytes = utfe8.GetBytes(binaryData_txt);
+                            bytes = utf8.GetBytes(binaryData_txt);
                             inStream.Write(bytes, 0, bytes.Length);
 
                             result.LoadLayoutFromXml(inStream, false);
@@ -214,7 +214,7 @@ namespace CybeVel.WinFormExt
         public static XtraReport LoadDocument_UsingUTF8(Byte[] binaryString)
         {
             String binaryData_txt = String.Empty;
-            UTF8Encoding utfe8 = null;
+            UTF8Encoding utf8 = null;
             byte[] bytes;
             XtraReport result = new XtraReport();
 
@@ -225,8 +225,8 @@ namespace CybeVel.WinFormExt
                     // The bytes are decoded as UTF-8 and re-encoded before loading. Invalid
                     // sequences become replacement characters at this step.
                     binaryData_txt = System.Text.Encoding.UTF8.GetString(binaryString);
-                    utfe8 = new UTF8Encoding();
-                    bytes = utfe8.GetBytes(binaryData_txt);
+                    utf8 = new UTF8Encoding();
+                    bytes = utf8.GetBytes(binaryData_txt);
                     inStream.Write(bytes, 0, bytes.Length);
                     
                     result.LoadLayoutFromXml(inStream, false);
@@ -255,16 +255,16 @@ namespace CybeVel.WinFormExt
                 {
                     XtraReport objReport = obj as XtraReport;
                     // The BOM flag only affects GetPreamble; GetBytes below never prepends a BOM.
-                    UTF8Encoding utfe8 = new UTF8Encoding(true);
-                    string xtmp = "";
+                    UTF8Encoding utf8 = new UTF8Encoding(true);
+                    string layoutXml = "";
                     using (MemoryStream outStream = new MemoryStream())
                     {
                         objReport.SaveLayoutToXml(outStream);
                         outStream.Position = 0;
                         using (StreamReader sr = new StreamReader(outStream))
                         {
-                            xtmp = sr.ReadToEnd().ToString();
-                            bytes = utfe8.GetBytes(xtmp);
+                            layoutXml = sr.ReadToEnd();
+                            bytes = utf8.GetBytes(layoutXml);
                         }
                     }
                 }

@@ -465,11 +465,8 @@ namespace CybeVel.WinFormExt
             // a GridSelectedRows whose parent row is the list value.
             DataRow dr = ((DXMenuItem)sender).Tag as DataRow ?? ((GridSelectedRows)((DXMenuItem)sender).Tag).ParentSelectedDataRow;
 
-            Guid aUserID;
-            aUserID = default(Guid);
-
-            aUserID = new Guid(dr["ListValueID"].ToString());
-            if (ListValues_PL.ExportListValuesGCCTSToMaster(aUserID))
+            Guid aListValueID = new Guid(dr["ListValueID"].ToString());
+            if (ListValues_PL.ExportListValuesGCCTSToMaster(aListValueID))
             {
                 MessageWindow.ShowMessage("Export GCCTS Successful", MessageBoxButtons.OK, MessageBoxIcon.Information);
             }

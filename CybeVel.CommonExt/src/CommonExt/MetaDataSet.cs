@@ -126,7 +126,7 @@ namespace CybeVel.CommonExt
             string fk = "";
             MetaQueryAccess mqa = null;
             DataRelation dr;
-            MetaDataTable clildDataTable = null;
+            MetaDataTable childDataTable = null;
 
             try
             {
@@ -161,37 +161,37 @@ namespace CybeVel.CommonExt
                             parentFilterExists = Convert.ToString(row["QueryName"].ToString());
 
                             fk = row["FKColumn_Name"].ToString();
-                            clildDataTable = new MetaDataTable() { QueryName = row["QueryName"].ToString() };
-                            clildDataTable.GetMetaCommand();
+                            childDataTable = new MetaDataTable() { QueryName = row["QueryName"].ToString() };
+                            childDataTable.GetMetaCommand();
 
-                            mqa = new MetaQueryAccess(Convert.ToString(clildDataTable.MetaCommand.MetaQuerieCD));
+                            mqa = new MetaQueryAccess(Convert.ToString(childDataTable.MetaCommand.MetaQuerieCD));
                             if (mqa.AllowRead == Convert.ToInt16(false))
                             {
-                                clildDataTable.MetaCommand.SQLWhere = "1=2";
+                                childDataTable.MetaCommand.SQLWhere = "1=2";
                             }
                             else
                             {
                                 if (!string.IsNullOrEmpty(SQLWhere))
                                 {
-                                    if (!string.IsNullOrEmpty(Convert.ToString(clildDataTable.MetaCommand.SQLWhere)))
-                                    { clildDataTable.MetaCommand.SQLWhere += " AND "; }
-                                    clildDataTable.MetaCommand.SQLWhere += string.Format(" {0} IN ({1})", row["FKColumn_Name"].ToString(), mainDataTable.MetaCommand.GetSQLForSubSelect(row["PKColumn_Name"].ToString()));
+                                    if (!string.IsNullOrEmpty(Convert.ToString(childDataTable.MetaCommand.SQLWhere)))
+                                    { childDataTable.MetaCommand.SQLWhere += " AND "; }
+                                    childDataTable.MetaCommand.SQLWhere += string.Format(" {0} IN ({1})", row["FKColumn_Name"].ToString(), mainDataTable.MetaCommand.GetSQLForSubSelect(row["PKColumn_Name"].ToString()));
                                 }
                                 else
                                 {
-                                    if (!string.Equals(SQLWhere, clildDataTable.MetaCommand.SQLWhere, StringComparison.OrdinalIgnoreCase))
-                                    { SQLWhere = clildDataTable.MetaCommand.SQLWhere; } // save all
+                                    if (!string.Equals(SQLWhere, childDataTable.MetaCommand.SQLWhere, StringComparison.OrdinalIgnoreCase))
+                                    { SQLWhere = childDataTable.MetaCommand.SQLWhere; } // save all
                                 }
                             }
 
-                            clildDataTable.FillBusinessApplicationData();
+                            childDataTable.FillBusinessApplicationData();
 
-                            Tables.Add(clildDataTable);
-                            clildDataTable.DefaultView.AllowNew = mqa.AllowCreate;
-                            clildDataTable.DefaultView.AllowEdit = mqa.AllowUpdate;
-                            clildDataTable.DefaultView.AllowDelete = mqa.AllowDelete;
+                            Tables.Add(childDataTable);
+                            childDataTable.DefaultView.AllowNew = mqa.AllowCreate;
+                            childDataTable.DefaultView.AllowEdit = mqa.AllowUpdate;
+                            childDataTable.DefaultView.AllowDelete = mqa.AllowDelete;
 
-                            dr = new DataRelation(row["Relation"].ToString(), Tables[row["ParentQueryName"].ToString()].Columns[row["PKColumn_Name"].ToString()], clildDataTable.Columns[fk], true);
+                            dr = new DataRelation(row["Relation"].ToString(), Tables[row["ParentQueryName"].ToString()].Columns[row["PKColumn_Name"].ToString()], childDataTable.Columns[fk], true);
                             Relations.Add(dr);
                         }
                     }

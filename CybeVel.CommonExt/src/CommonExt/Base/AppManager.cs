@@ -783,7 +783,7 @@ namespace CybeVel.CommonExt.Base
                     oMeta.SystemRecord = Convert.ToBoolean(oRow["SystemRecord"]);
                 }
             }
-            catch (Exception exxx)
+            catch (Exception)
             {
                 throw new Exception(string.Format("Invalid SQL command: MetaValue.GetMetaValueByCode{0} {1}", "\r\n", sqlCmd.CommandText));
             }

@@ -24,7 +24,7 @@ namespace CybeVel.CommonExt.Utils
         private MailMessage _message;
         private bool _EnableSSL = true;
         private bool _UseDefaultCredential = false;
-        private SmtpClient smptpClient;
+        private SmtpClient smtpClient;
 
         public string To
         {
@@ -171,16 +171,16 @@ namespace CybeVel.CommonExt.Utils
         {
             try
             {
-                smptpClient = new SmtpClient(this.Server, this.Port);
-                smptpClient.SendCompleted += new SendCompletedEventHandler(smptpClient_SendCompleted);
-                smptpClient.DeliveryMethod = SmtpDeliveryMethod.Network;
-                smptpClient.UseDefaultCredentials = this.UseDefaultCredential;
-                smptpClient.EnableSsl = this.EnableSSL;
+                smtpClient = new SmtpClient(this.Server, this.Port);
+                smtpClient.SendCompleted += new SendCompletedEventHandler(smtpClient_SendCompleted);
+                smtpClient.DeliveryMethod = SmtpDeliveryMethod.Network;
+                smtpClient.UseDefaultCredentials = this.UseDefaultCredential;
+                smtpClient.EnableSsl = this.EnableSSL;
                 if (!string.IsNullOrEmpty(this.User) && !String.IsNullOrEmpty(this.Password))
                 {
                     NetworkCredential cred = new NetworkCredential(this.User + "@" + this.Domain, this.Password);
                     if (!string.IsNullOrEmpty(this.Domain)) cred.Domain = this.Domain;
-                    smptpClient.Credentials = cred;
+                    smtpClient.Credentials = cred;
                 }
                 this.Message.From = new MailAddress(this.From);
                 if (!string.IsNullOrEmpty(this.To))
@@ -198,7 +198,7 @@ namespace CybeVel.CommonExt.Utils
                     this.Message.CC.Add(this.Cc);
                 if (!string.IsNullOrEmpty(this.Bcc))
                     this.Message.Bcc.Add(this.Bcc);
-                smptpClient.Send(this.Message);
+                smtpClient.Send(this.Message);
 
             }
             catch(Exception exp)
@@ -207,19 +207,19 @@ namespace CybeVel.CommonExt.Utils
             }
             finally
             {
-                smptpClient?.Dispose();
+                smtpClient?.Dispose();
             }
         }
 
-        private void smptpClient_SendCompleted(object sender, AsyncCompletedEventArgs e)
+        private void smtpClient_SendCompleted(object sender, AsyncCompletedEventArgs e)
         {
-            EmailExt excp = (EmailExt)e.UserState;
+            EmailExt email = (EmailExt)e.UserState;
             if (e.Cancelled)
             {
-                throw new OperationCanceledException(string.Format("Operation cancelled. Message with subject {0}", excp.Message.Subject));
+                throw new OperationCanceledException(string.Format("Operation cancelled. Message with subject {0}", email.Message.Subject));
             }
             if (e.Error != null)
-                throw new Exception(string.Format("An error occur {0}. Message With Subject {1}", e.Error.Message, excp.Message.Subject), e.Error);
+                throw new Exception(string.Format("An error occur {0}. Message With Subject {1}", e.Error.Message, email.Message.Subject), e.Error);
         }
     }
 }
