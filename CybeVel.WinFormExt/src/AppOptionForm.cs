@@ -551,31 +551,31 @@ namespace CybeVel.WinFormExt
             // TextEditNewFIleName is overwritten for each file, so after the run it shows only the
             // last copied path.
             TextEditNewFIleName.Text = Path.Combine(SystemBOXSDK.DeskTopManager.ApplicationDataFolder
-               , Convert.ToString((FileExt.EncodedFileName("DataFieldSecurity" + TextEditUserName.Text.ToLower() + TextEditServer.Text.ToLower() + TextEditDB.Text.ToLower(), "stbx")))); ;
+               , FileExt.EncodedFileName("DataFieldSecurity" + TextEditUserName.Text.ToLower() + TextEditServer.Text.ToLower() + TextEditDB.Text.ToLower(), "stbx"));
             System.IO.File.Copy(SystemBOXSDK.DeskTopManager.SecurityFileNameDataFieldSecurity
               , TextEditNewFIleName.Text, true);
             System.IO.File.SetLastWriteTime(TextEditNewFIleName.Text, DateTime.Now);
 
             TextEditNewFIleName.Text = Path.Combine(SystemBOXSDK.DeskTopManager.ApplicationDataFolder
-              , Convert.ToString((FileExt.EncodedFileName("DataSubjectSecurity" + TextEditUserName.Text.ToLower() + TextEditServer.Text.ToLower() + TextEditDB.Text.ToLower(), "stbx")))); ;
+              , FileExt.EncodedFileName("DataSubjectSecurity" + TextEditUserName.Text.ToLower() + TextEditServer.Text.ToLower() + TextEditDB.Text.ToLower(), "stbx"));
             System.IO.File.Copy(SystemBOXSDK.DeskTopManager.SecurityFileNameDataSubjectSecurity
               , TextEditNewFIleName.Text, true);
             System.IO.File.SetLastWriteTime(TextEditNewFIleName.Text, DateTime.Now);
 
             TextEditNewFIleName.Text = Path.Combine(SystemBOXSDK.DeskTopManager.ApplicationDataFolder
-             , Convert.ToString((FileExt.EncodedFileName("SiteSecurity" + TextEditUserName.Text.ToLower() + TextEditServer.Text.ToLower() + TextEditDB.Text.ToLower(), "stbx")))); ;
+             , FileExt.EncodedFileName("SiteSecurity" + TextEditUserName.Text.ToLower() + TextEditServer.Text.ToLower() + TextEditDB.Text.ToLower(), "stbx"));
             System.IO.File.Copy(SystemBOXSDK.DeskTopManager.SecurityFileNameSiteSecurity
               , TextEditNewFIleName.Text, true);      
             System.IO.File.SetLastWriteTime(TextEditNewFIleName.Text, DateTime.Now);
 
             TextEditNewFIleName.Text = Path.Combine(SystemBOXSDK.DeskTopManager.ApplicationDataFolder
-             , Convert.ToString((FileExt.EncodedFileName("SocietySecurity" + TextEditUserName.Text.ToLower() + TextEditServer.Text.ToLower() + TextEditDB.Text.ToLower(), "stbx")))); ;
+             , FileExt.EncodedFileName("SocietySecurity" + TextEditUserName.Text.ToLower() + TextEditServer.Text.ToLower() + TextEditDB.Text.ToLower(), "stbx"));
             System.IO.File.Copy(SystemBOXSDK.DeskTopManager.SecurityFileNameSocietySecurity
               , TextEditNewFIleName.Text, true);      
             System.IO.File.SetLastWriteTime(TextEditNewFIleName.Text, DateTime.Now);
 
             TextEditNewFIleName.Text = Path.Combine(SystemBOXSDK.DeskTopManager.ApplicationDataFolder
-                , Convert.ToString((FileExt.EncodedFileName("GroupListSecurity" + TextEditUserName.Text.ToLower() + TextEditServer.Text.ToLower() + TextEditDB.Text.ToLower(), "stbx")))); ;
+                , FileExt.EncodedFileName("GroupListSecurity" + TextEditUserName.Text.ToLower() + TextEditServer.Text.ToLower() + TextEditDB.Text.ToLower(), "stbx"));
             System.IO.File.Copy(SystemBOXSDK.DeskTopManager.SecurityFileNameGroupListSecurity
               , TextEditNewFIleName.Text, true);
             System.IO.File.SetLastWriteTime(TextEditNewFIleName.Text, DateTime.Now);

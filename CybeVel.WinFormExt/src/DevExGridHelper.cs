@@ -206,7 +206,7 @@ namespace CybeVel.WinFormExt
                         //case LOV not assigned to GridControl 
                         Guid aLOVID = MLov.LOVID;
                         //lookup from cach
-                        lovCachObj = CacheExt.GetCacheObject(Convert.ToString(aLOVID.ToString()));
+                        lovCachObj = CacheExt.GetCacheObject(aLOVID.ToString());
                         if (lovCachObj == null)
                         {
                             aMetaCommand = MetaCommand.GetMetaQueryById(MLov.LOVID);
@@ -238,13 +238,13 @@ namespace CybeVel.WinFormExt
                             {
                                 CacheExt.AddInfiniteCacheObject(aLOVID.ToString() + "R", aMetaCommand.ResultQuery);
                                 CacheExt.AddInfiniteCacheObject(aLOVID.ToString() + "M", aMetaCommand.MetaColumns);
-                                CacheExt.AddInfiniteCacheObject(Convert.ToString(aLOVID.ToString()), aMetaCommand);
+                                CacheExt.AddInfiniteCacheObject(aLOVID.ToString(), aMetaCommand);
                             }
                             else
                             {
                                 CacheExt.AddCacheObject60(aLOVID.ToString() + "R", aMetaCommand.ResultQuery);
                                 CacheExt.AddCacheObject60(aLOVID.ToString() + "M", aMetaCommand.MetaColumns);
-                                CacheExt.AddCacheObject60(Convert.ToString(aLOVID.ToString()), aMetaCommand);
+                                CacheExt.AddCacheObject60(aLOVID.ToString(), aMetaCommand);
                             }
 
                         }
@@ -297,8 +297,7 @@ namespace CybeVel.WinFormExt
                         // This is the same object as LOVediVisibleColumn, not a copy. The Name set
                         // from QueryName in the initializer is overwritten here with the LOV id
                         // string.
-                        RepositoryItemGridLookUpEdit LOVediVisibleColumnformulaire = LOVediVisibleColumn;
-                        LOVediVisibleColumnformulaire.Name = Convert.ToString(aLOVID.ToString());
+                        LOVediVisibleColumn.Name = aLOVID.ToString();
 
                         LOVediVisibleColumn.View.HorzScrollVisibility = ScrollVisibility.Always;
                         LOVediVisibleColumn.View.OptionsView.ColumnAutoWidth = false;
@@ -419,7 +418,7 @@ namespace CybeVel.WinFormExt
                 {
                     //case LOV not assigned to GridControl 
                     //lookup from cach
-                    lovCachObj = CacheExt.GetCacheObject(Convert.ToString(row.Value.ToString()));
+                    lovCachObj = CacheExt.GetCacheObject(row.Value.ToString());
                     if (lovCachObj == null)
                     {
                         aMetaCommand = MetaCommand.GetMetaQueryById(row.Value);
@@ -438,13 +437,13 @@ namespace CybeVel.WinFormExt
                         {
                             CacheExt.AddInfiniteCacheObject(row.Value.ToString() + "R", aMetaCommand.ResultQuery);
                             CacheExt.AddInfiniteCacheObject(row.Value.ToString() + "M", aMetaCommand.MetaColumns);
-                            CacheExt.AddInfiniteCacheObject(Convert.ToString(row.Value.ToString()), aMetaCommand);
+                            CacheExt.AddInfiniteCacheObject(row.Value.ToString(), aMetaCommand);
                         }
                         else
                         {
                             CacheExt.AddCacheObject60(row.Value.ToString() + "R", aMetaCommand.ResultQuery);
                             CacheExt.AddCacheObject60(row.Value.ToString() + "M", aMetaCommand.MetaColumns);
-                            CacheExt.AddCacheObject60(Convert.ToString(row.Value.ToString()), aMetaCommand);
+                            CacheExt.AddCacheObject60(row.Value.ToString(), aMetaCommand);
                         }
 
                     }
@@ -484,7 +483,7 @@ namespace CybeVel.WinFormExt
                     // GridView overload hooks QueryPopUp.
                     LOVediVisibleColumn.Popup += OnActiveGridLookUpEditPopup;
                     LOVediVisibleColumn.AutoSearch += ALOV_AutoSearch;
-                    LOVediVisibleColumn.Name = Convert.ToString(row.Value.ToString());
+                    LOVediVisibleColumn.Name = row.Value.ToString();
                     LOVediVisibleColumn.View.HorzScrollVisibility = ScrollVisibility.Always;
                     LOVediVisibleColumn.View.OptionsView.ColumnAutoWidth = false;
                     LOVediVisibleColumn.View.OptionsView.ShowAutoFilterRow = true;
@@ -864,7 +863,7 @@ namespace CybeVel.WinFormExt
             string fileName = "";
             try
             {
-                fileName = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), ((GridView)GridExt.GridView1).Tag.ToString() + ".csv");
+                fileName = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), GridExt.GridView1.Tag.ToString() + ".csv");
                 CsvExportOptions csvOptions = new CsvExportOptions()
                 {
 

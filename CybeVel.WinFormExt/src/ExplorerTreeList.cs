@@ -92,7 +92,7 @@ namespace CybeVel.WinFormExt
             set
             {
 
-                TreeList1.Selection.Set(value); ;
+                TreeList1.Selection.Set(value);
             }
         }
 
@@ -111,7 +111,7 @@ namespace CybeVel.WinFormExt
 
             if (AppOption.TouchMode)
             {
-                TreeList1.Appearance.FocusedCell.BackColor = Color.FromArgb(Convert.ToInt32(((byte)(227))), Convert.ToInt32(((byte)(239))), Convert.ToInt32(((byte)(255))));
+                TreeList1.Appearance.FocusedCell.BackColor = Color.FromArgb(227, 239, 255);
                 TreeList1.Appearance.FocusedCell.FontSizeDelta = 6;
                 TreeList1.Appearance.FocusedCell.Font = new System.Drawing.Font("Verdana", 9F, System.Drawing.FontStyle.Bold);
                 TreeList1.Appearance.FocusedCell.Options.UseBackColor = true;
@@ -122,7 +122,7 @@ namespace CybeVel.WinFormExt
             }
             else
             {
-                TreeList1.Appearance.FocusedCell.BackColor = Color.FromArgb(Convert.ToInt32(((byte)(227))), Convert.ToInt32(((byte)(239))), Convert.ToInt32(((byte)(255))));
+                TreeList1.Appearance.FocusedCell.BackColor = Color.FromArgb(227, 239, 255);
                 TreeList1.Appearance.FocusedCell.Font = new System.Drawing.Font("Verdana", 9F, System.Drawing.FontStyle.Bold);
                 TreeList1.Appearance.FocusedCell.Options.UseBackColor = true;
                 TreeList1.Appearance.FocusedCell.Options.UseFont = true;
@@ -140,7 +140,7 @@ namespace CybeVel.WinFormExt
             this.Secure = SecureExplorer;
             if (Touch == true)
             {
-                TreeList1.Appearance.FocusedCell.BackColor = Color.FromArgb(Convert.ToInt32(((byte)(227))), Convert.ToInt32(((byte)(239))), Convert.ToInt32(((byte)(255))));
+                TreeList1.Appearance.FocusedCell.BackColor = Color.FromArgb(227, 239, 255);
                 TreeList1.Appearance.FocusedCell.FontSizeDelta = 6;
                 TreeList1.Appearance.FocusedCell.Font = new System.Drawing.Font("Verdana", 9F, System.Drawing.FontStyle.Bold);
                 TreeList1.Appearance.FocusedCell.Options.UseBackColor = true;
@@ -151,7 +151,7 @@ namespace CybeVel.WinFormExt
             }
             else
             {
-                TreeList1.Appearance.FocusedCell.BackColor = Color.FromArgb(Convert.ToInt32(((byte)(227))), Convert.ToInt32(((byte)(239))), Convert.ToInt32(((byte)(255))));
+                TreeList1.Appearance.FocusedCell.BackColor = Color.FromArgb(227, 239, 255);
                 TreeList1.Appearance.FocusedCell.Font = new System.Drawing.Font("Verdana", 9F, System.Drawing.FontStyle.Bold);
                 TreeList1.Appearance.FocusedCell.Options.UseBackColor = true;
                 TreeList1.Appearance.FocusedCell.Options.UseFont = true;
@@ -201,13 +201,13 @@ namespace CybeVel.WinFormExt
                     // Each "LastXdays" access row with a positive value adds one menu entry. The
                     // from-date ends up set by the last such row. The "All Data" entry is added
                     // once when any row exists, even if none of the rows parsed.
-                    int.TryParse(Convert.ToString(ldv.Row["Value"].ToString()), out actionHint);
+                    int.TryParse(ldv.Row["Value"].ToString(), out actionHint);
                     if (actionHint > 0)
                     {
                         this.lastXdays = actionHint;
                         actionOption1 = new ActionOption("TreeOption3", "LastDays_" + actionHint, string.Format(DeskTopManager.GetMetaString("MES-000248"), actionHint), new EventHandler(this.ContextMenuLastXxDays), true, true, null);
                         this.DefaultTreeListActionOptionList.Add(actionOption1);
-                        this.fromDate = Convert.ToString(DateTime.Now.AddDays(Convert.ToDouble(this.lastXdays * -1)).ToString(AppOption.SQLdateformat));
+                        this.fromDate = DateTime.Now.AddDays(Convert.ToDouble(this.lastXdays * -1)).ToString(AppOption.SQLdateformat);
                     }
                    
                 }
@@ -377,7 +377,7 @@ namespace CybeVel.WinFormExt
             // The option name is built as "LastDays_" plus the day count, so skipping its first
             // nine characters leaves the number; "LastDays_30" yields 30 and a from-date 30 days
             // before now. Renaming the prefix breaks this parse.
-            this.fromDate = Convert.ToString( DateTime.Now.AddDays(-int.Parse(option.OptionName.Substring(9))).ToString(AppOption.SQLdateformat));
+            this.fromDate = DateTime.Now.AddDays(-int.Parse(option.OptionName.Substring(9))).ToString(AppOption.SQLdateformat);
             this.ArchiveIncluded = false;
             this.ReloadTree();
 
@@ -421,7 +421,7 @@ namespace CybeVel.WinFormExt
                     {
                         mainMenuItem.BeginGroup = true;
                     }
-                    groupTitle = option.OptionGroup; ;
+                    groupTitle = option.OptionGroup;
                     int IndLvlRef;
                     // IndentLevelReference selects where an option appears. A number means it
                     // appears only at that focused node level. Any other text is matched against
@@ -459,7 +459,7 @@ namespace CybeVel.WinFormExt
                 // The icon file name is the option name with its spaces removed, for example
                 // "Reload Data" becomes Resources\ReloadData.png; the icon is attached only if the
                 // file exists.
-                string imagepath = Path.Combine(Convert.ToString(Application.StartupPath), string.Format("Resources\\{0}.png", defaultOption.OptionName.Replace(" ", "")));
+                string imagepath = Path.Combine(Application.StartupPath, string.Format("Resources\\{0}.png", defaultOption.OptionName.Replace(" ", "")));
                 if (File.Exists(imagepath))
                 {
                     mainMenuItem.Image = Image.FromFile(imagepath);
@@ -485,7 +485,7 @@ namespace CybeVel.WinFormExt
                     {
                         mainMenuItem.BeginGroup = true;
                     }
-                    groupTitle = option.OptionGroup; ;
+                    groupTitle = option.OptionGroup;
                     int IndLvlRef;
                     if (!int.TryParse(option.IndentLevelReference, out IndLvlRef))
                     {
@@ -558,7 +558,7 @@ namespace CybeVel.WinFormExt
                             // context already exists, so the conditions combine in order: date,
                             // then the per-query filter, then the archive exclusion, each in its
                             // own parentheses.
-                            LocalQueryFilter = Util.GCCTFilter(Convert.ToString(loadQuery["QuerieCD"].ToString()) );
+                            LocalQueryFilter = Util.GCCTFilter(loadQuery["QuerieCD"].ToString());
                         
                             if (!string.IsNullOrEmpty(LocalQueryFilter))
                             {
@@ -1129,8 +1129,8 @@ namespace CybeVel.WinFormExt
                 // image file exists.
                 if (ImageCollection1.Images.Count <= 0)
                 {
-                    ImageCollection1.AddImage(Image.FromFile(Path.Combine(Convert.ToString(Application.StartupPath), "Resources\\folder_closed.png")), "folder_close");
-                    ImageCollection1.AddImage(Image.FromFile(Path.Combine(Convert.ToString(Application.StartupPath), "Resources\\folder.png")), "folder_open");
+                    ImageCollection1.AddImage(Image.FromFile(Path.Combine(Application.StartupPath, "Resources\\folder_closed.png")), "folder_close");
+                    ImageCollection1.AddImage(Image.FromFile(Path.Combine(Application.StartupPath, "Resources\\folder.png")), "folder_open");
 
                 }
 
@@ -1144,15 +1144,15 @@ namespace CybeVel.WinFormExt
 
                     if (node["Class"] != DBNull.Value && node["Class"] != null)
                     {
-                        string classname = ((object)node["Class"]).ToString();
+                        string classname = node["Class"].ToString();
 
-                        string parentimagepath = Path.Combine(Convert.ToString(Application.StartupPath), string.Format("Resources\\{0}.png", classname));
+                        string parentimagepath = Path.Combine(Application.StartupPath, string.Format("Resources\\{0}.png", classname));
                     }
 
-                    if (node["MetaQuerie"] != DBNull.Value && ((object)node["MetaQuerie"]).ToString() != null)
+                    if (node["MetaQuerie"] != DBNull.Value && node["MetaQuerie"].ToString() != null)
                     {
-                        imagename = ((object)node["MetaQuerie"]).ToString();
-                        string imagepath = Path.Combine(Convert.ToString(Application.StartupPath), string.Format("Resources\\{0}.png", imagename));
+                        imagename = node["MetaQuerie"].ToString();
+                        string imagepath = Path.Combine(Application.StartupPath, string.Format("Resources\\{0}.png", imagename));
                         if (File.Exists(imagepath))
                         {
                             // Each MetaQuerie image is added once under its own name; the index

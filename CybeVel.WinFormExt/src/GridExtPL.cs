@@ -646,7 +646,7 @@ namespace CybeVel.WinFormExt
             get
             {
                 GridView ParentView = (GridView)GridControl1.FocusedView.ParentView;
-                return (DataRow)(ParentView.GetFocusedDataRow());
+                return ParentView.GetFocusedDataRow();
             }
         }
 
@@ -822,7 +822,7 @@ namespace CybeVel.WinFormExt
                         column.Visible = b;
                         column.Width = Convert.ToInt32(row["pWidth"]);
                         column.OptionsColumn.ReadOnly = Convert.ToBoolean(row["pLocked"]);
-                        if (!string.IsNullOrEmpty(Convert.ToString(row["pBackColor"].ToString().Trim())))
+                        if (!string.IsNullOrEmpty(row["pBackColor"].ToString().Trim()))
                         {
                             // The back colour is stored as a hex string with an optional "&H"
                             // prefix and read as an OLE (BGR) colour. For example "&HFF" becomes
@@ -866,9 +866,9 @@ namespace CybeVel.WinFormExt
                         if (formatType == FormatType.Numeric)
                         {
                             CalcEdit.EditFormat.FormatType = FormatType.Numeric;
-                            CalcEdit.EditFormat.FormatString = Convert.ToString(row["pNumberFormat"].ToString());
+                            CalcEdit.EditFormat.FormatString = row["pNumberFormat"].ToString();
                             CalcEdit.DisplayFormat.FormatType = FormatType.Numeric;
-                            CalcEdit.DisplayFormat.FormatString = Convert.ToString(row["pNumberFormat"].ToString());
+                            CalcEdit.DisplayFormat.FormatString = row["pNumberFormat"].ToString();
                             column.ColumnEdit = CalcEdit;
                         }
 
@@ -1013,7 +1013,7 @@ namespace CybeVel.WinFormExt
         public void InitMainView()
         {
             int pVisible = 0;
-            GridView view = (GridView)(object)GridControl1.MainView;
+            GridView view = (GridView)GridControl1.MainView;
             GridColumn column = null;
 
             DataTable tb = null;
@@ -1089,7 +1089,7 @@ namespace CybeVel.WinFormExt
 
                     column.ToolTip = row["pToolTip"].ToString();
 
-                    if (!string.IsNullOrEmpty(Convert.ToString(row["pBackColor"].ToString().Trim())))
+                    if (!string.IsNullOrEmpty(row["pBackColor"].ToString().Trim()))
                     {
                         // Unlike the detail view, the main view reads pBackColor as a plain
                         // integer and not as a hex string. For example "255" gives red through
@@ -1128,9 +1128,9 @@ namespace CybeVel.WinFormExt
                     if (formatType == FormatType.Numeric)
                     {
                         CalcEdit.EditFormat.FormatType = FormatType.Numeric;
-                        CalcEdit.EditFormat.FormatString = Convert.ToString(row["pNumberFormat"].ToString());
+                        CalcEdit.EditFormat.FormatString = row["pNumberFormat"].ToString();
                         CalcEdit.DisplayFormat.FormatType = FormatType.Numeric;
-                        CalcEdit.DisplayFormat.FormatString = Convert.ToString(row["pNumberFormat"].ToString());
+                        CalcEdit.DisplayFormat.FormatString = row["pNumberFormat"].ToString();
                         column.ColumnEdit = CalcEdit;
                     }
 
@@ -1797,7 +1797,7 @@ namespace CybeVel.WinFormExt
         {
             ExplorerTreeList tl = null;
             DataRow dr = null;
-            dr = ((GridView)(GridControl1.FocusedView as DevExpress.XtraGrid.Views.Grid.GridView)).GetFocusedDataRow();
+            dr = (GridControl1.FocusedView as DevExpress.XtraGrid.Views.Grid.GridView).GetFocusedDataRow();
             Guid pGuid;
             pGuid = default;
             apanel.Show();
@@ -2124,7 +2124,7 @@ namespace CybeVel.WinFormExt
         public void GridControl1_ProcessGridKey(object sender, KeyEventArgs e)
         {
             string message = "";
-            var view = (GridView)(GridControl1.FocusedView as GridView);
+            var view = GridControl1.FocusedView as GridView;
 
             if ((e.Control && e.KeyCode == Keys.R) | e.KeyCode == Keys.F5)
             {

@@ -542,7 +542,7 @@ namespace CybeVel.WinFormExt
 				aColumn.Width = Convert.ToInt32(aRow["pWidth"]);
 				aColumn.OptionsColumn.AllowEdit = !Convert.ToBoolean(aRow["pLocked"]);
 				aColumn.ToolTip = aRow["pToolTip"].ToString();
-				if (!string.IsNullOrEmpty(Convert.ToString(aRow["pBackColor"].ToString().Trim())))
+				if (!string.IsNullOrEmpty(aRow["pBackColor"].ToString().Trim()))
 					aColumn.AppearanceCell.BackColor = System.Drawing.ColorTranslator.FromOle(Math.Abs(Convert.ToInt32(aRow["pBackColor"])));
 				if (Convert.ToBoolean(aRow["pMerge"]))
 				{
@@ -627,7 +627,7 @@ namespace CybeVel.WinFormExt
 				foreach (var aActionOption in DefaultActionOptionList)
 				{
 					aMenuItem = new DXMenuItem(Convert.ToString(aActionOption.OptionTitle), aActionOption.EventHandler);
-					aMenuItem.Enabled = Convert.ToBoolean(aActionOption.Enabled);
+					aMenuItem.Enabled = aActionOption.Enabled;
 					// A separator is drawn wherever the option group changes. The first item never
 					// gets one. The group carries over from the default list, so the first grid
 					// option is separated when its group differs.
@@ -642,7 +642,7 @@ namespace CybeVel.WinFormExt
 					// The focused DataRow travels in the item's Tag for the handler. When no data
 					// row is focused, grid-specific options are disabled.
 					aMenuItem.Tag = GridView1.GetFocusedDataRow();
-					aMenuItem.Enabled = Convert.ToBoolean(aActionOption.Enabled);
+					aMenuItem.Enabled = aActionOption.Enabled;
 					if (aMenuItem.Tag == null)
 					{
 						aMenuItem.Enabled = false;

@@ -594,7 +594,7 @@ namespace CybeVel.WinFormExt
                     // pBackColor is an OLE colour value. Its absolute value is used, so -255 and
                     // 255 both give FromOle(255), which is red in OLE's BGR order. An empty or
                     // blank value leaves the default cell colour.
-                    if (!string.IsNullOrEmpty(Convert.ToString(row["pBackColor"].ToString().Trim())))
+                    if (!string.IsNullOrEmpty(row["pBackColor"].ToString().Trim()))
                     {
                         newColumn.AppearanceCell.BackColor =
                             ColorTranslator.FromOle(Math.Abs(Convert.ToInt32(row["pBackColor"])));
@@ -638,9 +638,9 @@ namespace CybeVel.WinFormExt
                     {
                         //Numeric Calcedit
                         this.calcEdit.EditFormat.FormatType = FormatType.Numeric;
-                        this.calcEdit.EditFormat.FormatString = Convert.ToString(row["pNumberFormat"].ToString());
+                        this.calcEdit.EditFormat.FormatString = row["pNumberFormat"].ToString();
                         this.calcEdit.DisplayFormat.FormatType = FormatType.Numeric;
-                        this.calcEdit.DisplayFormat.FormatString = Convert.ToString(row["pNumberFormat"].ToString());
+                        this.calcEdit.DisplayFormat.FormatString = row["pNumberFormat"].ToString();
                         newColumn.ColumnEdit = this.calcEdit;
                     }
 
@@ -738,7 +738,7 @@ namespace CybeVel.WinFormExt
                 newColumn.OptionsColumn.AllowEdit = !Convert.ToBoolean(row["pLocked"]);
                 newColumn.ToolTip = row["pToolTip"].ToString();
 
-                if (!string.IsNullOrEmpty(Convert.ToString(row["pBackColor"].ToString().Trim())))
+                if (!string.IsNullOrEmpty(row["pBackColor"].ToString().Trim()))
                 {
                     newColumn.AppearanceCell.BackColor = ColorTranslator.FromOle(Math.Abs(Convert.ToInt32(row["pBackColor"])));
                 }
@@ -778,9 +778,9 @@ namespace CybeVel.WinFormExt
                 {
                     //Numeric Calcedit
                     this.calcEdit.EditFormat.FormatType = FormatType.Numeric;
-                    this.calcEdit.EditFormat.FormatString = Convert.ToString(row["pNumberFormat"].ToString());
+                    this.calcEdit.EditFormat.FormatString = row["pNumberFormat"].ToString();
                     this.calcEdit.DisplayFormat.FormatType = FormatType.Numeric;
-                    this.calcEdit.DisplayFormat.FormatString = Convert.ToString(row["pNumberFormat"].ToString());
+                    this.calcEdit.DisplayFormat.FormatString = row["pNumberFormat"].ToString();
                     newColumn.ColumnEdit = this.calcEdit;
 
 

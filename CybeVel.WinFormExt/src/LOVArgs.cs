@@ -51,7 +51,6 @@ public class LOVArgs :EventArgs
             this.CascadingLOVMember = CascadingMember;
             this.CascadingOwner = lookUpEdit;
             this.CascadingValue = cascadingValue;
-            new LOVArgs(lovID, CascadingMember, lookUpEdit, cascadingValue, null);
         }
         public LOVArgs(Guid lovID, string CascadingMember, DevExpress.XtraEditors.GridLookUpEdit lookUpEdit, Guid? cascadingValue, System.ComponentModel.CancelEventArgs e) {
             this.LOVID = lovID;

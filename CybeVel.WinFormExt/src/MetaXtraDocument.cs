@@ -75,9 +75,9 @@ namespace CybeVel.WinFormExt
         private void AssignProperties(DataRow dr)
         {
             DocumentTemplateID = (Guid)dr["DocumentTemplateId"];
-            DocumentName = dr["Name"].ToString(); ;
-            DocumentDesc = dr["Description"].ToString(); ;
-            DocumentDescALT = dr["Description_ALT"].ToString(); ;
+            DocumentName = dr["Name"].ToString();
+            DocumentDesc = dr["Description"].ToString();
+            DocumentDescALT = dr["Description_ALT"].ToString();
 
             if (dr["DocumentTemplateCD"] != DBNull.Value)
             {

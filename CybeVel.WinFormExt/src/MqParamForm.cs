@@ -289,7 +289,7 @@ namespace CybeVel.WinFormExt
 					EditorRow.OptionsRow.ShowInCustomizationForm = true;
 					EditorRow.Properties.ToolTip = rwParam["pToolTip"].ToString();
 
-					if (!String.IsNullOrEmpty(Convert.ToString(rwParam["pBackColor"].ToString().Trim())))
+					if (!String.IsNullOrEmpty(rwParam["pBackColor"].ToString().Trim()))
 					{
 						// The stored colour is an OLE colour value. Math.Abs turns a negative
 						// stored number positive before it is converted.
@@ -316,9 +316,9 @@ namespace CybeVel.WinFormExt
 					if (formatType == DevExpress.Utils.FormatType.Numeric)
 					{
 						calcEdit.EditFormat.FormatType = DevExpress.Utils.FormatType.Numeric;
-						calcEdit.EditFormat.FormatString = System.Convert.ToString(rwParam["pNumberFormat"].ToString());
+						calcEdit.EditFormat.FormatString = rwParam["pNumberFormat"].ToString();
 						calcEdit.DisplayFormat.FormatType = DevExpress.Utils.FormatType.Numeric;
-						calcEdit.DisplayFormat.FormatString = System.Convert.ToString(rwParam["pNumberFormat"].ToString());
+						calcEdit.DisplayFormat.FormatString = rwParam["pNumberFormat"].ToString();
                         EditorRow.Properties.RowEdit = calcEdit;
 					}
 

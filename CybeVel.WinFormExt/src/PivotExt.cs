@@ -246,7 +246,7 @@ namespace CybeVel.WinFormExt
                             aField.Caption = arow["pCaption"].ToString();
                             // pWidth must hold a text integer. An empty value or a non-numeric
                             // value makes int.Parse throw.
-                            aField.Width = int.Parse(Convert.ToString(arow["pWidth"].ToString())!);
+                            aField.Width = int.Parse(arow["pWidth"].ToString()!);
                             //Format will not be applied, if DataGridBool is false
                             format = GetFormatType(arow);
                             aField.ValueFormat.FormatType = format;

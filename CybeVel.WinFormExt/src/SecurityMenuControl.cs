@@ -235,7 +235,7 @@ namespace CybeVel.WinFormExt
             if (GridActionOptionList == null) return;
 
             //--Add Default Option--
-            DevExpress.XtraTreeList.Nodes.TreeListNode aFocusedNode = TreeList1.FocusedNode as TreeListNode;
+            DevExpress.XtraTreeList.Nodes.TreeListNode aFocusedNode = TreeList1.FocusedNode;
             // With no focused node, the level counts as 0. The default options are added only at
             // root level, so on deeper nodes the menu opens empty.
             int iLevel = aFocusedNode == null ? 0 : aFocusedNode.Level;
@@ -244,7 +244,7 @@ namespace CybeVel.WinFormExt
                 foreach (ActionOption aActionOption in DefaultActionOptionList)
                 {
                     aTreeListMenu_Item = new DXMenuItem(Convert.ToString(aActionOption.OptionTitle), aActionOption.EventHandler);
-                    aTreeListMenu_Item.Enabled = Convert.ToBoolean(aActionOption.Enabled);
+                    aTreeListMenu_Item.Enabled = aActionOption.Enabled;
 
                     //--add group bar
 					if (sPreviousGroup != aActionOption.OptionGroup && sPreviousGroup != string.Empty)
@@ -316,7 +316,7 @@ namespace CybeVel.WinFormExt
         public void TreeList1_MouseClick(object sender, System.Windows.Forms.MouseEventArgs e)
         {
             TreeListHitInfo hi = this.TreeList1.CalcHitInfo(e.Location);
-            DevExpress.XtraTreeList.Nodes.TreeListNode aFocusedNode = TreeList1.FocusedNode as TreeListNode;
+            DevExpress.XtraTreeList.Nodes.TreeListNode aFocusedNode = TreeList1.FocusedNode;
 
             if (e.Button == System.Windows.Forms.MouseButtons.Right)
             {
@@ -398,7 +398,7 @@ namespace CybeVel.WinFormExt
                     aForm.Controls.Clear();
                     aForm.Controls.Add(aGridControl);
                     // The window title shows the ControlName value of the selected node.
-                    aForm.Text = Convert.ToString(node["ControlName"].ToString());
+                    aForm.Text = node["ControlName"].ToString();
                     aForm.Show();
                     aForm.Focus();
                 }

@@ -32,11 +32,7 @@ namespace CybeVel.CommonExt
         {
             get
             {
-                // The "" start value is overwritten, so the getter returns null while no name is
-                // set.
-                string functionReturnValue = "";
-                functionReturnValue = _tableName;
-                return functionReturnValue;
+                return _tableName;
             }
             set
             {
@@ -50,9 +46,7 @@ namespace CybeVel.CommonExt
         {
             get
             {
-                string functionReturnValue = "";
-                functionReturnValue = _classNamespace;
-                return functionReturnValue;
+                return _classNamespace;
             }
             set
             {
@@ -63,9 +57,7 @@ namespace CybeVel.CommonExt
         {
             get
             {
-                List<DataBaseTableColumn> functionReturnValue = null;
-                functionReturnValue = aTableColumnList;
-                return functionReturnValue;
+                return aTableColumnList;
             }
             set
             {

@@ -22,9 +22,7 @@ namespace CybeVel.CommonExt
         {
             get
             {
-                int functionReturnValue = 0;
-                functionReturnValue = _columnID;
-                return functionReturnValue;
+                return _columnID;
             }
             set
             {
@@ -35,11 +33,7 @@ namespace CybeVel.CommonExt
         {
             get
             {
-                // The "" start value is overwritten, so an unset name reads as null, not an empty
-                // string.
-                string functionReturnValue = "";
-                functionReturnValue = _columnName;
-                return functionReturnValue;
+                return _columnName;
             }
             set
             {
@@ -50,9 +44,7 @@ namespace CybeVel.CommonExt
         {
             get
             {
-                string functionReturnValue = "";
-                functionReturnValue = _columnTypeName;
-                return functionReturnValue;
+                return _columnTypeName;
             }
             set
             {
@@ -63,9 +55,7 @@ namespace CybeVel.CommonExt
         {
             get
             {
-                int functionReturnValue = 0;
-                functionReturnValue = _maxLength;
-                return functionReturnValue;
+                return _maxLength;
             }
             set
             {
@@ -76,9 +66,7 @@ namespace CybeVel.CommonExt
         {
             get
             {
-                bool functionReturnValue = false;
-                functionReturnValue = _isNullable;
-                return functionReturnValue;
+                return _isNullable;
             }
             set
             {
@@ -124,9 +112,7 @@ namespace CybeVel.CommonExt
         {
             get
             {
-                bool functionReturnValue = false;
-                functionReturnValue = _isUnique;
-                return functionReturnValue;
+                return _isUnique;
             }
             set
             {

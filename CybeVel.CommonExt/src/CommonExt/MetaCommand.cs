@@ -432,7 +432,6 @@ namespace CybeVel.CommonExt
 		/// </summary>
 		public string GetSQLForSubSelect(string fields)
 		{
-			string sql = "";
 			StringBuilder b = new StringBuilder();
 			if (CommandTypeID == IdRepository.METALIST_METACOMMANDTYPE_SELECT)
 			{
@@ -487,8 +486,7 @@ namespace CybeVel.CommonExt
 				b.Append("HAVING \r\n");
 				b.Append( SQLHaving + "\r\n");
 			}
-			sql = b.ToString();
-			return sql;
+			return b.ToString();
 		}
 
 
@@ -514,7 +512,6 @@ namespace CybeVel.CommonExt
 		{
 			var sqlCmd = Connection.Command();
 			SqlDataReader reader = null;
-			DataTable schemaTable = null;
 			string whereStore = "";
 			try
 			{
@@ -537,8 +534,7 @@ namespace CybeVel.CommonExt
 				// SchemaOnly returns column metadata only; the statement is not run for data.
 				reader = sqlCmd.ExecuteReader(CommandBehavior.SchemaOnly);
 
-				schemaTable = reader.GetSchemaTable();
-				return schemaTable;
+				return reader.GetSchemaTable();
 			}
 			catch (Exception ex)
 			{				
@@ -1596,7 +1592,7 @@ namespace CybeVel.CommonExt
 			foreach (DataRow row in this.MetaParams.Rows)
 			{
 				isVisible = Convert.ToInt32(row["pVisible"]) == 0 ? false : true;
-				keyname = Convert.ToString(row["ColumnName"].ToString());
+				keyname = row["ColumnName"].ToString();
 				if (!row.IsNull("LOVQueryID_FK"))
 				{
 

@@ -150,7 +150,6 @@ namespace CybeVel.CommonExt
                 mainDataTable.DefaultView.AllowEdit = mqa.AllowUpdate;
                 mainDataTable.DefaultView.AllowDelete = mqa.AllowDelete;
 
-                string parentFilterExists;
                 foreach (DataRow row in mainDataTable.MetaCommand.GetChildDisplayQuery().Rows)
                 {
                     mqa = new MetaQueryAccess(Convert.ToString(row["QuerieCD"]));
@@ -158,13 +157,11 @@ namespace CybeVel.CommonExt
                     {
                         if (Convert.ToInt32(row["RelationOrder"]) >= 0)
                         {
-                            parentFilterExists = Convert.ToString(row["QueryName"].ToString());
-
                             fk = row["FKColumn_Name"].ToString();
                             childDataTable = new MetaDataTable() { QueryName = row["QueryName"].ToString() };
                             childDataTable.GetMetaCommand();
 
-                            mqa = new MetaQueryAccess(Convert.ToString(childDataTable.MetaCommand.MetaQuerieCD));
+                            mqa = new MetaQueryAccess(childDataTable.MetaCommand.MetaQuerieCD);
                             if (mqa.AllowRead == Convert.ToInt16(false))
                             {
                                 childDataTable.MetaCommand.SQLWhere = "1=2";
@@ -173,7 +170,7 @@ namespace CybeVel.CommonExt
                             {
                                 if (!string.IsNullOrEmpty(SQLWhere))
                                 {
-                                    if (!string.IsNullOrEmpty(Convert.ToString(childDataTable.MetaCommand.SQLWhere)))
+                                    if (!string.IsNullOrEmpty(childDataTable.MetaCommand.SQLWhere))
                                     { childDataTable.MetaCommand.SQLWhere += " AND "; }
                                     childDataTable.MetaCommand.SQLWhere += string.Format(" {0} IN ({1})", row["FKColumn_Name"].ToString(), mainDataTable.MetaCommand.GetSQLForSubSelect(row["PKColumn_Name"].ToString()));
                                 }

@@ -292,8 +292,7 @@ namespace CybeVel.CommonExt
         /// <returns></returns>
         public DataRow GetFromTable(Guid id)
         {
-            DataRow row = this.Rows.Find(id);
-            return row;
+            return this.Rows.Find(id);
         }
 
         public void OnBeforeSql(MetaCommand mq)

@@ -5,8 +5,6 @@ using System;
 using System.Data;
 using System.Linq;
 using System.Text;
-using non = DevExpress.XtraRichEdit.API.Native;
-using rdxapi = DevExpress.XtraRichEdit.API;
 using DevExpress.XtraRichEdit.API.Native;
 using Microsoft.Data.SqlClient;
 using SystemBOXSDK.PL.MetaSDK;
@@ -203,12 +201,12 @@ namespace CybeVel.WinFormExt.CodeEdits
 
                 if (objmetacmd.Save())
                 {
-                    MemoEdit1.Text += Convert.ToString("Save successfull \r\n");
+                    MemoEdit1.Text += "Save successfull \r\n";
                     // Columns are rebuilt only after a successful save, keyed by the row's
                     // QueryName.
                     if (MetaCommand_PL.GenerateColumnsFromSelect(Ametaqueryrow["QueryName"].ToString(), ref outError))
                     {
-                        MemoEdit1.Text += Convert.ToString("Generate Columns Successful\r\n");
+                        MemoEdit1.Text += "Generate Columns Successful\r\n";
                     }
                 }
             }

@@ -596,7 +596,7 @@ namespace CybeVel.WinFormExt.LoginForms
 
         private void CheckAllowDefaultConnection()
         {
-            bool _AllowDefaultConnection = Convert.ToBoolean(CST_ALLOWDEFAULTCONNECTION_DEFAULT);
+            bool _AllowDefaultConnection = CST_ALLOWDEFAULTCONNECTION_DEFAULT;
             try
             {
 

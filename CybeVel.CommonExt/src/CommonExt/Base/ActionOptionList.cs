@@ -16,7 +16,7 @@ namespace CybeVel.CommonExt.Base
             string SQL = "";
             vw = new MetaDataView("ControlListHieraychy");
             vw.GetMetaCommand();
-            vw.MetaCommand.SQLStatement = string.Format(Convert.ToString(vw.MetaCommand.SQLStatement), metacontrolCD);
+            vw.MetaCommand.SQLStatement = string.Format(vw.MetaCommand.SQLStatement, metacontrolCD);
             vw.FillView();
             foreach (ActionOption action in this)
             {
@@ -48,7 +48,7 @@ namespace CybeVel.CommonExt.Base
                             {
                                 if (view.Count == 1)
                                 {
-                                    action.OptionTitle = Convert.ToString(view[0].Row["PropertyString"].ToString());
+                                    action.OptionTitle = view[0].Row["PropertyString"].ToString();
                                 }
                             }
 
@@ -58,12 +58,12 @@ namespace CybeVel.CommonExt.Base
                             {
                                 case PropertyColIdx.PRM:// Principal
 
-                                    action.OptionTitle = Convert.ToString(view[0].Row["ControlDescr_PRM"].ToString());
+                                    action.OptionTitle = view[0].Row["ControlDescr_PRM"].ToString();
                                     break;
 
                                 case PropertyColIdx.ALT:// Alternative 1
 
-                                    action.OptionTitle = Convert.ToString(view[0].Row["ControlDescr_ALT"].ToString());
+                                    action.OptionTitle = view[0].Row["ControlDescr_ALT"].ToString();
                                     break;
                             }
 
@@ -87,7 +87,7 @@ namespace CybeVel.CommonExt.Base
 
                 if (view.Count == 1 && view[0].Row["Sequence"].ToString() == "1")
                 {
-                    action.ActionCommandID = Convert.ToString(view[0].Row["Value"].ToString());
+                    action.ActionCommandID = view[0].Row["Value"].ToString();
                 }
                 else
                 {

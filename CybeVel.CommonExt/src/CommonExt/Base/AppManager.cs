@@ -160,13 +160,10 @@ namespace CybeVel.CommonExt.Base
         {
             DataRow oDataRow;
             MetaCommand cmd = new MetaCommand();
-            object oData = null;
 
             // The option table is read from the cache under the "CacheAppOption" key. It must
             // already be loaded there before any option lookup runs.
-            oData = CacheExt.GetCacheObject(_cacheAppOption);
-            cmd.ResultQuery = (DataTable)oData;
-            oData = null;
+            cmd.ResultQuery = (DataTable)CacheExt.GetCacheObject(_cacheAppOption);
 
             // Rows.Find needs a primary key on the cached option table. The key value is the
             // option id. A missing option gives null, and callers that call ToString on the result

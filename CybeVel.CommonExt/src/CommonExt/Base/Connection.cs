@@ -152,11 +152,9 @@ namespace CybeVel.CommonExt.Base
 
 		private static void _db_InfoMessage(object sender, SqlInfoMessageEventArgs e)
 		{
-            SqlError err = null;
             var _error = new System.Text.StringBuilder();
-            foreach (SqlError er in e.Errors)
+            foreach (SqlError err in e.Errors)
 			{
-                err = er;			
                 _error.AppendLine(err.Message);
             }
 

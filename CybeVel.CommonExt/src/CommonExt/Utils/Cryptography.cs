@@ -61,11 +61,11 @@ namespace CybeVel.CommonExt.Utils
                         this.rijndael.KeySize = 256;
                         for (i = 0; i <= privateKeyByte.Length - 1; i++)
                         {
-                            privateKeyByte[i] = (byte)this.bytKey[j];
+                            privateKeyByte[i] = this.bytKey[j];
                             // make the private initialized vector byte array from bytKey, skipping the first 6 bytes of the hash
                             if (i > fixIVByteSelection & i <= privateIVByte.Length-1 + fixIVByteSelection)
                             {
-                                privateIVByte[k] = (byte)this.bytKey[j];
+                                privateIVByte[k] = this.bytKey[j];
                                 k += 1;
                             }
                             j += 1;
@@ -128,16 +128,12 @@ namespace CybeVel.CommonExt.Utils
         }
         public string BytesToBase64(byte[] input_bytes)
         {
-            string returnValue = null;
-            returnValue = System.Convert.ToBase64String(input_bytes);
-            return returnValue;
+            return System.Convert.ToBase64String(input_bytes);
 
         }
         public byte [] Base64ToBytes(string input_base64)
         {
-            byte[] returnValue = null;
-            returnValue = System.Convert.FromBase64String(input_base64);
-            return returnValue;
+            return System.Convert.FromBase64String(input_base64);
         }
         public string BytesToHexString(byte[] input_bytes)
         {
@@ -228,7 +224,6 @@ namespace CybeVel.CommonExt.Utils
                     }
                 }
             }
-            System.Convert.ToString(input_string);
         }
     }
 }

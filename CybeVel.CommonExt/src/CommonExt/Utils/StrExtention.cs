@@ -36,9 +36,7 @@ namespace CybeVel.CommonExt.Utils
 
         public static string FileExt(this string str)
         {
-            string sReturn = str;
-            string ext = Path.GetExtension(sReturn);
-            return ext;
+            return Path.GetExtension(str);
         }
         public static bool CaseInsensitiveContains(this string text, string value, StringComparison stringComparison = StringComparison.CurrentCultureIgnoreCase)
         {

@@ -271,14 +271,12 @@ namespace CybeVel.CommonSTD.Utils
             ServerConnection conn = new ServerConnection(new SqlConnection(new SqlConnectionStringBuilder { DataSource = serverName, IntegratedSecurity = isTrusted, UserID = userName ?? "", Password = password ?? "", Encrypt = false }.ConnectionString));
 
             Server srv = new Server(conn);
-            Database db = null;
 
             try
             {
                 // Use foreach loop to get the name of databases of the selected server siteing
-                foreach (Database tempLoopVar_db in srv.Databases)
+                foreach (Database db in srv.Databases)
                 {
-                    db = tempLoopVar_db;
                     if (db.Name != null)
                         databaseList.Add(db.Name);
                 }
@@ -327,9 +325,8 @@ namespace CybeVel.CommonSTD.Utils
             System.Collections.Specialized.StringCollection sqlCollection = scripter.Script(urns);
             System.Text.StringBuilder stringBuilder = new System.Text.StringBuilder();
 
-            foreach (string sqlString_loopVariable in sqlCollection)
+            foreach (string sqlString in sqlCollection)
             {
-                string sqlString = sqlString_loopVariable;
                 stringBuilder.Append(sqlString + System.Environment.NewLine + "GO" + System.Environment.NewLine + System.Environment.NewLine);
             }
             return stringBuilder.ToString();
