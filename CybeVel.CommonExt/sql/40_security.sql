@@ -1,4 +1,4 @@
--- Seed of the security editors and the explorer tree (issue 11: SecurityListControl,
+-- Seed of the security editors and the explorer tree (SecurityListControl,
 -- SecurityListGCCTSControl, SecurityMenuControl, SecuritySocietyControl, ExplorerTreeList).
 -- Runs after 03_seed.sql, whose tree and detail queries it completes.
 
