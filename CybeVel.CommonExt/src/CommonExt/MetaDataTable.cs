@@ -633,7 +633,9 @@ namespace CybeVel.CommonExt
             {
                 rowsAffected = Adapter.Update(this);
             }
-            if (rowsAffected > 0)
+            // A row the database refused keeps its edits and its error; the saved rows were
+            // already accepted by the adapter.
+            if (rowsAffected > 0 && !HasErrors)
             {
                 if (BeforeApplyChangesEvent != null)
                 {

@@ -82,6 +82,22 @@ namespace CybeVel.Tests.Data
             Assert.True(stale.HasErrors);
             Assert.Equal(7m, MetaCommand.GetDataById("ProductLots", id)["Qty"]);
 
+            // Saved beside a refused row, a new lot is written; the refused row keeps its edit.
+            Guid added = Guid.NewGuid();
+            row = other.NewRow();
+            row["LotID"] = added;
+            row["ProductID_FK"] = Seed.Milk;
+            row["LotCD"] = "T-201";
+            row["Qty"] = 1m;
+            other.Rows.Add(row);
+            Assert.Equal(1, other.ApplyChanges(true));
+            Assert.Equal(1m, MetaCommand.GetDataById("ProductLots", added)["Qty"]);
+            Assert.Equal(DataRowState.Modified, stale.RowState);
+            Assert.Equal(9m, stale["Qty"]);
+            MetaDataTable fresh = Load("ProductLots");
+            fresh.Rows.Find(added).Delete();
+            Assert.Equal(1, fresh.ApplyChanges(false));
+
             table.Rows.Find(id).Delete();
             Assert.Equal(1, table.ApplyChanges(false));
             Assert.Null(MetaCommand.GetDataById("ProductLots", id));
