@@ -1426,7 +1426,10 @@ namespace CybeVel.WinFormExt
                         // After a successful PL.Save the grid is reloaded from the database, so
                         // database-assigned values appear. ReloadGrid takes its own snapshot of
                         // the view state, and the outer state is then restored once more below.
-                        this.ReloadGrid();
+                        if (result)
+                        {
+                            this.ReloadGrid();
+                        }
                     }
 
                     AfterSaveEvent?.Invoke();

@@ -170,6 +170,30 @@ namespace CybeVel.Tests.WinForm
             }
         }
 
+        // A PL that refuses every save (as one would in a closed period).
+        class Refusing_PL : Void_PL
+        {
+            public Refusing_PL() : base("Products") { }
+            public override bool Save() { return false; }
+        }
+
+        [Fact]
+        public void W14_ASaveThePLRefusesKeepsTheUsersEdits()
+        {
+            var grid = new GridExtPL { PL = new Refusing_PL(), FormCtrlCD = Form };
+            using (Host(grid))
+            {
+                GridView view = grid.GridView1;
+                view.SetRowCellValue(0, view.Columns["ProductName"], "Flour T55");
+                view.UpdateCurrentRow();
+
+                Assert.False(grid.SaveCommand());
+                Assert.Equal("Flour T55", view.GetRowCellValue(0, "ProductName"));
+                Assert.True(grid.Dataset.HasChanges());
+                Assert.Equal("Flour", Scalar("SELECT ProductName FROM Products WHERE ProductID = @p0", Seed.Flour));
+            }
+        }
+
         [Fact]
         public void W14_ASaveTheDatabaseRefusesIsReportedAndReturnsFalse()
         {
