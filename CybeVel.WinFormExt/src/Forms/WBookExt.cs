@@ -149,8 +149,8 @@ namespace CybeVel.WinFormExt.Forms
 
         /// <summary>
         /// Validates and then inserts or updates the entry form row, followed by SaveEntryData. Any
-        /// exception is shown to the user. In every case, finally clears Modified and closes the
-        /// wait form.
+        /// exception is shown to the user. Modified is cleared only once the save went through;
+        /// finally closes the wait form.
         /// </summary>
         private void WBookExt_OnSaveToDB(object sender, SaveToDataBaseArgs e)
         {
@@ -202,6 +202,7 @@ namespace CybeVel.WinFormExt.Forms
                     // Runs after the sheet row is saved, so derived forms can store their own data
                     // against it.
                     SaveEntryData();
+                    spreadsheetControl1.Document.Modified = false;
                 }
                 else
                 {
@@ -215,7 +216,6 @@ namespace CybeVel.WinFormExt.Forms
             }
             finally
             {
-                spreadsheetControl1.Document.Modified = false;
                 SplashScreenManager.CloseForm(false, 200, ParentForm);
             }
         }

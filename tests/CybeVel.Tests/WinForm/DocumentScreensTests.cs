@@ -108,10 +108,12 @@ namespace CybeVel.Tests.WinForm
             public StockCountForm(Guid id) : base(id) { }
             public SpreadsheetControl Sheet => spreadsheetControl1;
             public Guid RowId => newFormID;
+            public bool Valid = true;
             public override bool ValidateEntryForm(ref string message)
             {
                 Calls.Add("validate");
-                return true;
+                message = Valid ? message : "Quantity out of range";
+                return Valid;
             }
             public override void SaveEntryData()
             {
@@ -192,6 +194,16 @@ namespace CybeVel.Tests.WinForm
                     form.Sheet.ExecuteCommand(SpreadsheetCommandId.FileSave);
                     Assert.Empty(messages);
                     Assert.Equal(rowId, form.RowId);
+                    Assert.False(form.Sheet.Document.Modified);
+
+                    // A save the form's check refuses leaves the sheet marked as changed.
+                    form.Valid = false;
+                    form.Sheet.Document.Worksheets[0].Cells["B6"].Value = 99;
+                    form.Sheet.ExecuteCommand(SpreadsheetCommandId.FileSave);
+                    Assert.Equal(new[] { "Quantity out of range" }, messages);
+                    Assert.True(form.Sheet.Document.Modified);
+                    messages.Clear();
+                    form.Sheet.Document.Modified = false;
                 }
 
                 using (var form = new StockCountForm(rowId) { newForm = false })
