@@ -69,10 +69,9 @@ namespace CybeVel.WinFormExt.LoginForms
 
         private void ListNetworkServer_SelectedIndexChanged(object sender, EventArgs e)
         {
-            // The master connection config name is set before Connection.Db is read, so the SMO
-            // connection below is built from that entry. This happens on every selection change.
-            AppManager.ConnectionConfigName = "ConnectionToMyMaster";
-            var serverConnection = new ServerConnection(Connection.Db);
+            // The databases are read from the selected server with the session's credentials (a
+            // ready connection, as SMOExt hands SMO).
+            var serverConnection = new ServerConnection(new SqlConnection(new SqlConnectionStringBuilder { DataSource = ListNetworkServer.SelectedItem.ToString(), IntegratedSecurity = AppManager.IsTrustedConnection, UserID = AppManager.UserName ?? "", Password = AppManager.Password ?? "", Encrypt = false }.ConnectionString));
             try
             {
                 var server = new Server(serverConnection);

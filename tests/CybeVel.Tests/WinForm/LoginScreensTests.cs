@@ -393,9 +393,11 @@ namespace CybeVel.Tests.WinForm
                     form.Show();
                     var servers = Field<ListBoxControl>(form, "ListNetworkServer");
                     servers.Items.Add(DatabaseFixture.Server);
+                    string configName = AppManager.ConnectionConfigName;
                     servers.SelectedIndex = 0;
                     var databases = Field<ListBoxControl>(form, "ListBoxDb");
                     Assert.Contains(DatabaseFixture.Catalog, databases.Items.Cast<string>());
+                    Assert.Equal(configName, AppManager.ConnectionConfigName);
                     databases.ClearSelected();
                     databases.SetSelected(databases.Items.IndexOf(DatabaseFixture.Catalog), true);
                     Field<TextEdit>(form, "BranchDirtxt").Text = dir;
