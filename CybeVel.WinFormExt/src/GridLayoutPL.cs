@@ -968,8 +968,8 @@ namespace CybeVel.WinFormExt
 
         /// <summary>
         /// Keeps DetailView or LayoutView pointed at the view that last received focus and attaches
-        /// the detail or card handlers to it. The row-focus handlers below read these fields, not
-        /// the sender.
+        /// the detail or card handlers to it, once: each is removed before it is added. The row-focus
+        /// handlers below read these fields, not the sender.
         /// </summary>
         public void GridControl1_FocusedViewChanged(object sender, ViewFocusEventArgs e)
         {
@@ -981,33 +981,54 @@ namespace CybeVel.WinFormExt
                     {
                         this.DetailView = (GridView)this.GridControl1.FocusedView;
 
+                        this.DetailView.CellValueChanged -= this.DetailView_CellValueChanged;
                         this.DetailView.CellValueChanged += this.DetailView_CellValueChanged;
+                        this.DetailView.InitNewRow -= this.DetailView_InitNewRow;
                         this.DetailView.InitNewRow += this.DetailView_InitNewRow;
+                        this.DetailView.ShownEditor -= this.DetailView_ShownEditor;
                         this.DetailView.ShownEditor += this.DetailView_ShownEditor;
+                        this.DetailView.HiddenEditor -= this.DetailView_HiddenEditor;
                         this.DetailView.HiddenEditor += this.DetailView_HiddenEditor;
+                        this.DetailView.InvalidRowException -= this.detailView_InvalidRowException;
                         this.DetailView.InvalidRowException += this.detailView_InvalidRowException;
+                        this.DetailView.ValidateRow -= this.detailView_ValidateRow;
                         this.DetailView.ValidateRow += this.detailView_ValidateRow;
 
+                        this.DetailView.RowCellStyle -= this.DetailView_RowCellStyle;
                         this.DetailView.RowCellStyle += this.DetailView_RowCellStyle;
+                        this.DetailView.CustomColumnDisplayText -= this.DetailView_CustomColumnDisplayText;
                         this.DetailView.CustomColumnDisplayText += this.DetailView_CustomColumnDisplayText;
+                        this.DetailView.FocusedRowChanged -= this.DetailView_FocusedRowChanged;
                         this.DetailView.FocusedRowChanged += this.DetailView_FocusedRowChanged;
+                        this.DetailView.RowStyle -= this.DetailView_RowStyle;
                         this.DetailView.RowStyle += this.DetailView_RowStyle;
+                        this.DetailView.CustomRowCellEditForEditing -= this.DetailView_CustomRowCellEditForEditing;
                         this.DetailView.CustomRowCellEditForEditing += this.DetailView_CustomRowCellEditForEditing;
 
+                        this.DetailView.RowClick -= this.DetailView_RowClick;
                         this.DetailView.RowClick += this.DetailView_RowClick;
                     }
                 }
                 else if (this.GridControl1.FocusedView is LayoutView)
                 {
                     this.LayoutView = (LayoutView)this.GridControl1.FocusedView;
+                    this.LayoutView.CellValueChanged -= new CellValueChangedEventHandler(this.LayoutView_CellValueChanged);
                     this.LayoutView.CellValueChanged += new CellValueChangedEventHandler(this.LayoutView_CellValueChanged);
+                    this.LayoutView.CustomColumnDisplayText -= new CustomColumnDisplayTextEventHandler(this.LayoutView_CustomColumnDisplayText);
                     this.LayoutView.CustomColumnDisplayText += new CustomColumnDisplayTextEventHandler(this.LayoutView_CustomColumnDisplayText);
+                    this.LayoutView.CustomRowCellEdit -= new LayoutViewCustomRowCellEditEventHandler(this.LayoutView_CustomRowCellEdit);
                     this.LayoutView.CustomRowCellEdit += new LayoutViewCustomRowCellEditEventHandler(this.LayoutView_CustomRowCellEdit);
+                    this.LayoutView.FocusedRowChanged -= new FocusedRowChangedEventHandler(this.LayoutView_FocusedRowChanged);
                     this.LayoutView.FocusedRowChanged += new FocusedRowChangedEventHandler(this.LayoutView_FocusedRowChanged);
+                    this.LayoutView.HiddenEditor -= new EventHandler(this.LayoutView_HiddenEditor);
                     this.LayoutView.HiddenEditor += new EventHandler(this.LayoutView_HiddenEditor);
+                    this.LayoutView.InitNewRow -= new InitNewRowEventHandler(this.LayoutView_InitNewRow);
                     this.LayoutView.InitNewRow += new InitNewRowEventHandler(this.LayoutView_InitNewRow);
+                    this.LayoutView.InvalidRowException -= new InvalidRowExceptionEventHandler(this.LayoutView_InvalidRowException);
                     this.LayoutView.InvalidRowException += new InvalidRowExceptionEventHandler(this.LayoutView_InvalidRowException);
+                    this.LayoutView.ShownEditor -= new EventHandler(this.LayoutView_ShownEditor);
                     this.LayoutView.ShownEditor += new EventHandler(this.LayoutView_ShownEditor);
+                    this.LayoutView.ValidateRow -= new ValidateRowEventHandler(this.LayoutView_ValidateRow);
                     this.LayoutView.ValidateRow += new ValidateRowEventHandler(this.LayoutView_ValidateRow);
 
                 }

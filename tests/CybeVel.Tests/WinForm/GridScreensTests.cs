@@ -343,6 +343,14 @@ namespace CybeVel.Tests.WinForm
                 cards.GridControl1.FocusedView = lots;
                 Assert.Same(lots, cards.DetailView);
                 Assert.Equal(2, cards.DetailView.RowCount);
+
+                // Back and forth between the cards and the lots: an edit is still reported once.
+                cards.GridControl1.FocusedView = view;
+                cards.GridControl1.FocusedView = lots;
+                int changed = 0;
+                cards.DetailCellValueChanged += (s, e) => changed++;
+                lots.SetRowCellValue(0, lots.Columns["Qty"], 11m);
+                Assert.Equal(1, changed);
             }
         }
 
