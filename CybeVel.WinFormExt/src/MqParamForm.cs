@@ -157,6 +157,8 @@ namespace CybeVel.WinFormExt
 			if (MetaCommand != null)
 			{
 				this.Text = MetaCommand.Caption;
+				// The lookups of a query loaded before are dropped with its rows.
+				VGridControl1.RepositoryItems.Clear();
 				ParamTable = new DataTable(MetaCommand.QueryName);
 
 				if (MetaCommand.MetaParams.Rows.Count != 0)

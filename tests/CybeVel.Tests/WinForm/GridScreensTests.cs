@@ -445,6 +445,15 @@ namespace CybeVel.Tests.WinForm
                 Assert.Equal(Kilogram, dialog.SelectedParam["@UnitID_FK"]);
                 Assert.Equal(5m, dialog.SelectedParam["@MinQty"]);
                 Assert.Equal(new[] { "Kilogram", "5" }, dialog.SelectedParamText);
+
+                // The same dialog loads another query with lookups, then the first one again with its own lookup alone.
+                dialog.QueryName = "LotEntry";
+                dialog.MqParamForm_Load(dialog, EventArgs.Empty);
+                int shown = messages.Count;
+                dialog.QueryName = "ProductStock";
+                dialog.MqParamForm_Load(dialog, EventArgs.Empty);
+                Assert.Equal(shown, messages.Count);
+                Assert.Equal(1, Find<DevExpress.XtraVerticalGrid.VGridControl>(dialog).RepositoryItems.Count);
             }
         }
 
