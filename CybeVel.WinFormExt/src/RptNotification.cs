@@ -122,6 +122,7 @@ namespace CybeVel.WinFormExt
                             // them.
                             bytes = utf8.GetBytes(binaryData_txt);
                             inStream.Write(bytes, 0, bytes.Length);
+                            inStream.Position = 0;
 
                             result.LoadLayoutFromXml(inStream, false);
                         }
@@ -228,7 +229,8 @@ namespace CybeVel.WinFormExt
                     utf8 = new UTF8Encoding();
                     bytes = utf8.GetBytes(binaryData_txt);
                     inStream.Write(bytes, 0, bytes.Length);
-                    
+                    inStream.Position = 0;
+
                     result.LoadLayoutFromXml(inStream, false);
                 }
             }

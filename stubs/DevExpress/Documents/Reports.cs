@@ -88,7 +88,6 @@ namespace DevExpress.XtraReports.UI
         {
             try
             {
-                if (stream.CanSeek) stream.Position = 0;
                 ReadLayout(XDocument.Load(stream).Root);
             }
             catch (Exception) when (ignoreErrors) { }
