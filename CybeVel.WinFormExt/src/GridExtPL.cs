@@ -1465,8 +1465,8 @@ namespace CybeVel.WinFormExt
         /// <summary>
         /// Builds the detail view's context menu. Default options come first, then external
         /// options. Zoom In is enabled only on a detail view that is not zoomed, and Zoom Out only
-        /// on a zoomed one. Every other default option is always enabled here, whatever its Enabled
-        /// value.
+        /// on a zoomed one. Every other default option is enabled as the security profile leaves it,
+        /// as on the main view.
         /// </summary>
         private void DoShowDetailViewMenu(GridHitInfo hi)
         {
@@ -1495,7 +1495,7 @@ namespace CybeVel.WinFormExt
                             break;
 
                         default:
-                            item.Enabled = true;
+                            item.Enabled = option.Enabled;
                             break;
                     }
 

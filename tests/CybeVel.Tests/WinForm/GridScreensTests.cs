@@ -113,6 +113,22 @@ namespace CybeVel.Tests.WinForm
                 var lots = (GridView)view.GetDetailView(0, 0);
                 Assert.Equal(new[] { "L-1001", "L-1002" }, Enumerable.Range(0, lots.RowCount).Select(h => (string)lots.GetRowCellValue(h, "LotCD")));
 
+                // A user who may not export finds Export to Excel disabled on the lots too.
+                DataTable profile = AppManager.DataSubjectAccess;
+                AppManager.DataSubjectAccess = DatabaseFixture.Profile("ssp_SecurityDataSubject", Seed.JDoe);
+                try
+                {
+                    grid.GridControl1.FocusedView = lots;
+                    Point cell = Enumerable.Range(0, 50).Select(i => new Point(60, i * 10)).First(p => ((GridHitInfo)lots.CalcHitInfo(p)).HitTest == GridHitTest.RowCell);
+                    grid.GridControl1_MouseClick(grid.GridControl1, new MouseEventArgs(MouseButtons.Right, 1, cell.X, cell.Y, 0));
+                    Assert.False(grid.GridContextMenu.Items.Cast<DXMenuItem>().Single(i => i.Caption == "Export to Excel").Enabled);
+                }
+                finally
+                {
+                    AppManager.DataSubjectAccess = profile;
+                    grid.GridControl1.FocusedView = view;
+                }
+
                 view.SetRowCellValue(1, view.Columns["ProductName"], "Skimmed milk");
                 view.UpdateCurrentRow();
                 Assert.True(grid.SaveCommand());
