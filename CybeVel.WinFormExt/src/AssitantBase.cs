@@ -80,7 +80,8 @@ namespace CybeVel.WinFormExt
 
         /// <summary>
         /// On Yes, cancellation is requested, the UI thread blocks until the running DoProcess
-        /// call returns, and WizardControlCancelClick subscribers are told.
+        /// call returns, and WizardControlCancelClick subscribers are told. On No the wizard's
+        /// cancel is itself cancelled, so it stays open.
         /// </summary>
         public void WizardControl_CancelClick(object sender, System.ComponentModel.CancelEventArgs e)
         {
@@ -89,7 +90,11 @@ namespace CybeVel.WinFormExt
                 StopThread();
                 if (WizardControlCancelClickEvent != null)
                     WizardControlCancelClickEvent(sender, e);
-            } 
+            }
+            else
+            {
+                e.Cancel = true;
+            }
         }
 
         /// <summary>

@@ -144,8 +144,10 @@ namespace CybeVel.Tests.WinForm
 
                 using (var no = new MessageBoxAnswer(DialogResult.No))
                 {
-                    wizard.WizardControl_CancelClick(wizard.WizardControl, new System.ComponentModel.CancelEventArgs());
+                    var stay = new System.ComponentModel.CancelEventArgs();
+                    wizard.WizardControl_CancelClick(wizard.WizardControl, stay);
                     Assert.Equal(1, no.Count);
+                    Assert.True(stay.Cancel);
                 }
                 int passes = wizard.Passes;
                 Pump(() => wizard.Passes > passes);
