@@ -899,12 +899,16 @@ namespace CybeVel.WinFormExt
                         }
                         column.DisplayFormat.FormatType = formatType;
                         column.DisplayFormat.FormatString = row["pNumberFormat"].ToString();
-                        // The cast assumes a string column already has a text-based ColumnEdit.
-                        // The MaxLength set here is the limit typed into the cell.
+                        // A string column without an editor of its own gets a TextEdit, as on the
+                        // main view. The MaxLength set here is the limit typed into the cell.
                         if (column.ColumnType.Name == "String" && row["pDataWidth"] != DBNull.Value)
                         {
                             if (!(Convert.ToInt32(row["pDataWidth"]) < 0))
                             {
+                                if (column.ColumnEdit == null)
+                                {
+                                    column.ColumnEdit = new RepositoryItemTextEdit();
+                                }
                                 ((RepositoryItemTextEdit)column.ColumnEdit).MaxLength = Convert.ToInt32(row["pDataWidth"]);
                             }
                         }
