@@ -64,6 +64,7 @@ namespace CybeVel.WinFormExt
 					}
 					bt.TableColumnsList.Add(FillObject(dr));
 				}
+				dr.Close();
 			}
 		}
 		private DataBaseTableColumn FillObject(SqlDataReader myReader)
