@@ -82,7 +82,7 @@ namespace DevExpress.XtraReports.UI
         public void EndInit() { }
 
         #region layout
-        /// <summary>Reads the layout from the whole stream (it is rewound when it can seek).</summary>
+        /// <summary>Reads the layout from the stream's current position.</summary>
         public void LoadLayoutFromXml(Stream stream) { LoadLayoutFromXml(stream, false); }
         public void LoadLayoutFromXml(Stream stream, bool ignoreErrors)
         {
