@@ -134,8 +134,7 @@ namespace CybeVel.WinFormExt
             CancellationToken taskToken = taskCancelSource.Token;
 
             // The token is only checked between DoProcess calls, and the return value is ignored.
-            // An exception ends the loop and comes back wrapped in an AggregateException from the
-            // Wait in StopThread.
+            // An exception ends the loop; StopThread shows it when it waits for the task.
             task = Task.Factory.StartNew(() =>
             {
                 while (!taskToken.IsCancellationRequested)
@@ -155,14 +154,23 @@ namespace CybeVel.WinFormExt
         }
         
         /// <summary>
-        /// Does nothing when no process was started.
+        /// Does nothing when no process was started. A process that failed is shown as a message.
         /// </summary>
         void StopThread()
         {
             if (taskCancelSource != null)
                 taskCancelSource.Cancel();
             if (task != null)
-                task.Wait();
+            {
+                try
+                {
+                    task.Wait();
+                }
+                catch (AggregateException x)
+                {
+                    Forms.MessageWindow.ShowMessage(x.InnerException, MessageBoxButtons.OK, MessageBoxIcon.Asterisk, false);
+                }
+            }
 
         }
         #endregion

@@ -164,6 +164,25 @@ namespace CybeVel.Tests.WinForm
                 Assert.Equal(passes, wizard.Passes);
                 Assert.Equal(1, cancelled);
             }
+
+            // A step that fails ends the process; cancelling afterwards shows the failure and still closes.
+            using (var host = new Form())
+            using (var wizard = new AssitantBase { Dock = DockStyle.Fill })
+            {
+                host.Controls.Add(wizard);
+                host.Show();
+                int cancelled = 0;
+                wizard.WizardControlCancelClick += (s, e) => cancelled++;
+                wizard.StartProcess();
+                var task = Field<System.Threading.Tasks.Task>(wizard, "task");
+                Pump(() => task.IsFaulted);
+                using (var yes = new MessageBoxAnswer(DialogResult.Yes))
+                {
+                    wizard.WizardControl_CancelClick(wizard.WizardControl, new System.ComponentModel.CancelEventArgs());
+                }
+                Assert.Equal(1, cancelled);
+                Assert.Contains(messages, m => m.Contains("not implemented"));
+            }
         }
 
         // In the example, Finish on the process wizard stops its step and closes its window.
