@@ -347,12 +347,13 @@ namespace CybeVel.WinFormExt.Forms
         }
 
         /// <summary>
-        /// The current workbook is serialized here and passed with the event. The save handler
-        /// stores these bytes, not the live control.
+        /// The current workbook is serialized here, after any value still in the cell editor is
+        /// committed, and passed with the event. The save handler stores these bytes, not the live
+        /// control.
         /// </summary>
         private void BarButtonSavetoDB_ItemClick(object sender, ItemClickEventArgs e)
         {
-            
+            if (spreadsheetControl1.IsCellEditorActive) { spreadsheetControl1.CloseCellEditor(CellEditorEnterValueMode.Default); }
             byte[] data = spreadsheetControl1.SaveDocument(DocumentFormat.OpenXml);
             OnSaveToDB?.Invoke(sender, new SaveToDataBaseArgs(DocumentID, data));
         }
@@ -771,6 +772,7 @@ namespace CybeVel.WinFormExt.Forms
                     var results = MessageBox.Show(Util.GetMetaString("MES-000252").ToString(), "", MessageBoxButtons.YesNo);
                     if (results == DialogResult.Yes)
                     {
+                        if (spreadsheetControl1.IsCellEditorActive) { spreadsheetControl1.CloseCellEditor(CellEditorEnterValueMode.Default); }
                         byte[] data = spreadsheetControl1.SaveDocument(DocumentFormat.OpenXml);
                         OnSaveToDB?.Invoke(sender, new SaveToDataBaseArgs(DocumentID, data));
                     }
@@ -791,6 +793,7 @@ namespace CybeVel.WinFormExt.Forms
                 var results = MessageBox.Show(Util.GetMetaString("MES-000252").ToString(), "", MessageBoxButtons.YesNo);
                 if (results == DialogResult.Yes)
                 {
+                    if (spreadsheetControl1.IsCellEditorActive) { spreadsheetControl1.CloseCellEditor(CellEditorEnterValueMode.Default); }
                     byte[] data = spreadsheetControl1.SaveDocument(DocumentFormat.OpenXml);
                     OnSaveToDB?.Invoke(sender, new SaveToDataBaseArgs(DocumentID, data));
                 }

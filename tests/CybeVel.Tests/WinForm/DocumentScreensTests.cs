@@ -220,6 +220,15 @@ namespace CybeVel.Tests.WinForm
                     var saved = new SpreadsheetControl();
                     saved.Document.LoadDocument((byte[])EntryFormRow(rowId)["BinaryData"], DevExpress.Spreadsheet.DocumentFormat.OpenXml);
                     Assert.Equal("14", Cell(saved, "B6"));
+
+                    // Saved from the toolbar while the quantity is still being typed: the typed value is stored.
+                    var grid = All(form.Sheet).OfType<DataGridView>().Single();
+                    grid.CurrentCell = grid[1, 5]; // B6
+                    grid.BeginEdit(true);
+                    grid.EditingControl.Text = "15";
+                    All(form).OfType<MenuStrip>().SelectMany(m => m.Items.OfType<ToolStripMenuItem>()).SelectMany(p => p.DropDownItems.OfType<ToolStripItem>()).First(i => i.Text == "Save to database").PerformClick();
+                    saved.Document.LoadDocument((byte[])EntryFormRow(rowId)["BinaryData"], DevExpress.Spreadsheet.DocumentFormat.OpenXml);
+                    Assert.Equal("15", Cell(saved, "B6"));
                 }
             }
             finally
