@@ -271,8 +271,8 @@ namespace CybeVel.CommonExt
 		}
 		/// <summary>
 		/// Multi-line variant, with each clause keyword and body on its own line. It reads and
-		/// fills the same _sqlStatement cache as SQLStatement and SQLStatementTop0, so it returns
-		/// whichever form was built first.
+		/// fills the same _sqlStatement cache as SQLStatement, so it returns whichever form was
+		/// built first.
 		/// </summary>
 		public string SQLStatementParsed{
 			get
@@ -348,9 +348,9 @@ namespace CybeVel.CommonExt
 			set { _sqlStatement = value; }
 		}
 		/// <summary>
-		/// Same clauses with "TOP 0", which returns the column shape and no rows. It uses the
-		/// shared _sqlStatement cache, so if a statement is already cached it returns that
-		/// statement unchanged, without TOP 0.
+		/// Same clauses with "TOP 0", which returns the column shape and no rows. It reads the
+		/// shared _sqlStatement cache but does not fill it, so if a statement is already cached it
+		/// returns that statement unchanged, without TOP 0.
 		/// </summary>
 		public string SQLStatementTop0
 		{
@@ -420,7 +420,7 @@ namespace CybeVel.CommonExt
 						b.Append("ORDER BY ");
 						b.Append(SQLOrderBy);
 					}
-					_sqlStatement = b.ToString();
+					return b.ToString();
 				}
 				return _sqlStatement;
 			}

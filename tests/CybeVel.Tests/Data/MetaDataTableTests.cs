@@ -43,6 +43,9 @@ namespace CybeVel.Tests.Data
             Assert.Equal(0, top0.Rows.Count);
             Assert.Equal("ProductID", Assert.Single(top0.PrimaryKey).ColumnName);
             Assert.True(top0.Columns.Contains("LUpd_DT"));
+            // The definition's own statement still returns the rows.
+            top0.MetaCommand.FillResultQuery();
+            Assert.Equal(2, top0.MetaCommand.ResultQuery.Rows.Count);
 
             var schema = new MetaDataTable { QueryName = "Products" };
             schema.GetMetaCommand();
