@@ -51,8 +51,8 @@ namespace CybeVel.WinFormExt
         }
 
         /// <summary>
-        /// Runs the query only when it has parameters and the dialog returns OK. A query with no
-        /// parameter rows never fills DataSource here.
+        /// A query with parameters runs only when the dialog returns OK; a query with no parameter
+        /// rows runs at once. Either way the result becomes DataSource.
         /// </summary>
         public void InitData()
         {
@@ -98,6 +98,11 @@ namespace CybeVel.WinFormExt
                             mq.FillResultQuery(CommandBehavior.Default, cmd);
                             DataSource = mq.ResultQuery;
                         }
+                    }
+                    else
+                    {
+                        mq.FillResultQuery();
+                        DataSource = mq.ResultQuery;
                     }
                 }
                 else

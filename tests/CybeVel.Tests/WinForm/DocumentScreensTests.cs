@@ -345,6 +345,10 @@ namespace CybeVel.Tests.WinForm
                 Assert.Empty(messages);
                 Assert.Equal("ProductStock", report.Name); // from the stored layout
                 Assert.Equal(new[] { "P-001" }, ((DataTable)report.DataSource).Rows.Cast<DataRow>().Select(r => r["ProductCD"].ToString()));
+                // A query without parameters runs at once.
+                var products = new MetaXtraReport { ReportName = "Product stock (layout)", QueryName = "Products" };
+                products.InitDataReport();
+                Assert.Equal(2, ((DataTable)products.DataSource).Rows.Count);
 
                 using (var form = new ReportPrintForm { Report = report })
                 {
