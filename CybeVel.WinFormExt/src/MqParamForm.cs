@@ -313,6 +313,10 @@ namespace CybeVel.WinFormExt
 						TimeEdit.AllowNullInput = DefaultBoolean.False;
 						TimeEdit.AllowMouseWheel = true;
 						EditorRow.Properties.RowEdit = TimeEdit;
+						// An empty date is shown as the construction time, so the parameter takes
+						// that value too.
+						if (SelectedParam[rwParam["ColumnName"].ToString()] == DBNull.Value)
+							SelectedParam[rwParam["ColumnName"].ToString()] = this.today;
 					}
 
 					if (formatType == DevExpress.Utils.FormatType.Numeric)

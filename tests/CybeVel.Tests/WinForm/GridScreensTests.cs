@@ -471,6 +471,24 @@ namespace CybeVel.Tests.WinForm
                 Assert.Equal(shown, messages.Count);
                 Assert.Equal(1, Find<DevExpress.XtraVerticalGrid.VGridControl>(dialog).RepositoryItems.Count);
             }
+
+            // A date parameter left empty hands back the date the dialog shows.
+            Guid since = Guid.NewGuid();
+            Scalar("INSERT INTO MetaColumns (ColumnID, QueryID_FK, ColumnName, ColumnGroupID_FK, pOrder, pNumberFormatID_FK, pNumberFormat, pDataTypeID_FK) VALUES (@p0, @p1, '@Since', '6404F396-8F19-4DCF-B8B6-192935AC96EA', 2, 'DCB94EF6-5510-4503-AD2A-1C344A932EDE', 'd', '0F8986C3-AF00-4F17-B6C6-390C726A90E3')", since, Seed.ProductStockQuery);
+            try
+            {
+                using (var dialog = new MqParamForm("ProductStock"))
+                {
+                    dialog.Show();
+                    Application.DoEvents();
+                    Find<SimpleButton>(dialog, b => b.Name == "btnOK").PerformClick();
+                    Assert.Equal(DateTime.Today, ((DateTime)dialog.SelectedParam["@Since"]).Date);
+                }
+            }
+            finally
+            {
+                Scalar("DELETE FROM MetaColumns WHERE ColumnID = @p0", since);
+            }
         }
 
         [Fact]
