@@ -520,7 +520,7 @@ namespace CybeVel.WinFormExt.Forms
             var index = allcells.IndexOf(cell);
             var found = false;
             columnpos = cell.RowIndex;
-            if (!somethingLockedinSelection && LastSelectedCell.Equals(cell))
+            if (!somethingLockedinSelection && Equals(LastSelectedCell, cell))
             {
                 // The index is moved past the current cell only when the selection change has not
                 // been handled yet. Otherwise the search starts on the current cell itself.
@@ -634,7 +634,7 @@ namespace CybeVel.WinFormExt.Forms
             var index = allcells.IndexOf(cell);
             var found = false;
             columnpos = cell.RowIndex;
-            if (!somethingLockedinSelection && LastSelectedCell.Equals(cell))
+            if (!somethingLockedinSelection && Equals(LastSelectedCell, cell))
             {
                 // Skip one row. With 5 used columns and the current cell at index 7, the search
                 // starts at index 12, which is the same column on the next row when every cell of

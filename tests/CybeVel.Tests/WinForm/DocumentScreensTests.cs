@@ -212,6 +212,9 @@ namespace CybeVel.Tests.WinForm
                     Pump();
                     Assert.Equal("EF-T12", Cell(form.Sheet, "B2"));
                     Assert.Equal("13", Cell(form.Sheet, "B6"));
+                    // The first Tab on the opened form, before any field was selected, goes to the first unlocked field.
+                    form.SpreadsheetControl1_KeyDown(form.Sheet, new KeyEventArgs(Keys.Tab));
+                    Assert.Equal("B2", form.Sheet.Document.Worksheets[0].SelectedCell.GetReferenceA1());
 
                     // Saved again from the opened form: its row is updated.
                     form.Sheet.Document.Worksheets[0].Cells["B6"].Value = 14;
