@@ -3192,8 +3192,8 @@ namespace CybeVel.WinFormExt
             view.GridControl.Focus();
             int rowhandle = view.FocusedRowHandle;
 
-            // The last data row cannot move down, and group rows are not checked.
-            if (rowhandle < view.DataRowCount - 1)
+            // The last data row cannot move down, nor can a group row or the new-item row.
+            if (rowhandle >= 0 && rowhandle < view.DataRowCount - 1)
             {
                 DataRow row1 = view.GetDataRow(rowhandle);
                 DataRow row2 = view.GetDataRow(rowhandle + 1);

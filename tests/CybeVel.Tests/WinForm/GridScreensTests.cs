@@ -261,6 +261,10 @@ namespace CybeVel.Tests.WinForm
                 Assert.Equal("ProductName", view.GetRowCellValue(view.FocusedRowHandle, "ColumnName"));
                 grid.GridControl1_ProcessGridKey(grid.GridControl1, new KeyEventArgs(Keys.Control | Keys.Add));
                 Assert.Equal("ProductID=0,ProductCD=1,ProductName=2,UnitID_FK=3,UnitPrice=4", order());
+                // On the new-item row nothing moves.
+                view.FocusedRowHandle = GridControl.NewItemRowHandle;
+                grid.GridControl1_ProcessGridKey(grid.GridControl1, new KeyEventArgs(Keys.Control | Keys.Add));
+                Assert.Equal("ProductID=0,ProductCD=1,ProductName=2,UnitID_FK=3,UnitPrice=4", order());
 
                 // Ctrl+Shift+L stores the columns in the user's profile; the menu's "Restore to Default Layout" removes them.
                 view.Columns["ColumnName"].Width = 222;
