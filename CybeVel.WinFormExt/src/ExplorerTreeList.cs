@@ -1030,9 +1030,9 @@ namespace CybeVel.WinFormExt
 
             if (e.KeyCode == Keys.Return)
             {
-                // Enter opens details only when the focused node is also selected; any failure is
-                // swallowed and the wait form is still closed.
-                if (selectnode.Selected)
+                // Enter opens details only when there is a focused node and it is also selected;
+                // any failure is swallowed and the wait form is still closed.
+                if (selectnode != null && selectnode.Selected)
                 {
                     SplashScreenManager.ShowForm(typeof(WaitForm1));
                     SplashScreenManager.Default.SetWaitFormDescription(Util.GetMetaString("MES-000256"));

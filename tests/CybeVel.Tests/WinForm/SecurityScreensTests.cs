@@ -410,6 +410,8 @@ namespace CybeVel.Tests.WinForm
             var explorer = Host(new ExplorerTreeList("ExplorerProducts", true) { KeyFieldName = "KeyID", ParentFieldName = "ParentID", PL = new Void_PL("Products"), PanelName = Panel });
             TreeList tree = (TreeList)explorer.Controls[0];
             Assert.Equal(0, tree.Nodes.Count);
+            // Enter on the empty tree, with no focused node, opens nothing.
+            explorer.ExplorerTreeList_KeyUp(tree, new KeyEventArgs(Keys.Return));
 
             SecurityProfiler_PL.GenerateAllSecurity(AppManager.UserID, AppManager.LanguageId);
             explorer.ReloadTree();
