@@ -769,8 +769,13 @@ namespace CybeVel.WinFormExt
                     GridView detailView = gridlookUpEdit.Properties.View.GridControl.FocusedView as GridView;
                     // The filter text is built as Column = 'value'. For example,
                     // ChangingColumnName "SiteID" with a master value of 42 gives "SiteID = '42'".
-                    string filterText = string.Format("{0} = '{1}'", ChanginglookUpEditColumnName, gridView1.GetDataRow(gridView1.FocusedRowHandle)[MasterLOVColumnName]);
-                    detailView.ActiveFilterString = filterText;
+                    // As in the popup handler, the new-item row or a group row (no DataRow) gets
+                    // no chain filter.
+                    if (gridView1.GetDataRow(gridView1.FocusedRowHandle) != null)
+                    {
+                        string filterText = string.Format("{0} = '{1}'", ChanginglookUpEditColumnName, gridView1.GetDataRow(gridView1.FocusedRowHandle)[MasterLOVColumnName]);
+                        detailView.ActiveFilterString = filterText;
+                    }
                     if (aMetaLOV.ShowFilter == false)
                     {
                         detailView.OptionsView.ShowFilterPanelMode = ShowFilterPanelMode.Never;
