@@ -1954,8 +1954,8 @@ namespace CybeVel.WinFormExt
 
         private void LayoutView_HiddenEditor(object sender, EventArgs e)
         {
-            if (this.HiddenDetailEditorEvent != null)
-                this.HiddenDetailEditorEvent(sender, e);
+            if (this.HiddenMasterEditorEvent != null)
+                this.HiddenMasterEditorEvent(sender, e);
         }
 
         private void LayoutView_InitNewRow(object sender, InitNewRowEventArgs e)
