@@ -292,23 +292,41 @@ namespace CybeVel.WinFormExt
         public void DetailView_MasterRowExpanding(object sender, DevExpress.XtraGrid.Views.Grid.MasterRowCanExpandEventArgs e)
         {
             DetailViewRelationName = DetailView.GetRelationName(e.RowHandle, e.RelationIndex);
+            GridExt1.DetailView.CellValueChanged -= GridExt1.DetailView_CellValueChanged;
             GridExt1.DetailView.CellValueChanged += GridExt1.DetailView_CellValueChanged;
+            GridExt1.DetailView.InitNewRow -= GridExt1.DetailView_InitNewRow;
             GridExt1.DetailView.InitNewRow += GridExt1.DetailView_InitNewRow;
+            GridExt1.DetailView.ShownEditor -= GridExt1.DetailView_ShownEditor;
             GridExt1.DetailView.ShownEditor += GridExt1.DetailView_ShownEditor;
+            GridExt1.DetailView.HiddenEditor -= GridExt1.DetailView_HiddenEditor;
             GridExt1.DetailView.HiddenEditor += GridExt1.DetailView_HiddenEditor;
+            GridExt1.DetailView.InvalidRowException -= GridExt1.DetailView_InvalidRowException;
             GridExt1.DetailView.InvalidRowException += GridExt1.DetailView_InvalidRowException;
+            GridExt1.DetailView.ValidateRow -= GridExt1.DetailView_ValidateRow;
             GridExt1.DetailView.ValidateRow += GridExt1.DetailView_ValidateRow;
+            GridExt1.DetailView.RowCellStyle -= GridExt1.DetailView_RowCellStyle;
             GridExt1.DetailView.RowCellStyle += GridExt1.DetailView_RowCellStyle;
+            GridExt1.DetailView.CustomColumnDisplayText -= GridExt1.DetailView_CustomColumnDisplayText;
             GridExt1.DetailView.CustomColumnDisplayText += GridExt1.DetailView_CustomColumnDisplayText;
+            GridExt1.DetailView.FocusedRowChanged -= GridExt1.DetailView_FocusedRowChanged;
             GridExt1.DetailView.FocusedRowChanged += GridExt1.DetailView_FocusedRowChanged;
+            GridExt1.DetailView.RowStyle -= GridExt1.DetailView_RowStyle;
             GridExt1.DetailView.RowStyle += GridExt1.DetailView_RowStyle;
+            GridExt1.DetailView.CustomRowCellEditForEditing -= GridExt1.DetailView_CustomRowCellEditForEditing;
             GridExt1.DetailView.CustomRowCellEditForEditing += GridExt1.DetailView_CustomRowCellEditForEditing;
+            GridExt1.DetailView.RowClick -= GridExt1.DetailView_RowClick;
             GridExt1.DetailView.RowClick += GridExt1.DetailView_RowClick;
+            GridExt1.DetailView.MouseMove -= GridExt1.DetailView_MouseMove;
             GridExt1.DetailView.MouseMove += GridExt1.DetailView_MouseMove;
+            GridExt1.DetailView.MouseDown -= GridExt1.DetailView_MouseDown;
             GridExt1.DetailView.MouseDown += GridExt1.DetailView_MouseDown;
+            GridExt1.DetailView.RowUpdated -= GridExt1.DetailView_RowUpdated;
             GridExt1.DetailView.RowUpdated += GridExt1.DetailView_RowUpdated;
+            GridExt1.DetailView.ShowingPopupEditForm -= GridExt1.DetailView_ShowingPopupEditForm;
             GridExt1.DetailView.ShowingPopupEditForm += GridExt1.DetailView_ShowingPopupEditForm;
+            GridExt1.DetailView.MasterRowExpanding -= GridExt1.DetailView_MasterRowExpanding;
             GridExt1.DetailView.MasterRowExpanding += GridExt1.DetailView_MasterRowExpanding;
+            GridExt1.DetailView.CustomDrawColumnHeader -= GridExt1.DetailView_CustomDrawColumnHeader;
             GridExt1.DetailView.CustomDrawColumnHeader += GridExt1.DetailView_CustomDrawColumnHeader;
         }
 
