@@ -824,11 +824,9 @@ namespace CybeVel.WinFormExt
                         column.OptionsColumn.ReadOnly = Convert.ToBoolean(row["pLocked"]);
                         if (!string.IsNullOrEmpty(row["pBackColor"].ToString().Trim()))
                         {
-                            // The back colour is stored as a hex string with an optional "&H"
-                            // prefix and read as an OLE (BGR) colour. For example "&HFF" becomes
-                            // FF, which is 255, and FromOle(255) gives pure red. Math.Abs turns a
-                            // negative result positive.
-                            column.AppearanceCell.BackColor = ColorTranslator.FromOle(Math.Abs(int.Parse(row["pBackColor"].ToString().Replace("&H", ""), NumberStyles.HexNumber)));
+                            // The back colour is an OLE (BGR) colour value, read as in the main
+                            // view: 255 gives pure red. Math.Abs turns a negative value positive.
+                            column.AppearanceCell.BackColor = ColorTranslator.FromOle(Math.Abs(Convert.ToInt32(row["pBackColor"])));
                         }
 
                         if (Convert.ToBoolean(row["pMerge"]))
@@ -1095,9 +1093,8 @@ namespace CybeVel.WinFormExt
 
                     if (!string.IsNullOrEmpty(row["pBackColor"].ToString().Trim()))
                     {
-                        // Unlike the detail view, the main view reads pBackColor as a plain
-                        // integer and not as a hex string. For example "255" gives red through
-                        // FromOle.
+                        // pBackColor is a plain integer OLE colour, read the same way in the
+                        // detail view. For example 255 gives red through FromOle.
                         column.AppearanceCell.BackColor = ColorTranslator.FromOle(Math.Abs(Convert.ToInt32(row["pBackColor"])));
                     }
                     if (Convert.ToBoolean(row["pMerge"]))

@@ -137,6 +137,24 @@ namespace CybeVel.Tests.WinForm
                 view.SetRowCellValue(1, view.Columns["ProductName"], "Milk");
                 Assert.True(grid.SaveCommand());
             }
+
+            // A back colour in the metadata colours a lots column as it would a main one: 255 is red.
+            Guid qty = new Guid("07D6184E-06CC-5E04-AAF0-8511F9716B2E");
+            Scalar("UPDATE MetaColumns SET pBackColor = 255 WHERE ColumnID = @p0", qty);
+            try
+            {
+                var coloured = new GridExtPL { PL = new Void_PL("Products"), FormCtrlCD = Form };
+                using (Host(coloured))
+                {
+                    coloured.GridView1.ExpandMasterRow(0);
+                    var lots = (GridView)coloured.GridView1.GetDetailView(0, 0);
+                    Assert.Equal(Color.Red.ToArgb(), lots.Columns["Qty"].AppearanceCell.BackColor.ToArgb());
+                }
+            }
+            finally
+            {
+                Scalar("UPDATE MetaColumns SET pBackColor = NULL WHERE ColumnID = @p0", qty);
+            }
         }
 
         [Fact]
