@@ -263,8 +263,8 @@ namespace CybeVel.WinFormExt
         #region " Private or Protected Method "
 
         /// <summary>
-        /// Maps a column's number-format ID to a display format type: currency IDs give Numeric,
-        /// the general-date ID gives DateTime, the format-expression ID gives Custom, and anything
+        /// Maps a column's number-format ID to a display format type: the number IDs give Numeric,
+        /// the date and time IDs give DateTime, the format-expression ID gives Custom, and anything
         /// else gives None.
         /// </summary>
         private FormatType GetFormatType(DataRow arow)
@@ -275,15 +275,17 @@ namespace CybeVel.WinFormExt
             if (!string.IsNullOrEmpty(arow["pNumberFormatID_FK"].ToString()))
             {
                 if (((Guid)arow["pNumberFormatID_FK"] == IdRepository.META_NUMBERFORMAT_CURRENCY) ||
-                    ((Guid)arow["pNumberFormatID_FK"] == IdRepository.META_NUMBERFORMAT_CURRENCY) ||
-                    ((Guid)arow["pNumberFormatID_FK"] == IdRepository.META_NUMBERFORMAT_CURRENCY) ||
-                    ((Guid)arow["pNumberFormatID_FK"] == IdRepository.META_NUMBERFORMAT_CURRENCY)) { aFormatType = FormatType.Numeric; }
+                    ((Guid)arow["pNumberFormatID_FK"] == IdRepository.META_NUMBERFORMAT_GENERALNUMBER) ||
+                    ((Guid)arow["pNumberFormatID_FK"] == IdRepository.META_NUMBERFORMAT_PERCENT) ||
+                    ((Guid)arow["pNumberFormatID_FK"] == IdRepository.META_NUMBERFORMAT_STANDARD) ||
+                    ((Guid)arow["pNumberFormatID_FK"] == IdRepository.META_NUMBERFORMAT_SCIENTIFIC)) { aFormatType = FormatType.Numeric; }
                 else if (((Guid)arow["pNumberFormatID_FK"] == IdRepository.META_NUMBERFORMAT_GENERALDATE) ||
-                ((Guid)arow["pNumberFormatID_FK"] == IdRepository.META_NUMBERFORMAT_GENERALDATE) ||
-                ((Guid)arow["pNumberFormatID_FK"] == IdRepository.META_NUMBERFORMAT_GENERALDATE) ||
-                ((Guid)arow["pNumberFormatID_FK"] == IdRepository.META_NUMBERFORMAT_GENERALDATE) ||
-                ((Guid)arow["pNumberFormatID_FK"] == IdRepository.META_NUMBERFORMAT_GENERALDATE) ||
-                ((Guid)arow["pNumberFormatID_FK"] == IdRepository.META_NUMBERFORMAT_GENERALDATE)) { aFormatType = FormatType.DateTime; }
+                ((Guid)arow["pNumberFormatID_FK"] == IdRepository.META_NUMBERFORMAT_LONGDATE) ||
+                ((Guid)arow["pNumberFormatID_FK"] == IdRepository.META_NUMBERFORMAT_LONGTIME) ||
+                ((Guid)arow["pNumberFormatID_FK"] == IdRepository.META_NUMBERFORMAT_MEDIUMDATE) ||
+                ((Guid)arow["pNumberFormatID_FK"] == IdRepository.META_NUMBERFORMAT_MEDIUMTIME) ||
+                ((Guid)arow["pNumberFormatID_FK"] == IdRepository.META_NUMBERFORMAT_SHORTDATE) ||
+                ((Guid)arow["pNumberFormatID_FK"] == IdRepository.META_NUMBERFORMAT_SHORTTIME)) { aFormatType = FormatType.DateTime; }
                 else if (((Guid)arow["pNumberFormatID_FK"] == IdRepository.META_NUMBERFORMAT_FORMATEXPR)) { aFormatType = FormatType.Custom; }
                 else { aFormatType = FormatType.None; }
             }

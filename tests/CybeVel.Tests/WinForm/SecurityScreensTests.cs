@@ -298,6 +298,19 @@ namespace CybeVel.Tests.WinForm
             // A right click on a root node offers the tree's own menu.
             tree.TreeList1_MouseClick(tree.TreeList1, ClickOn(tree.TreeList1, tree.TreeList1.Nodes[0], MouseButtons.Right));
             Assert.Equal(new[] { "Reload Data", "Export to Excel" }, tree.TreeContextMenu.Items.Cast<DXMenuItem>().Select(i => i.Caption));
+
+            // A column with a standard number format is shown as a number.
+            const string specCD = "90D36519-67F9-5673-8817-CE81BAE7C9AB";
+            Execute("UPDATE MetaColumns SET pNumberFormatID_FK = '" + IdRepository.META_NUMBERFORMAT_STANDARD + "', pNumberFormat = 'n0' WHERE ColumnID = '" + specCD + "'");
+            try
+            {
+                var formatted = Host(new SecurityListControl("SecuritySpecificationTree") { KeyFieldName = "SpecKey", ParentFieldName = "ParentKey", PanelName = Panel });
+                Assert.Equal(DevExpress.Utils.FormatType.Numeric, formatted.TreeList1.Columns["SpecCD"].Format.FormatType);
+            }
+            finally
+            {
+                Execute("UPDATE MetaColumns SET pNumberFormatID_FK = NULL, pNumberFormat = NULL WHERE ColumnID = '" + specCD + "'");
+            }
         }
 
         [Fact]
