@@ -812,7 +812,7 @@ namespace CybeVel.WinFormExt
         private static void OnActiveGridLookUpEditPopup(object sender, EventArgs e)
         {
 
-            GridLookUpEdit gridlookUpEdit = (GridLookUpEdit)sender;
+            GridLookUpEditBase gridlookUpEdit = (GridLookUpEditBase)sender;
 
             gridlookUpEdit.Properties.View.FocusedRowHandle = GridControl.AutoFilterRowHandle;
 
