@@ -23,7 +23,7 @@ namespace CybeVel.WinFormExt
 		/// Results must stay ordered by TableName, because InitData groups columns by watching for
 		/// a change in the table name.
 		/// </summary>
-		private const string CST_GETTABLESCMDTEXT = "select Tab.object_id as 'TableID', Tab.Name as 'TableName', Col.column_id as 'ColumnID', Col.Name as 'ColumnName', Col.is_identity as 'IsIdentity', Ty.Name as 'ColumnTypeName', Col.max_length as 'MaxLength', Col.is_nullable as 'IsNullable', Col.is_rowguidcol as 'IsUnique' from sys.tables as Tab INNER JOIN sys.Columns as Col ON Tab.object_ID = Col.object_id INNER JOIN sys.Types as Ty ON Col.system_type_id = Ty.system_type_id WHERE	Tab.Name <> 'dtproperties' AND Tab.Name <> 'sysdiagrams' AND Ty.Name <> 'sysname' ORDER BY	TableName";
+		private const string CST_GETTABLESCMDTEXT = "select Tab.object_id as 'TableID', Tab.Name as 'TableName', Col.column_id as 'ColumnID', Col.Name as 'ColumnName', Col.is_identity as 'IsIdentity', Ty.Name as 'ColumnTypeName', Col.max_length as 'MaxLength', Col.is_nullable as 'IsNullable', Col.is_rowguidcol as 'IsUnique' from sys.tables as Tab INNER JOIN sys.Columns as Col ON Tab.object_ID = Col.object_id INNER JOIN sys.Types as Ty ON Col.user_type_id = Ty.user_type_id WHERE	Tab.Name <> 'dtproperties' AND Tab.Name <> 'sysdiagrams' AND Ty.Name <> 'sysname' ORDER BY	TableName";
 		#endregion
 
 		private XmlSerializer aSerializer;
