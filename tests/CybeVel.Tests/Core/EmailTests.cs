@@ -121,6 +121,8 @@ namespace CybeVel.Tests.Core
                 Assert.Contains("Hello from EmailExt", printed);
                 Assert.Contains(Path.GetFileName(attachment), printed);
                 Assert.Contains("application/octet-stream", printed);
+                // The attached file is released once the message is sent.
+                using (new FileStream(attachment, FileMode.Open, FileAccess.ReadWrite, FileShare.None)) { }
 
                 // A list that ends with its separator still sends.
                 new EmailExt("127.0.0.1", _server.Port) { From = "support@example.com", To = "third@example.com;", Subject = "Trailing separator", Body = "x" }.SendMessage();

@@ -208,6 +208,8 @@ namespace CybeVel.CommonExt.Utils
             finally
             {
                 smtpClient?.Dispose();
+                // Releases the attachments' files.
+                this.Message?.Attachments.Dispose();
             }
         }
 
