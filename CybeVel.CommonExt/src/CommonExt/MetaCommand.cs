@@ -576,6 +576,9 @@ namespace CybeVel.CommonExt
 						schemaTableRow["DataType"] = IdRepository.SqlDbTypeToType[item.SqlDbType].ToString();
 						schemaTable.Rows.Add(schemaTableRow);
 					}
+					// Disposing the command does not close the connection that
+					// GetSPCmdByMetaName opened for it.
+					cmd.Connection.Close();
 				}
 			}
 			return schemaTable;
@@ -624,6 +627,7 @@ namespace CybeVel.CommonExt
 				{
 					if (sqlCmd != null)
 					{
+						sqlCmdExecute.Dispose();
 						sqlCmdExecute = sqlCmd.Clone();
 						sqlCmd.Dispose();						
 					}

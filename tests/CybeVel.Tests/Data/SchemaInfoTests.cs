@@ -29,6 +29,9 @@ namespace CybeVel.Tests.Data
             DataRow minQty = parameters.Rows.Cast<DataRow>().Single(r => r["ColumnName"].ToString() == "@MinQty");
             Assert.Equal("Decimal", minQty["DataTypeName"]);
             Assert.Equal("System.Decimal", minQty["DataType"]);
+            // The session connection opened for the procedure's command is closed again, as after the statement's schema.
+            var session = (Microsoft.Data.SqlClient.SqlConnection)typeof(Connection).GetField("_db", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+            Assert.Equal(ConnectionState.Closed, session.State);
         }
 
         [Fact]
